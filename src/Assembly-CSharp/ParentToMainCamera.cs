@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ParentToMainCamera : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

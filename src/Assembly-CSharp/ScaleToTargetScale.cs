@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class ScaleToTargetScale : MonoBehaviour
+{
+    [SerializeField]
+    private Vector3 targetScale;
+
+    private Vector3 currentScale;
+    private Vector3 startScale;
+
+    private float speed = 2f;
+
+    void Start()
+    {
+        currentScale = transform.localScale;
+        startScale = transform.localScale;
+
+    }
+
+    void Update()
+    {
+        currentScale = transform.localScale;
+
+        if (currentScale != targetScale)
+        {
+            float scalingOffset = Time.deltaTime * speed;
+
+            if (currentScale.x < targetScale.x)
+            {
+                currentScale.x += scalingOffset;
+                currentScale.y += scalingOffset;
+            }
+            else
+            {
+                currentScale.x -= scalingOffset;
+                currentScale.y -= scalingOffset;
+            }
+
+            transform.localScale = currentScale;
+        }
+    }
+
+    void OnDisable()
+    {
+        transform.localScale = startScale;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonAchievementsOpen : ButtonBase 
+{	
+	protected override void OnButtonUp ()
+	{
+	}
+}

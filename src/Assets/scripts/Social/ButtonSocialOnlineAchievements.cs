@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonSocialOnlineAchievements : ButtonSocialOnline {
+	
+	protected override void OpenWindowAction ()
+	{
+		AchievementsController.ShowAchievements();
+	}
+	
+}

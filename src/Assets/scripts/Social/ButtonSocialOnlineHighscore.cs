@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonSocialOnlineHighscore : ButtonSocialOnline{
+
+	protected override void OpenWindowAction ()
+	{
+		HighscoreController.ShowHighscore();
+	}
+	
+}

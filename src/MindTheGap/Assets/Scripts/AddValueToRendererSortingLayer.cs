@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class AddValueToRendererSortingLayer : MonoBehaviour
+{
+    [SerializeField]
+    private int value=0;
+    private void Start()
+    {
+        SpriteRenderer[] renderers = GetComponentsInChildren<SpriteRenderer>();
+        for (int i = 0; i < renderers.Length; i++)
+        {
+            SpriteRenderer renderer = renderers[i];
+            renderer.sortingOrder += value;
+        }   
+    }
+}

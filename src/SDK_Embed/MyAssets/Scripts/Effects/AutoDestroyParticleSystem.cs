@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AutoDestroyParticleSystem : MonoBehaviour 
+{
+    void Awake()
+    {
+        Destroy(this.gameObject, this.particleSystem.startLifetime);
+    }
+}

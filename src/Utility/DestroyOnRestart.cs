@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DestroyOnRestart : MonoBehaviour 
+{
+	void Awake () 
+	{
+		if(GameController.instance.restartedLevel)
+		{
+			Destroy(gameObject);
+		}
+	}
+}

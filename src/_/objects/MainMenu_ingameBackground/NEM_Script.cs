@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class NEM_Script : PopupBase2 {
+}

@@ -1,0 +1,8 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Class)]
+public class PluginAttribute : Attribute
+{
+	public PluginAttribute() {
+	}
+};

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[AddComponentMenu("Image Effects/Color Adjustments/Vintage")]
+[ExecuteInEditMode]
+public class VintageEffect : ImageEffectBase
+{
+    public Texture textureRamp;
+    public float rampOffset;
+
+    // Called by camera to apply image effect
+    void OnRenderImage(RenderTexture source, RenderTexture destination)
+    {
+        material.SetTexture("_RampTex", textureRamp);
+        material.SetFloat("_RampOffset", rampOffset);
+
+        Graphics.Blit(source, destination, material);
+    }    
+}

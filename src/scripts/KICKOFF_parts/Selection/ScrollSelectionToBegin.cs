@@ -1,0 +1,7 @@
+public class ScrollSelectionToBegin : ScrollSelectionVertical
+{
+	protected override void ScrollSelectionInit()
+	{
+		ScrollToItem(-10, true);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RandomHelmet : MonoBehaviour
+{
+    [SerializeField]
+    private Helmet[] helmets;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeactivateOnStart : MonoBehaviour
+{
+	void Start() 
+	{
+		gameObject.SetActive(false);
+	}
+}
