@@ -573,6 +573,27 @@ namespace UnityEngine
             pendingLevel = level;
         }
 
+        // Destroys every object, survivors of level loads too, and forgets the scenes: a fresh player for the next test.
+        internal static void Reset()
+        {
+            foreach (GameObject go in objects.ToArray())
+            {
+                if ((object)go.transform.parent == null)
+                {
+                    DestroyNow(go);
+                }
+            }
+            objects.Clear();
+            wakeQueue.Clear();
+            startQueue.Clear();
+            destroyQueue.Clear();
+            coroutines.Clear();
+            invokes.Clear();
+            scenes.Clear();
+            pendingLevel = null;
+            batchDepth = 0;
+        }
+
         internal static void LoadFirst()
         {
             Scene first = scenes.Find(s => s.index == 0);

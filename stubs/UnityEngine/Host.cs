@@ -33,6 +33,11 @@ namespace UnityEngine
             Engine.LoadFirst();
         }
 
+        public static void Reset()
+        {
+            Engine.Reset();
+        }
+
         public static void Step(float deltaTime)
         {
             Engine.Step(deltaTime);

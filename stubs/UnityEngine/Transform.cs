@@ -32,7 +32,14 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return localRotationValue; }
-            set { localRotationValue = value; }
+            set { localRotationValue = Normalized(value); }
+        }
+
+        // Unity keeps rotations at unit length, whatever the scripts assign.
+        private static Quaternion Normalized(Quaternion q)
+        {
+            float length = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return length == 0f ? Quaternion.identity : new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
         }
 
         public Vector3 localScale
@@ -50,7 +57,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return (object)parentTransform == null ? localRotationValue : parentTransform.rotation * localRotationValue; }
-            set { localRotationValue = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+            set { localRotationValue = Normalized((object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value); }
         }
 
         public Vector3 eulerAngles
