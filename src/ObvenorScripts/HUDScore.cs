@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CommonCore.LocaKit;
 
 public class HUDScore : MonoBehaviour
 {

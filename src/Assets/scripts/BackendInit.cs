@@ -1,8 +1,6 @@
 using UnityEngine;
-using HgAssets;
 using miberen;
 using galrerel;
-using hgactions;
 
 public class BackendInit {
 
@@ -31,6 +29,7 @@ public class BackendInit {
 		MoreGamesManager.Instance.DisplayMoreGames ("MyMoreGames");
 
 		// ingame purchase
+		BillingManager.Instance.CreateModule ("MyBillingModule", "dummy"); // where no store matches, purchases are answered by the dummy
 		BillingManager.Instance.CreateModule ("MyBillingModule", "appstore", 4); 
 		BillingManager.Instance.CreateModule ("MyBillingModule", "microsoft", 72);
 		BillingManager.Instance.CreateModule ("MyBillingModule", "googleplay", 2);

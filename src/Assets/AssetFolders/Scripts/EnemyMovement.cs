@@ -6,6 +6,7 @@ public class EnemyMovement : MonoBehaviour
     public enum MoveState
     {
         NONE,
+        IDLE = NONE,
         PATROL,
         MOVETOTARGET,
         JUMP

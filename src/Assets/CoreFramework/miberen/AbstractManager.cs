@@ -167,9 +167,9 @@ namespace miberen
             Destroy(gameObject);
         }
 
-        public void CreateModule(String moduleIdentifier, String moduleType, int platform)
+        public void CreateModule(String moduleIdentifier, String moduleType, int platform = -1)
         {
-            if (galrerel.Platform.Instance.MatchesPlatform(platform))
+            if (platform == -1 || galrerel.Platform.Instance.MatchesPlatform(platform))
             {
                 mConfiguredModules.Remove(moduleIdentifier);
                 mConfiguredModules.Add(moduleIdentifier, moduleType);

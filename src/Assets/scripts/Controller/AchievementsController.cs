@@ -278,11 +278,11 @@ public class AchievementsController : MonoBehaviour
 	{
 		if (achievementGoal != 1) 
 		{
-			galrerel.SocialGamingManager.Instance.SetAchievementProgress(achievementName, (int)achievementProgressNow, (int)achievementGoal);
+			galrerel.SocialGamingManager.Instance.SetAchievementProgress(achievementName, (int)achievementProgressNow, (int)achievementGoal, true);
 		} 
 		else 
 		{
-			galrerel.SocialGamingManager.Instance.UnlockAchievement(achievementName);
+			galrerel.SocialGamingManager.Instance.UnlockAchievement(achievementName, true);
 		}
 	}
 

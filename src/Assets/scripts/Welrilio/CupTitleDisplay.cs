@@ -1,5 +1,4 @@
 using UnityEngine;
-using CoreFramework;
 
 public class CupTitleDisplay : MonoBehaviour 
 {

@@ -1,0 +1,7 @@
+public enum BallType
+{
+	NORMAL = 0,
+	DEFAULT = NORMAL,
+	TIME,
+	DECEPTION
+}

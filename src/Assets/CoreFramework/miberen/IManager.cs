@@ -1,0 +1,7 @@
+namespace miberen
+{
+	public interface IManager
+	{
+		void Dispose();
+	}
+}

@@ -1,0 +1,4 @@
+public interface ISwipeSelectionButton
+{
+	void OnButtonSwipeSelected();
+}

@@ -1,0 +1,4 @@
+public class SwipeSelectionItemChapterSelection : SwipeSelectionItem
+{
+	public int myChapter;
+}

@@ -1,0 +1,6 @@
+public enum ControlState
+{
+    PAD_ONSCREEN,
+    MOUSE_RELATIVE,
+    DIRECT
+}

@@ -1,0 +1,20 @@
+public enum LevelState
+{
+    INTRO,
+    BUYBALL,
+    TUTORIAL,
+    IDLE,
+    WAITFORDRAG,
+    DRAG,
+    AIMING,
+    WAITFORPLAYER,
+    SHOOT,
+    BALLMOVING,
+    WAIT_FOR_SLOWMOTION,
+    GOAL,
+    EXTRATIME,
+    GAMEOVER,
+    PAUSE,
+    MAINMENU,
+    INVISIBLE
+}

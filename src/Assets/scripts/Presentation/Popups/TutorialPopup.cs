@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutorialPopup : MonoBehaviour
+{
+    public bool canBeClosed = true;
+}

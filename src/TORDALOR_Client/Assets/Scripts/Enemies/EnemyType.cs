@@ -1,0 +1,8 @@
+public enum EnemyType
+{
+	NORMAL,
+	HEAVY,
+	KEEPER,
+	REFEREE,
+	MASCOT
+}

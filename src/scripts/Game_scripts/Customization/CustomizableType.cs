@@ -1,0 +1,6 @@
+public enum CustomizableType
+{
+	HEAD,
+	HAIR,
+	BODY
+}

@@ -1,0 +1,149 @@
+// Stand-in of the Unity 4 engine (UnityEngine): Android's Java bridge (AndroidJavaObject, AndroidJavaClass,
+// AndroidJavaProxy, AndroidJNI, AndroidJNIHelper, jvalue). Written from the calls in src/, not Unity's code.
+// There is no Java device here: every call does nothing and gives its type's default value (null, false, 0),
+// raw pointers are IntPtr.Zero. So the game's Java connectors get false from their "init" calls, report that
+// they could not start, and its dummy connectors take over.
+using System;
+
+namespace UnityEngine
+{
+#pragma warning disable CS8981 // Unity's own lower-case name
+    public struct jvalue
+    {
+        public bool z;
+        public byte b;
+        public char c;
+        public short s;
+        public int i;
+        public long j;
+        public float f;
+        public double d;
+        public IntPtr l;
+    }
+#pragma warning restore CS8981
+
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+        }
+
+        internal AndroidJavaObject()
+        {
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public FieldType Get<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void Set<FieldType>(string fieldName, FieldType val)
+        {
+        }
+
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void SetStatic<FieldType>(string fieldName, FieldType val)
+        {
+        }
+
+        public IntPtr GetRawObject()
+        {
+            return IntPtr.Zero;
+        }
+
+        public IntPtr GetRawClass()
+        {
+            return IntPtr.Zero;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+        {
+        }
+    }
+
+    // A C# object standing for a Java interface; nothing on the Java side ever calls it here.
+    public class AndroidJavaProxy
+    {
+        public readonly AndroidJavaClass javaInterface;
+
+        public AndroidJavaProxy(string javaInterface)
+        {
+            this.javaInterface = new AndroidJavaClass(javaInterface);
+        }
+
+        public AndroidJavaProxy(AndroidJavaClass javaInterface)
+        {
+            this.javaInterface = javaInterface;
+        }
+
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
+        {
+            return null;
+        }
+    }
+
+    public static class AndroidJNI
+    {
+        public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args)
+        {
+            return IntPtr.Zero;
+        }
+    }
+
+    public static class AndroidJNIHelper
+    {
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature, bool isStatic)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static jvalue[] CreateJNIArgArray(object[] args)
+        {
+            return new jvalue[args != null ? args.Length : 0];
+        }
+
+        public static ArrayType ConvertFromJNIArray<ArrayType>(IntPtr array)
+        {
+            return default(ArrayType);
+        }
+    }
+}

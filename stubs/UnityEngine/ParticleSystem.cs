@@ -1,0 +1,53 @@
+// Stand-in of the Unity 4 engine (UnityEngine): ParticleSystem, a plain holder that emits nothing visible; it
+// brings its ParticleSystemRenderer, as in Unity. Written from the calls in src/, not Unity's code.
+using System;
+
+namespace UnityEngine
+{
+    [RequireComponent(typeof(ParticleSystemRenderer))]
+    public sealed class ParticleSystem : Component
+    {
+        [NonSerialized] private bool playing = true;
+
+        public ParticleSystem()
+        {
+            emissionRate = 10f;
+            startSpeed = 5f;
+            startLifetime = 5f;
+            startSize = 1f;
+            playbackSpeed = 1f;
+            loop = true;
+        }
+
+        public float emissionRate { get; set; }
+        public float startSpeed { get; set; }
+        public float startLifetime { get; set; }
+        public float startSize { get; set; }
+        public float playbackSpeed { get; set; }
+        public float gravityModifier { get; set; }
+        public bool loop { get; set; }
+
+        public bool isPlaying
+        {
+            get { return playing; }
+        }
+
+        public void Play()
+        {
+            playing = true;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        public void Clear()
+        {
+        }
+
+        public void Emit(int count)
+        {
+        }
+    }
+}

@@ -1,0 +1,91 @@
+// Stand-in of the Unity 4 engine (UnityEngine): the Unity 4 shortcut properties of Component and GameObject
+// (renderer, rigidbody2D, collider2D, camera, audio, particleSystem, guiText, guiTexture), each a GetComponent lookup.
+// Written from the calls in src/, not Unity's code.
+namespace UnityEngine
+{
+    public partial class Component
+    {
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Rigidbody2D rigidbody2D
+        {
+            get { return GetComponent<Rigidbody2D>(); }
+        }
+
+        public Collider2D collider2D
+        {
+            get { return GetComponent<Collider2D>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
+        public GUIText guiText
+        {
+            get { return GetComponent<GUIText>(); }
+        }
+
+        public GUITexture guiTexture
+        {
+            get { return GetComponent<GUITexture>(); }
+        }
+    }
+
+    public sealed partial class GameObject
+    {
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Rigidbody2D rigidbody2D
+        {
+            get { return GetComponent<Rigidbody2D>(); }
+        }
+
+        public Collider2D collider2D
+        {
+            get { return GetComponent<Collider2D>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
+        public GUIText guiText
+        {
+            get { return GetComponent<GUIText>(); }
+        }
+
+        public GUITexture guiTexture
+        {
+            get { return GetComponent<GUITexture>(); }
+        }
+    }
+}
