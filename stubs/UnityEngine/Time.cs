@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return Engine.inFixedUpdate ? fixedDeltaTime * timeScaleValue : frameDeltaTime; }
+            get { return Engine.inFixedUpdate ? fixedDeltaTime : frameDeltaTime; }
         }
 
         public static float unscaledDeltaTime { get; private set; }
