@@ -58,12 +58,22 @@ public class InterfaceTests
         return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
     }
 
-    // What the engine sends a button's scripts when a finger presses it and lifts off it.
+    // As the engine sends it to a script's object: the pointer messages in the order a tap brings them.
     private static void Click(GameObject button)
     {
         button.SendMessage("OnMouseDown");
-        button.SendMessage("OnMouseUp");
         button.SendMessage("OnMouseUpAsButton");
+        button.SendMessage("OnMouseUp");
+    }
+
+    // A finger tapping the middle of the screen, seen through the scene's camera.
+    private static void Tap()
+    {
+        Vector2 middle = new Vector2(Screen.width / 2, Screen.height / 2);
+        Host.Touch(0, middle, true);
+        Host.Step(0.02f);
+        Host.Touch(0, middle, false);
+        Host.Step(0.02f);
     }
 
     private static CCText Text(string name, Transform parent)
@@ -76,22 +86,27 @@ public class InterfaceTests
     [Fact]
     public void AButtonClickRunsOnlyWhileButtonsAreAllowedAndTheButtonIsEnabled()
     {
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0f, 0f, -10f);
+        camera.AddComponent<Camera>().orthographic = true;
         GameObject go = new GameObject("ButtonBack");
+        go.AddComponent<BoxCollider2D>();
         ButtonBack button = go.AddComponent<ButtonBack>();
         Host.Step(0.02f);
         MenuController.MenuBackButtonPressed = false;
 
         ButtonBase.buttonsAllowed = false;
-        Click(go);
+        Tap();
         Assert.False(MenuController.MenuBackButtonPressed);
 
         ButtonBase.buttonsAllowed = true;
         button.setEnabled(false);
-        Click(go);
+        Tap();
         Assert.False(MenuController.MenuBackButtonPressed);
 
         button.setEnabled(true);
-        Click(go);
+        Tap();
         Assert.True(MenuController.MenuBackButtonPressed);
     }
 

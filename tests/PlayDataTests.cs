@@ -70,7 +70,7 @@ public class PlayDataTests
         Sprite[] sprites = new Sprite[count];
         for (int i = 0; i < count; i++)
         {
-            sprites[i] = new Sprite();
+            sprites[i] = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
             sprites[i].name = name + i;
         }
         return sprites;
@@ -215,26 +215,37 @@ public class PlayDataTests
         new GameObject("Tutorial_Heavy").AddComponent<Tutorial_Heavy>();
     }
 
+    private static void Wait(float seconds)
+    {
+        for (float t = 0f; t < seconds; t += 0.02f)
+        {
+            Host.Step(0.02f);
+        }
+    }
+
     [Fact]
     public void ATutorialIsShownOnlyOnceAndTheSaveGameRemembersIt()
     {
         StartGame(null);
         Host.RegisterScene("ShopPopupScreen", 1, BuildMenuWithTutorialPopup);
         Application.LoadLevel("ShopPopupScreen");
-        Host.Step(0.02f);
-        Host.Step(0.02f);
-        MenuControllerParent menu = MenuControllerParent.currentMenuController;
-        GameObject popup = menu.GetPopupInstance(MenuControllerParent.MenuPopup.TUTORIAL);
+        Wait(0.04f);
+        GameObject popup = MenuControllerParent.currentMenuController.GetPopupInstance(MenuControllerParent.MenuPopup.TUTORIAL);
         Assert.False(popup.activeSelf);
 
         UnityEngine.Object.FindObjectOfType<Tutorial_Heavy>().ShowTutorial();
         Assert.True(popup.activeSelf);
-        menu.DisableTutorialPopup(); // the end of its closing animation
+        Wait(1.5f);
+        ButtonBase.buttonsAllowed = true;
+        Host.Key(KeyCode.Escape, true); // the player closes it
+        Host.Step(0.02f);
+        Host.Key(KeyCode.Escape, false);
+        Wait(1.5f);
+        Assert.False(popup.activeSelf);
 
         UnityEngine.Object.FindObjectOfType<Tutorial_Heavy>().ShowTutorial();
         Assert.False(popup.activeSelf);
-        TutorialSaveData saved = SavedGame().tutorialData.Find(t => t.id == "Tutorial_Heavy");
-        Assert.Equal(1, saved.timesShowed);
+        Assert.Equal(1, SavedGame().tutorialData.Find(t => t.id == "Tutorial_Heavy").timesShowed);
     }
 
     // ---- downloaded settings ----

@@ -1,0 +1,298 @@
+// The builder of every level scene ("Chapter_<c>_Level_<l>"). The real layouts are not known: each level gets one
+// plausible pitch, 17.78 units wide (LevelController's default size) on a ground at y = 0, with two players of the
+// own team on the left, the ball at the first one's feet, an enemy in the middle, the keeper before the goal on the
+// right, the level borders, the cameras (the perspective game camera with its behaviours, the GUI camera of the
+// menus and NGUI's camera of the HUD) and the HUD, the VS popup and the ingame menus.
+using System.Collections.Generic;
+using UnityEngine;
+using static Example.Kit;
+
+namespace Example
+{
+    public static class Level
+    {
+        // Layers: the ball is 8 (the game's IgnoreLayerCollision calls), the menus and the HUD are drawn by their own cameras.
+        public const int BallLayer = 8;
+        public const int GuiLayer = 5;
+        public const int HudLayer = 9;
+
+        private static readonly List<ButtonHolder> holders = new List<ButtonHolder>();
+
+        public static void Build()
+        {
+            holders.Clear();
+            // Built first, so that it wakes before the GameController reads it when the level is loaded.
+            ButtonHolderReferences references = Obj("ButtonHolderReferences").AddComponent<ButtonHolderReferences>();
+
+            Camera game = Cam("Camera", null, false, 0f, "MainCamera");
+            game.fieldOfView = 65f;
+            game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
+            game.gameObject.AddComponent<NormalCamera>();
+            game.gameObject.AddComponent<GoalCamera>();
+            game.gameObject.AddComponent<RefereeCamera>();
+            game.gameObject.AddComponent<HeavyCamera>();
+            game.gameObject.AddComponent<IntroCamera>();
+            game.gameObject.AddComponent<PanCamera>();
+            game.gameObject.AddComponent<CameraController>();
+
+            Img("LeftLevelBorder", null, 0f, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
+            Img("RightLevelBorder", null, 17.78f, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
+            Obj("TopLevelBorder", null, 8.89f, 20f);
+            GameObject ground = Img("BottomLevelBorder", null, 8.89f, -0.5f, 40f, 1f);
+            ground.tag = "Border";
+            ground.AddComponent<BoxCollider2D>().size = new Vector2(40f, 1f);
+
+            GameObject controller = Obj("LevelController");
+            controller.AddComponent<LevelController>();
+            Add<CloudGenerator>(controller, "cloudPrefabs", new[] { Host.Prefab(Cloud) });
+            controller.AddComponent<LevelInformation>();
+            controller.AddComponent<CountdownSound>();
+
+            Ball(3.4f, 0.5f);
+            Player("Player1", 3f);
+            Player("Player2", 7f);
+            Enemy<Enemy>("Enemy1", 11f, "Enemy", true);
+            Enemy<Keeper>("Keeper", 15f, "Keeper", false);
+            Goal(17f);
+
+            Hud();
+            Menus();
+            Set(references, "g_buttonHoldersInScene", holders.ToArray());
+        }
+
+        private static GameObject Cloud()
+        {
+            GameObject cloud = Img("Cloud", null, 0f, 0f, 2f, 1f);
+            cloud.AddComponent<Cloud>();
+            cloud.AddComponent<BoxCollider2D>();
+            return cloud;
+        }
+
+        private static void Ball(float x, float y)
+        {
+            GameObject ball = Obj("Ball", null, x, y);
+            ball.tag = "Ball";
+            ball.layer = BallLayer;
+            Rigidbody2D body = ball.AddComponent<Rigidbody2D>();
+            body.gravityScale = 1f;
+            ball.AddComponent<CircleCollider2D>().radius = 0.3f;
+            Add<NormalBall>(ball, "ballSprites", Blanks(5, 60, 60), "shootPowerCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+            Img("BallSprite", ball.transform, 0f, 0f, 0.6f, 0.6f).AddComponent<Animator>();
+            Transform fire = Obj("BallFire", ball.transform).transform;
+            Obj("BallFire1", fire).AddComponent<ParticleSystem>();
+            Obj("BallFire2", fire).AddComponent<ParticleSystem>();
+            Obj("Particle System", Obj("Trail", ball.transform).transform).AddComponent<ParticleSystem>();
+
+            GameObject indicator = Obj("ShootIndicator", null, x, y);
+            indicator.tag = "ShootIndicator";
+            Add<ShootIndicator>(indicator, "arrowPrefab", Host.Prefab(() =>
+            {
+                GameObject arrow = Img("Arrow", null, 0f, 0f, 0.5f, 0.3f);
+                Img("Outline", arrow.transform, 0f, 0f, 0.5f, 0.3f);
+                return arrow;
+            }), "arrowStartPrefab", Img("ArrowStart", indicator.transform, 0f, 0f, 0.4f, 0.4f), "normalSprite", Blank(50, 30), "gamePadEmptySprite", Blank(50, 30));
+        }
+
+        private static GameObject ArrowPrefab()
+        {
+            GameObject arrow = Img("PassArrow", null, 0f, 1.5f, 0.4f, 0.4f);
+            arrow.AddComponent<Animator>();
+            return arrow;
+        }
+
+        // A footballer of the own team: the holder, the player with its trigger, its animated body and its touch area.
+        private static void Player(string name, float x)
+        {
+            GameObject holder = Obj(name, null, x, 0.9f);
+            holder.tag = "PlayerHolder";
+            GameObject player = Obj("Player", holder.transform);
+            player.tag = "Player";
+            player.AddComponent<BoxCollider2D>().isTrigger = true;
+            player.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
+            Add<PlayerController>(player, "ballKeepPositionOffset", new Vector3(0.4f, -0.5f, 0f));
+            GameObject body = Obj("PlayerAnimation", player.transform);
+            body.AddComponent<Animator>();
+            body.AddComponent<PlayerAnimation>();
+            Scenes.Dress(body, PlayerAppearance.PlayerType.NORMAL);
+            GameObject touch = Obj("TouchArea", player.transform);
+            touch.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 2f);
+            touch.AddComponent<PlayerTouchArea>();
+            Obj("HitImpactFX", player.transform).SetActive(false);
+            Add<ArrowIndicator>(Obj("ArrowIndicator", player.transform, 0f, 1.5f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
+        }
+
+        private static void Enemy<T>(string name, float x, string tag, bool withTimePopup) where T : Enemy
+        {
+            GameObject enemy = Obj(name, null, x, 0.9f);
+            enemy.tag = tag;
+            enemy.AddComponent<Rigidbody2D>().isKinematic = true;
+            BoxCollider2D detection = enemy.AddComponent<BoxCollider2D>();
+            detection.isTrigger = true;
+            detection.size = new Vector2(1.2f, 2f);
+            enemy.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
+            GameObject body = Obj("PlayerHolder", enemy.transform);
+            body.AddComponent<Animator>();
+            Scenes.Dress(body, tag == "Keeper" ? PlayerAppearance.PlayerType.NPC_KEEPER : PlayerAppearance.PlayerType.NPC_NORMAL);
+            Obj("HitImpactFX", enemy.transform).SetActive(false);
+            if (withTimePopup)
+            {
+                Text("TimeText", Obj("TimePopup", enemy.transform, 0f, 2f).transform);
+            }
+            Add<ArrowIndicator>(Obj("ArrowIndicator", enemy.transform, 0f, 1.5f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
+            enemy.AddComponent<T>();
+        }
+
+        private static void Goal(float x)
+        {
+            GameObject goal = Img("Goal", null, x, 1.2f, 1f, 2.4f);
+            goal.tag = "Goal";
+            goal.AddComponent<BoxCollider2D>().isTrigger = true;
+            goal.AddComponent<Animator>();
+            Add<Goal>(goal, "objectsToActivate", new GameObject[0]);
+            Obj("ConfettiFX", null, x, 3f);
+        }
+
+        // ---- the HUD, drawn by NGUI's camera ----
+
+        private static void Hud()
+        {
+            Camera nguiCam = Cam("NGUICamera", null, true, 2f);
+            nguiCam.cullingMask = 1 << HudLayer;
+            nguiCam.gameObject.AddComponent<UICamera>();
+            Transform hud = Obj("HUD").transform;
+            hud.gameObject.layer = HudLayer;
+            hud.position = nguiCam.transform.position + new Vector3(0f, 0f, 10f);
+
+            Transform score = Obj("PanelHUDScore", hud, 0f, 4.3f).transform;
+            score.gameObject.AddComponent<HUDElement>();
+            foreach (string t in new[] { "HUDTeam1", "HUDTeam2", "HUDTimeMinutes1", "HUDTimeMinutes2", "HUDTeamDoublepoint", "HUDTimeSeconds1", "HUDTimeSeconds2" })
+            {
+                Text(t, score);
+            }
+            Obj("HUDTeam1Flag", score).AddComponent<UI2DSprite>();
+            Obj("HUDTeam2Flag", score).AddComponent<UI2DSprite>();
+            Add<HUDScore>(score.gameObject, "teamFlag", Blanks(32), "normalModifier", new CCTextModifier(),
+                "greenModifier", new CCTextModifier(), "redModifier", new CCTextModifier());
+
+            Pad("HUDAnalogPad", hud, 6.5f, false);
+            Pad("HUDScrollAnalogPad", hud, -6.5f, true);
+            Add<RadialBar>(Img("Radial Bar", hud, 0f, 0f, 0.5f, 0.5f), "offset", new Vector2(0f, 2f));
+            Add<RadialBar>(Img("Radial Bar Keeper", hud, 0f, 0f, 0.5f, 0.5f), "offset", new Vector2(0f, 2f));
+            GameObject outIndicator = Img("EnemyOutIndicator", hud, 0f, 0f, 0.5f, 0.5f);
+            Add<EnemyOutIndicator>(outIndicator, "arrowTransform", Img("Arrow", outIndicator.transform, 0f, 0f, 0.3f, 0.3f).transform);
+            Touchable<PauseMenu>("ButtonPause", hud, 8f, 4.3f, 0.8f, 0.8f).gameObject.AddComponent<HUDElement>();
+            hud.gameObject.AddComponent<HUDPanel>();
+        }
+
+        // An analog pad: the button that the thumb drags over its base.
+        private static void Pad(string name, Transform hud, float x, bool scrollPad)
+        {
+            Transform pad = Obj(name, hud, x, -3f).transform;
+            Obj("HUDPadBase", pad).AddComponent<UI2DSprite>();
+            GameObject button = Obj("HUDPadButton", pad);
+            button.AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
+            button.AddComponent<UI2DSprite>();
+            Add<HUDAnalogPad>(button, "isScrollPad", scrollPad, "buttonSprites", Blanks(5), "radius", 60f);
+        }
+
+        // ---- the VS popup and the ingame menus, drawn by the GUI camera ----
+
+        private static void Menus()
+        {
+            Camera guiCam = Cam("GUI Camera", null, true, 1f, "GUI Camera");
+            guiCam.cullingMask = 1 << GuiLayer;
+            Transform root = Obj("IngameMenu").transform;
+            root.gameObject.layer = GuiLayer;
+
+            Transform coins = Obj("CoinDisplayHolder", Obj("HudElements", root).transform, -6f, 4.3f).transform;
+            Add<Positioning>(coins.gameObject, "PositionFactor", new Vector2(0.15f, 0.93f), "useNormalGUICamera", true);
+            GameObject coinDisplay = Obj("CoinDisplay", coins);
+            Transform left = Obj("CoinDisplayLeftPart", Obj("CoinDisplayLeftPartHolder", coinDisplay.transform).transform).transform;
+            Img("ButtonA", Touchable<PurchasePlusButton>("CoinPlus", left, -1f, 0f, 0.6f, 0.6f).transform, 0f, -0.4f, 0.3f, 0.3f);
+            Text("CoinText", Obj("CoinDisplayRightPart", Obj("CoinDisplayRightPartHolder", coinDisplay.transform).transform).transform);
+            coinDisplay.AddComponent<CoinDisplay>();
+
+            Transform vs = Obj("VSPopup", root, 0f, 0f, -1f).transform;
+            vs.gameObject.AddComponent<VSPopup>();
+            Transform balls = Obj("BallSelection", vs, 0f, 0f).transform;
+            BallShopButton[] ballButtons = new BallShopButton[3];
+            BallType[] types = { BallType.NORMAL, BallType.TIME, BallType.DECEPTION };
+            for (int i = 0; i < 3; i++)
+            {
+                BallShopButton b = Touchable<BallShopButton>("BallShopButton" + i, balls, -3f + 3f * i, 0f, 2f, 2f);
+                CCText price = Text("PriceText", b.transform, 0f, -1.2f);
+                price.gameObject.AddComponent<TBLocaleAdjust>();
+                Set(b, "myBallType", types[i]);
+                Set(b, "ballPrice", i * 100);
+                Set(b, "priceText", price);
+                Set(b, "coinIndicatorObject", Img("CoinIcon", b.transform, -0.8f, -1.2f, 0.3f, 0.3f));
+                Set(b, "selectedBallShopButtonSprite", Blank(200, 200));
+                Set(b, "normalBallShopButtonSprite", Blank(200, 200));
+                ballButtons[i] = b;
+            }
+            BallSelection selection = Add<BallSelection>(balls.gameObject, "currentSelectedButton", ballButtons[0]);
+            Held<BallSelectionStartButton>("StartButtonHolder", "StartButton", vs, 6f, -3.5f, b => Set(b, "ballSelection", selection));
+            Held<ButtonVSMainMenu>("LevelSelectionButtonHolder", "LevelSelectionButton", vs, -6f, -3.5f);
+            Transform superSonic = Obj("SuperSonicTweenAnimationHolder", Obj("ButtonSuperSonic", Obj("ButtonHolder_ButtonSuperSonic", vs, 6f, 3f).transform).transform).transform;
+            Set(Touchable<ButtonVSSuperSonic>("SuperSonicBox", superSonic, 0f, 0f), "CallOnButtonClick", new EventDelegate());
+
+            GameObject menu = Obj("IngameMenuController", root);
+            menu.AddComponent<Animator>();
+            IngameMenuController imc = menu.AddComponent<IngameMenuController>();
+            Transform m = menu.transform;
+            Transform pause = Panel("PauseMenuPanel", m);
+            Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", pause, 4f, 0f);
+            Touchable<ButtonPauseMainMenu>("ButtonMainMenu", pause, -4f, 0f);
+            Touchable<ButtonOpenOptionMenu>("ButtonOptions", pause, -2f, -2f);
+            Touchable<ButtonPauseRestart>("ButtonRestart", pause, 2f, -2f);
+            Touchable<ButtonPausePlay>("ButtonPlay", pause, 0f, 0f);
+
+            Transform extra = Panel("ExtraTimePanel", m);
+            ExtraTimeController extraTime = Add<ExtraTimeController>(extra.gameObject, "timebarForeground", Img("TimebarForeground", extra, 0f, 2f, 4f, 0.3f),
+                "timebarBackground", Img("TimebarBackground", extra, 0f, 2f, 4f, 0.3f));
+            ButtonExtraTimeGetIt getIt = Touchable<ButtonExtraTimeGetIt>("ButtonGetIt", Obj("Popup", extra).transform, 0f, -1f);
+            Set(getIt, "enoughCoinsAction", new EventDelegate(extraTime.EnoughMoneyAction));
+            Set(getIt, "notEnoughCoinsAction", new EventDelegate(extraTime.NotEnoughMoneyAction));
+            Set(extraTime, "buttonGetIt", getIt);
+            Set(imc, "extraTimeController", extraTime);
+
+            Transform finish = Panel("LevelFinishPanel", m);
+            Touchable<ButtonPauseMainMenu>("ButtonMainMenu", finish, -4f, -3f);
+            Touchable<ButtonPauseRestart>("ButtonRestart", finish, 0f, -3f);
+            Touchable<ButtonFinishPlay>("ButtonPlay", finish, 4f, -3f);
+            Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", finish, 7f, -3f);
+
+            Transform lost = Panel("LevelLostPanel", m);
+            ButtonBase mainMenu = Touchable<ButtonPauseMainMenu>("ButtonMainMenu", lost, -4f, -3f);
+            ButtonBase restart = Touchable<ButtonPauseRestart>("ButtonRestart", lost, 0f, -3f);
+            ButtonHolder lostHighscore = Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", lost, 7f, -3f);
+            ButtonLostPlay lostPlay = Touchable<ButtonLostPlay>("ButtonPlay", lost, 4f, -3f);
+            mainMenu.gameObject.AddComponent<Positioning>();
+            restart.gameObject.AddComponent<Positioning>();
+            Set(lostPlay, "otherButtonsPositionsScripts", new[] { mainMenu, restart });
+            Set(lostPlay, "buttonLocalHighscoreHolder", lostHighscore);
+
+            Scenes.MenuPopups(imc, Host.Prefab(() => Text("TextCupNumbers", Obj("CupDisplay", Obj("IngameGUIHolder").transform).transform).transform.root.gameObject));
+        }
+
+        private static Transform Panel(string name, Transform parent)
+        {
+            GameObject panel = Obj(name, parent);
+            panel.SetActive(false);
+            return panel.transform;
+        }
+
+        // A button that a ButtonHolder makes from its prefab (setup sets the prefab's fields), as the ingame menus hold theirs.
+        private static ButtonHolder Held<T>(string holderName, string buttonName, Transform parent, float x, float y, System.Action<T> setup = null) where T : ButtonBase
+        {
+            GameObject prefab = Host.Prefab(() => Touchable<T>(buttonName, null, 0f, 0f).gameObject);
+            if (setup != null)
+            {
+                setup(prefab.GetComponent<T>());
+            }
+            ButtonHolder holder = Add<ButtonHolder>(Obj(holderName, parent, x, y), "buttonPrefab", prefab, "targetLayerName", "");
+            holders.Add(holder);
+            return holder;
+        }
+    }
+}

@@ -1,0 +1,154 @@
+// The example host: plays the Unity player's part for the game on the engine stand-in. It sets the screen (a phone
+// in landscape), this machine's platform and the data folder (first argument, default "data"), registers the
+// scenes built in code (Scenes), loads the first one and steps frames at a fixed 1/30 s of game time. The player's
+// actions come from standard input, one a line (blank lines and lines starting with # are skipped):
+//   tap <name or path>                  press and release on the object, as a touch on its collider would
+//   touch <x> <y>                       press and release at a screen point (pixels, origin at the bottom left)
+//   drag <x1> <y1> <x2> <y2> [seconds]  press at the first point, move to the second, release there
+//   key <KeyCode>                       press and release a key (Escape is the phone's back key)
+//   wait <seconds>                      let the game run
+//   show                                print the loaded scene and the texts on the screen
+//   quit                                stop; so does the end of the input or the game quitting
+// The game's log (Debug.Log and the rest) goes to standard output.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+namespace Example
+{
+    public static class Program
+    {
+        public const float Frame = 1f / 30f;
+
+        public static void Main(string[] args)
+        {
+            Start(args.Length > 0 ? args[0] : "data");
+            string line;
+            while (!Host.QuitRequested && (line = Console.ReadLine()) != null && Execute(line))
+            {
+            }
+        }
+
+        public static void Start(string dataFolder)
+        {
+            Host.SetScreenSize(1280, 720);
+            Host.SetPlatform(OperatingSystem.IsLinux() ? RuntimePlatform.LinuxPlayer
+                : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.WindowsPlayer);
+            Host.SetDataFolder(dataFolder);
+            Scenes.Register();
+            Host.Start();
+            Step(Frame);
+        }
+
+        public static void Step(float seconds)
+        {
+            for (float t = 0f; t < seconds - 0.0001f; t += Frame)
+            {
+                Host.Step(Frame);
+            }
+        }
+
+        // Runs one command line; false when the input asks to stop.
+        public static bool Execute(string line)
+        {
+            string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (a.Length == 0 || a[0].StartsWith("#"))
+            {
+                return true;
+            }
+            Console.WriteLine("> " + line.Trim());
+            switch (a[0])
+            {
+                case "tap":
+                    Vector2? p = ScreenPointOf(string.Join(" ", a.Skip(1)));
+                    if (p.HasValue)
+                    {
+                        Press(p.Value, p.Value, 0f);
+                    }
+                    break;
+                case "touch":
+                    Vector2 q = new Vector2(F(a[1]), F(a[2]));
+                    Press(q, q, 0f);
+                    break;
+                case "drag":
+                    Press(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])), a.Length > 5 ? F(a[5]) : 0.5f);
+                    break;
+                case "key":
+                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1]);
+                    Host.Key(key, true);
+                    Step(Frame);
+                    Host.Key(key, false);
+                    Step(Frame);
+                    break;
+                case "wait":
+                    Step(F(a[1]));
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine("unknown command: " + a[0]);
+                    break;
+            }
+            return true;
+        }
+
+        private static float F(string s)
+        {
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        // A touch that goes down at from, moves to to over the given seconds, and goes up there.
+        private static void Press(Vector2 from, Vector2 to, float seconds)
+        {
+            Host.Touch(0, from, true);
+            Step(Frame);
+            int moves = Math.Max(1, Mathf.RoundToInt(seconds / Frame));
+            for (int i = 1; i <= moves && from != to; i++)
+            {
+                Host.Touch(0, Vector2.Lerp(from, to, (float)i / moves), true);
+                Step(Frame);
+            }
+            Host.Touch(0, to, false);
+            Step(Frame);
+        }
+
+        // Where the object's collider is on the screen, seen through the camera that renders it.
+        public static Vector2? ScreenPointOf(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            Collider2D col = go != null ? go.GetComponentInChildren<Collider2D>() : null;
+            if (col == null)
+            {
+                Console.WriteLine("tap: no active object '" + name + "' with a collider");
+                return null;
+            }
+            foreach (Camera cam in UnityEngine.Object.FindObjectsOfType<Camera>().OrderByDescending(c => c.depth))
+            {
+                Vector3 v = cam.WorldToViewportPoint(col.bounds.center);
+                if (cam.enabled && (cam.cullingMask & (1 << col.gameObject.layer)) != 0 && v.x >= 0f && v.x < 1f && v.y >= 0f && v.y < 1f && v.z > 0f)
+                {
+                    return cam.WorldToScreenPoint(col.bounds.center);
+                }
+            }
+            Console.WriteLine("tap: '" + name + "' is not in view of any camera");
+            return null;
+        }
+
+        // What the screen would show: the scene and the text boxes on active objects.
+        public static void Show()
+        {
+            Console.WriteLine("scene: " + Application.loadedLevelName);
+            foreach (CCText text in UnityEngine.Object.FindObjectsOfType<CCText>())
+            {
+                if (text.enabled && text.Text.Length > 0)
+                {
+                    Console.WriteLine("  " + text.name + ": " + text.Text.Replace("\n", " / "));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,289 @@
+// The game's scenes, built in code as Unity would load them from the scene files: each with the objects, names,
+// child paths, tags, layers and serialized values that the scripts look up, and the prefabs that they instantiate.
+// Art is a blank placeholder. Build indices: MainMenu 0 (it holds the GameController), LoadingScreen 1,
+// ShopPopupScreen 2, then every level that CupTimeScript knows, chapter by chapter.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using static Example.Kit;
+
+namespace Example
+{
+    public static class Scenes
+    {
+        // The levels of CupTimeScript: chapters 1 to 10 of ten levels each, chapter 1 with an eleventh.
+        public static IEnumerable<string> Levels()
+        {
+            for (int chapter = 1; chapter <= 10; chapter++)
+            {
+                for (int level = 1; level <= (chapter == 1 ? 11 : 10); level++)
+                {
+                    yield return "Chapter_" + chapter + "_Level_" + level;
+                }
+            }
+        }
+
+        public static void Register()
+        {
+            Host.RegisterScene("MainMenu", 0, MainMenu);
+            Host.RegisterScene("LoadingScreen", 1, () => Obj("LoadingScreen").AddComponent<LoadingScreen>());
+            Host.RegisterScene("ShopPopupScreen", 2, ShopPopupScreen);
+            int index = 3;
+            foreach (string level in Levels())
+            {
+                Host.RegisterScene(level, index++, Level.Build);
+            }
+        }
+
+        // ---- the persistent part, made by the GameController of the first scene ----
+
+        private static void GameControllerObject()
+        {
+            GameObject go = Obj("GameController", null, 0f, 0f, -8.62f);
+            go.AddComponent<SpriteRenderer>().sprite = Blank(1780, 1000);
+            go.renderer.enabled = false;
+            GameController gc = go.AddComponent<GameController>();
+            go.AddComponent<OverlayController>();
+            // The overlay fills the screen; its Start subscribes GameController.OnResize before anything raises it.
+            go.AddComponent<ScaleToScreenWidth>();
+            go.AddComponent<CupTimeScript>();
+            go.AddComponent<ScreenInfo>();
+            Add<CustomizationController>(go, "homeKits", Blanks(32), "awayKits", Blanks(32), "outfitBodies", Blanks(9),
+                "outfitHeads", Blanks(9), "faces", Blanks(5), "hairs", Blanks(5));
+            // The downloadable settings are read from the data folder: a missing file keeps the saved values.
+            string url = "file://" + System.IO.Path.Combine(Application.persistentDataPath, "downloadable_content.xml");
+            Set(gc, "loadFromWebController", Add<LoadFromWebController>(go, "downloadableContentUrl", url));
+            Set(gc, "interstitialController", go.AddComponent<InterstitialController>());
+            Set(gc, "virtualCurrencyController", go.AddComponent<VirtualCurrencyController>());
+            Set(gc, "socialGamingController", go.AddComponent<SocialGamingController>());
+            Set(gc, "instantiatedOnStart", new[]
+            {
+                Host.Prefab(() => Obj("InputController").AddComponent<InputController>().gameObject),
+                Host.Prefab(FadePrefab),
+                Host.Prefab(() => Obj("Cursor").AddComponent<Cursor>().gameObject)
+            });
+            Set(gc, "instantiatedOnStartAsChild", new[]
+            {
+                Host.Prefab(() => Obj("AchievementsController").AddComponent<AchievementsController>().gameObject),
+                Host.Prefab(() => Img("SpinnerDisplayLoading", null, 0f, 0f).AddComponent<SpinnerDisplayLoading>().gameObject)
+            });
+        }
+
+        private static GameObject FadePrefab()
+        {
+            GameObject fade = Obj("Fade");
+            fade.AddComponent<Fade>();
+            GameObject overlay = Img("Overlay", fade.transform, 0f, 0f, 40f, 25f);
+            Add<TweenAlphaSprite>(overlay, "from", 0f, "to", 1f);
+            return fade;
+        }
+
+        // ---- the main menu ----
+
+        private static readonly string[] TeamIds =
+        {
+            "BRA", "GER", "ARG", "ITA", "ENG", "FRA", "NED", "ESP", "POR", "USA", "RUS", "JPN", "CHI", "COL", "URU", "ECU",
+            "BEL", "GRE", "CRO", "SUI", "MEX", "CRC", "HON", "AUS", "KOR", "ALG", "GHA", "CMR", "NGA", "CIV", "IRN", "BHI"
+        };
+
+        // The jersey carousel, the free home kit in the middle (item 4, where the menu scrolls it).
+        private static readonly CustomizationController.Outfit[] Jerseys =
+        {
+            CustomizationController.Outfit.HAWAII, CustomizationController.Outfit.SUIT, CustomizationController.Outfit.BUNNY,
+            CustomizationController.Outfit.SECOND, CustomizationController.Outfit.DEFAULT, CustomizationController.Outfit.OKTOBERFEST,
+            CustomizationController.Outfit.HELLOWEEN_JACKOLANTERN, CustomizationController.Outfit.HELLOWEEN_MUMMY,
+            CustomizationController.Outfit.HELLOWEEN_SKELETON
+        };
+
+        // Cups needed to open each chapter (LevelController's unlock barriers).
+        private static readonly int[] ChapterCups = { 0, 20, 40, 70, 100, 130, 160, 190, 220, 250 };
+
+        private static void MainMenu()
+        {
+            GameControllerObject();
+            Cam("Camera", null, true, 0f, "MainCamera");
+            Obj("RequestAnalyticsPermission").AddComponent<RequestAnalyticsPermissionOnSceneStart>();
+
+            GameObject menu = Obj("MenuController");
+            menu.AddComponent<Animator>();
+            MenuController mc = menu.AddComponent<MenuController>();
+            Transform m = menu.transform;
+            MenuPopups(mc, Host.Prefab(GuiHolder));
+            Set(mc, "socialCubeItems", new[] { SocialItem("facebook"), SocialItem("twitter") });
+            GameObject holder = Obj("PlayerHolder", null, 0f, -1f);
+            Add<FollowPosition>(holder, "targetGameObject", Obj("PlayerHolderTarget", m, 0f, -1f));
+            Set(mc, "playerHolder", holder);
+            Set(mc, "playerMenuPrefab", Host.Prefab(() =>
+            {
+                GameObject p = Obj("PlayerMenu");
+                p.AddComponent<PositioningPlayerInMenu>();
+                Dress(p, PlayerAppearance.PlayerType.NORMAL);
+                return p;
+            }));
+
+            Transform main = Obj("MainMenuPanel", m).transform;
+            Touchable<ButtonMainMenuPlay>("ButtonPlay", main, 0f, -1f, 3f, 1.5f);
+            Touchable<ButtonOpenOptionMenu>("ButtonOptions", main, -7f, -4f);
+            Touchable<ButtonMainMenuFacebook>("ButtonFacebook", main, -7f, 4f);
+            Touchable<ButtonLocalHighscore>("ButtonLocalHighscore", Obj("ButtonLocalHighscore", main, 7f, -4f).transform, 0f, 0f);
+            Touchable<ButtonGoogleSignIn>("ButtonGPGSLogin", main, 4.5f, -4f);
+            SocialCube cube = Touchable<SocialCube>("SocialCube", Obj("ButtonHolder_SocialCube", main, 7f, 4f).transform, 0f, 0f);
+            Transform rotation = Obj("RotationHolder", cube.transform).transform;
+            for (int i = 0; i < 4; i++)
+            {
+                Img("Icon_" + i, rotation, 0f, 0f);
+            }
+
+            Transform team = Obj("TeamSelectionPanel", m).transform;
+            team.gameObject.SetActive(false);
+            Touchable<ButtonBack>("ButtonBack", team, -7f, 4f);
+            Touchable<ButtonTeamSelectionPlay>("ButtonPlay", team, 7f, -4f);
+            Carousel<ScrollSelectionTeamFlags>("TeamFlags", team, 2.5f, TeamIds.Length, 3f, (item, i) =>
+            {
+                Add<SwipeSelectionItem>(item, "itemId", TeamIds[i]);
+                item.AddComponent<BoxCollider2D>();
+                item.AddComponent<TeamSelectionFlag>();
+            });
+            Text("TeamName", team, 0f, 1.5f).gameObject.AddComponent<TeamSelectionTextDisplay>();
+            Carousel<ScrollSelectionJersey>("ScrollJerseys", team, -2f, Jerseys.Length, 2.6f, (item, i) =>
+            {
+                JerseyShopButton b = Touchable<JerseyShopButton>("JerseyShopButton", item.transform, 0f, 0f, 2f, 2f);
+                Set(b, "outfit", Jerseys[i]);
+                Set(b, "spriteNotBought", Blank(200, 200));
+                Set(b, "spriteBought", Blank(200, 200));
+                Text("CoinText", b.transform, 0f, -0.8f);
+                Img("CoinIcon", b.transform, -0.8f, -0.8f, 0.3f, 0.3f);
+                Img("Tick", b.transform, 0.8f, 0.8f, 0.3f, 0.3f);
+                Img("ShopOutfit", b.transform, 0f, 0f, 1.5f, 1.5f);
+            });
+
+            Transform chapters = Obj("ChapterSelectionPanel", m).transform;
+            chapters.gameObject.SetActive(false);
+            BackAndHighscoreButtons(chapters);
+            Touchable<ButtonLocalHighscore>("ButtonLocalHighscore", Obj("ButtonLocalHighscore", chapters, 7f, 4f).transform, 0f, 0f);
+            Touchable<ButtonChapterSelectionPlay>("ButtonPlay", chapters, 7f, -4f);
+            Carousel<ScrollSelectionChapterPanels>("ChapterSelection", chapters, 0f, 10, 6f, (item, i) =>
+            {
+                item.name = "Chapter" + (i + 1);
+                Add<SwipeSelectionItemChapterSelection>(item, "myChapter", i + 1);
+                item.AddComponent<BoxCollider2D>().size = new Vector2(4f, 4f);
+                Add<ChapterSelectionItems>(item, "cupsToUnlockChapter", ChapterCups[i]);
+                Text("TextCupNumbers", Obj("Lock", item.transform).transform);
+                Text("TextCupNumbers", Obj("CupDisplay", item.transform).transform);
+            });
+            Text("ChapterTitle", chapters, 0f, 3.5f).gameObject.AddComponent<ChapterSelectionTextDisplay>();
+
+            Transform levels = Obj("LevelSelectionPanel", m).transform;
+            levels.gameObject.SetActive(false);
+            BackAndHighscoreButtons(levels);
+            Touchable<ButtonLocalHighscore>("ButtonLocalHighscore", Obj("ButtonLocalHighscore", levels, 7f, 4f).transform, 0f, 0f);
+            Transform buttons = Obj("LevelButtons", levels).transform;
+            for (int i = 0; i < 10; i++)
+            {
+                ButtonLevelSelection b = Touchable<ButtonLevelSelection>("ButtonLevel_" + (i + 1), buttons, -6f + 3f * (i % 5), i < 5 ? 1.5f : -1.5f, 2f, 2f);
+                Set(b, "level", i + 1);
+                Transform cups = Obj("CupHolder", b.transform, 0f, -0.7f).transform;
+                for (int c = 1; c <= 3; c++)
+                {
+                    Img("Cup_" + c, cups, -0.6f + 0.6f * (c - 1), 0f, 0.4f, 0.4f);
+                }
+                Text("LabelNumber", b.transform);
+                Img("Locked Button", b.transform, 0f, 0f, 2f, 2f);
+            }
+        }
+
+        private static void BackAndHighscoreButtons(Transform panel)
+        {
+            Transform back = Obj("ButtonBack", panel, -7f, 4f).transform;
+            Touchable<ButtonBack>("ButtonBack", back, 0f, 0f);
+            Touchable<ButtonLocalHighscore>("ButtonLocalHighscore", Obj("ButtonLocalHighscore", back, 0f, -1.2f).transform, 0f, 0f);
+        }
+
+        private static SocialCube.SocialCubeItem SocialItem(string id)
+        {
+            return new SocialCube.SocialCubeItem { id = id, url = "https://example.com/" + id, selectedIcon = Blank(), unselectedIcon = Blank() };
+        }
+
+        // A swipe carousel of count items spaced by offset, the middle one selected; fill adds each item's parts.
+        public static T Carousel<T>(string name, Transform parent, float y, int count, float offset, Action<GameObject, int> fill) where T : ScrollSelection
+        {
+            GameObject go = Obj(name, parent, 0f, y);
+            List<GameObject> items = new List<GameObject>();
+            for (int i = 0; i < count; i++)
+            {
+                GameObject item = Img(name + "Item" + i, go.transform, 0f, 0f, 2f, 2f);
+                fill(item, i);
+                items.Add(item);
+            }
+            return Add<T>(go, "selectionItems", items, "anchorOffset", offset, "useScaleMiddleObject", true);
+        }
+
+        // A player as the customisation dresses it: body, head and hair.
+        public static PlayerAppearance Dress(GameObject player, PlayerAppearance.PlayerType type)
+        {
+            PlayerAppearance appearance = player.AddComponent<PlayerAppearance>();
+            appearance.playerType = type;
+            string[] parts = { "Body", "Head", "Hair" };
+            CustomizableType[] types = { CustomizableType.BODY, CustomizableType.HEAD, CustomizableType.HAIR };
+            for (int i = 0; i < parts.Length; i++)
+            {
+                Img(parts[i], player.transform, 0f, 0.6f * i, 0.8f, 0.8f).AddComponent<CustomizablePart>().type = types[i];
+            }
+            return appearance;
+        }
+
+        // ---- popups, instantiated by the menu controllers ----
+
+        public static void MenuPopups(MenuControllerParent controller, GameObject guiHolder)
+        {
+            Set(controller, "menuConsistentGUIHolderPrefab", guiHolder);
+            Set(controller, "popupAnalyticsPrefab", Host.Prefab(() => Popup<AnalyticsPopup>("PopupAnalytics", p =>
+            {
+                Touchable<ButtonAnalyticsYes>("ButtonYes", p, 2f, -2f);
+                Touchable<ButtonAnalyticsNo>("ButtonNo", p, -2f, -2f);
+                Touchable<ButtonAnalyticsPrivacyPolicy>("ButtonPrivacyPolicy", p, 0f, -3.5f);
+            })));
+            Set(controller, "popupHighscorePanelPrefab", Host.Prefab(() => Popup<PopupBase2>("PopupHighscore", p =>
+            {
+                Transform panel = Obj("HighscorePanel", p).transform;
+                Carousel<ScrollSelectionVertical>("HighscoreScrollHolder", panel, 0f, 13, 1.2f, (item, i) => { });
+                Touchable<ButtonClosePopup>("ButtonClose", p, 7f, 4f);
+            })));
+        }
+
+        private static GameObject Popup<T>(string name, Action<Transform> fill) where T : PopupBase2
+        {
+            GameObject popup = Obj(name, null, 0f, 0f, -5f);
+            TweenScale tween = popup.AddComponent<TweenScale>();
+            tween.from = new Vector3(0f, 0f, 1f);
+            tween.duration = 0.25f;
+            popup.AddComponent<T>();
+            Img("Background", popup.transform, 0f, 0f, 12f, 8f);
+            fill(popup.transform);
+            return popup;
+        }
+
+        // The coin and cup displays shown over the menus.
+        private static GameObject GuiHolder()
+        {
+            GameObject holder = Obj("MenuConsistentGUIHolder");
+            GameObject coins = Obj("CoinDisplay", holder.transform, -5f, 4.3f);
+            Add<Positioning>(coins, "PositionFactor", new Vector2(0.2f, 0.93f));
+            Transform left = Obj("CoinDisplayLeftPart", Obj("CoinDisplayLeftPartHolder", coins.transform).transform).transform;
+            Img("ButtonA", Touchable<PurchasePlusButton>("CoinPlus", left, -1f, 0f, 0.6f, 0.6f).transform, 0f, -0.4f, 0.3f, 0.3f);
+            Text("CoinText", Obj("CoinDisplayRightPart", Obj("CoinDisplayRightPartHolder", coins.transform).transform).transform);
+            coins.AddComponent<CoinDisplay>();
+            GameObject cups = Obj("CupDisplay", holder.transform, 5f, 4.3f);
+            Text("TextCupNumbers", cups.transform);
+            cups.AddComponent<CupDisplay>();
+            return holder;
+        }
+
+        // ---- the shop teaser shown between levels ----
+
+        private static void ShopPopupScreen()
+        {
+            Cam("Camera", null, true, 0f, "MainCamera");
+        }
+    }
+}
