@@ -27,6 +27,7 @@ namespace Example
             Camera game = Cam("Camera", null, false, 0f, "MainCamera");
             game.fieldOfView = 65f;
             game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
+            game.gameObject.AddComponent<ScreenInfo>();
             game.gameObject.AddComponent<NormalCamera>();
             game.gameObject.AddComponent<GoalCamera>();
             game.gameObject.AddComponent<RefereeCamera>();
@@ -42,6 +43,11 @@ namespace Example
             ground.tag = "Border";
             ground.AddComponent<BoxCollider2D>().size = new Vector2(40f, 1f);
 
+            // NGUI's camera first: its touches reach the pads before the level's scripts update in the same frame.
+            Camera nguiCam = Cam("NGUICamera", null, true, 2f);
+            nguiCam.cullingMask = 1 << HudLayer;
+            nguiCam.gameObject.AddComponent<UICamera>();
+
             GameObject controller = Obj("LevelController");
             controller.AddComponent<LevelController>();
             Add<CloudGenerator>(controller, "cloudPrefabs", new[] { Host.Prefab(Cloud) });
@@ -55,7 +61,7 @@ namespace Example
             Enemy<Keeper>("Keeper", 15f, "Keeper", false);
             Goal(17f);
 
-            Hud();
+            Hud(nguiCam);
             Menus();
             Set(references, "g_buttonHoldersInScene", holders.ToArray());
         }
@@ -76,7 +82,7 @@ namespace Example
             Rigidbody2D body = ball.AddComponent<Rigidbody2D>();
             body.gravityScale = 1f;
             ball.AddComponent<CircleCollider2D>().radius = 0.3f;
-            Add<NormalBall>(ball, "ballSprites", Blanks(5, 60, 60), "shootPowerCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+            Add<NormalBall>(ball, "ballSprites", Blanks(5, 60, 60), "kickSounds", new AudioClip[0], "kickSoundsMetal", new AudioClip[0], "kickSoundsSpike", new AudioClip[0], "shootPowerCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
             Img("BallSprite", ball.transform, 0f, 0f, 0.6f, 0.6f).AddComponent<Animator>();
             Transform fire = Obj("BallFire", ball.transform).transform;
             Obj("BallFire1", fire).AddComponent<ParticleSystem>();
@@ -105,11 +111,13 @@ namespace Example
         {
             GameObject holder = Obj(name, null, x, 0.9f);
             holder.tag = "PlayerHolder";
+            // Kinematic: the stand-in's physics does not stop bodies on the ground.
+            holder.AddComponent<Rigidbody2D>().isKinematic = true;
             GameObject player = Obj("Player", holder.transform);
             player.tag = "Player";
             player.AddComponent<BoxCollider2D>().isTrigger = true;
             player.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
-            Add<PlayerController>(player, "ballKeepPositionOffset", new Vector3(0.4f, -0.5f, 0f));
+            Add<PlayerController>(player, "ballKeepPositionOffset", new Vector3(0.4f, -0.5f, 0f), "kickSounds", new AudioClip[0]);
             GameObject body = Obj("PlayerAnimation", player.transform);
             body.AddComponent<Animator>();
             body.AddComponent<PlayerAnimation>();
@@ -154,17 +162,13 @@ namespace Example
 
         // ---- the HUD, drawn by NGUI's camera ----
 
-        private static void Hud()
+        private static void Hud(Camera nguiCam)
         {
-            Camera nguiCam = Cam("NGUICamera", null, true, 2f);
-            nguiCam.cullingMask = 1 << HudLayer;
-            nguiCam.gameObject.AddComponent<UICamera>();
             Transform hud = Obj("HUD").transform;
             hud.gameObject.layer = HudLayer;
             hud.position = nguiCam.transform.position + new Vector3(0f, 0f, 10f);
 
-            Transform score = Obj("PanelHUDScore", hud, 0f, 4.3f).transform;
-            score.gameObject.AddComponent<HUDElement>();
+            Transform score = Element("PanelHUDScore", hud, 0f, 4.3f, 0f, 2f);
             foreach (string t in new[] { "HUDTeam1", "HUDTeam2", "HUDTimeMinutes1", "HUDTimeMinutes2", "HUDTeamDoublepoint", "HUDTimeSeconds1", "HUDTimeSeconds2" })
             {
                 Text(t, score);
@@ -180,14 +184,27 @@ namespace Example
             Add<RadialBar>(Img("Radial Bar Keeper", hud, 0f, 0f, 0.5f, 0.5f), "offset", new Vector2(0f, 2f));
             GameObject outIndicator = Img("EnemyOutIndicator", hud, 0f, 0f, 0.5f, 0.5f);
             Add<EnemyOutIndicator>(outIndicator, "arrowTransform", Img("Arrow", outIndicator.transform, 0f, 0f, 0.3f, 0.3f).transform);
-            Touchable<PauseMenu>("ButtonPause", hud, 8f, 4.3f, 0.8f, 0.8f).gameObject.AddComponent<HUDElement>();
+            Touchable<PauseMenu>("ButtonPause", Element("PauseButtonHolder", hud, 8f, 4.3f, 0f, 2f), 0f, 0f, 0.8f, 0.8f);
             hud.gameObject.AddComponent<HUDPanel>();
+        }
+
+        // A part of the HUD that slides in (by dx, dy) when the match starts and out when a menu opens.
+        private static Transform Element(string name, Transform parent, float x, float y, float dx, float dy)
+        {
+            GameObject go = Obj(name, parent, x + dx, y + dy);
+            TweenPosition tween = go.AddComponent<TweenPosition>();
+            tween.from = go.transform.localPosition;
+            tween.to = new Vector3(x, y, 0f);
+            tween.duration = 0.3f;
+            tween.enabled = false;
+            go.AddComponent<HUDElement>();
+            return go.transform;
         }
 
         // An analog pad: the button that the thumb drags over its base.
         private static void Pad(string name, Transform hud, float x, bool scrollPad)
         {
-            Transform pad = Obj(name, hud, x, -3f).transform;
+            Transform pad = Element(name, hud, x, -3f, 0f, -3f);
             Obj("HUDPadBase", pad).AddComponent<UI2DSprite>();
             GameObject button = Obj("HUDPadButton", pad);
             button.AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);

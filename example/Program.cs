@@ -87,6 +87,9 @@ namespace Example
                 case "show":
                     Show();
                     break;
+                case "dbg":
+                    Console.WriteLine("DBG state=" + (LevelController.instance != null ? LevelController.CurrentState.ToString() : "-") + " ball=" + (GameObject.FindWithTag("Ball") != null ? GameObject.FindWithTag("Ball").transform.position.ToString() : "-") + " menu=" + (IngameMenuController.instance != null ? IngameMenuController.currentIngameMenuState.ToString() : "-"));
+                    break;
                 case "quit":
                     return false;
                 default:

@@ -47,7 +47,6 @@ namespace Example
             // The overlay fills the screen; its Start subscribes GameController.OnResize before anything raises it.
             go.AddComponent<ScaleToScreenWidth>();
             go.AddComponent<CupTimeScript>();
-            go.AddComponent<ScreenInfo>();
             Add<CustomizationController>(go, "homeKits", Blanks(32), "awayKits", Blanks(32), "outfitBodies", Blanks(9),
                 "outfitHeads", Blanks(9), "faces", Blanks(5), "hairs", Blanks(5));
             // The downloadable settings are read from the data folder: a missing file keeps the saved values.
@@ -101,7 +100,7 @@ namespace Example
         private static void MainMenu()
         {
             GameControllerObject();
-            Cam("Camera", null, true, 0f, "MainCamera");
+            Cam("Camera", null, true, 0f, "MainCamera").gameObject.AddComponent<ScreenInfo>();
             Obj("RequestAnalyticsPermission").AddComponent<RequestAnalyticsPermissionOnSceneStart>();
 
             GameObject menu = Obj("MenuController");

@@ -104,7 +104,7 @@ public class CustomizationController : Singleton<CustomizationController> {
 		Dictionary<CustomizableType, CustomizationInfo> content = new Dictionary<CustomizableType, CustomizationInfo>();
 		content.Add(CustomizableType.BODY, new CustomizationInfo(body, isHD));
 		content.Add(CustomizableType.HEAD, new CustomizationInfo(costumeHead != null ? costumeHead : faces[variant], isHD));
-		content.Add(CustomizableType.HAIR, new CustomizationInfo(hairs[variant], isHD, true));
+		content.Add(CustomizableType.HAIR, new CustomizationInfo(hairs[variant], isHD, costumeHead == null));
 
 		player.customizationData = new CustomizationData(content);
 		player.customizationData.skinColor = variant;
