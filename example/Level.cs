@@ -15,6 +15,7 @@ namespace Example
         public const int BallLayer = 8;
         public const int GuiLayer = 5;
         public const int HudLayer = 9;
+        public const int GroundLayer = 10;
 
         private static readonly List<ButtonHolder> holders = new List<ButtonHolder>();
 
@@ -29,7 +30,7 @@ namespace Example
             game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
             game.gameObject.AddComponent<ScreenInfo>();
             game.gameObject.AddComponent<NormalCamera>();
-            game.gameObject.AddComponent<GoalCamera>();
+            Add<GoalCamera>(game.gameObject, "objectsToDisable", new GameObject[0]);
             game.gameObject.AddComponent<RefereeCamera>();
             game.gameObject.AddComponent<HeavyCamera>();
             game.gameObject.AddComponent<IntroCamera>();
@@ -41,6 +42,7 @@ namespace Example
             Obj("TopLevelBorder", null, 8.89f, 20f);
             GameObject ground = Img("BottomLevelBorder", null, 8.89f, -0.5f, 40f, 1f);
             ground.tag = "Border";
+            ground.layer = GroundLayer;
             ground.AddComponent<BoxCollider2D>().size = new Vector2(40f, 1f);
 
             // NGUI's camera first: its touches reach the pads before the level's scripts update in the same frame.
@@ -54,12 +56,17 @@ namespace Example
             controller.AddComponent<LevelInformation>();
             controller.AddComponent<CountdownSound>();
 
-            Ball(3.4f, 0.5f);
+            Ball(3.4f, 0.3f);
             Player("Player1", 3f);
-            Player("Player2", 7f);
-            Enemy<Enemy>("Enemy1", 11f, "Enemy", true);
-            Enemy<Keeper>("Keeper", 15f, "Keeper", false);
-            Goal(17f);
+            Player("Player2", 6f);
+            Enemy<Enemy>("Enemy1", 10f);
+            Enemy<Keeper>("Keeper", 14f);
+            Goal(16.5f);
+
+            GameObject letterbox = Obj("LetterBox");
+            Obj("TopLetterbox", letterbox.transform).AddComponent<GUITexture>();
+            Obj("BottomLetterbox", letterbox.transform).AddComponent<GUITexture>();
+            letterbox.AddComponent<LetterBox>();
 
             Hud(nguiCam);
             Menus();
@@ -82,8 +89,15 @@ namespace Example
             Rigidbody2D body = ball.AddComponent<Rigidbody2D>();
             body.gravityScale = 1f;
             ball.AddComponent<CircleCollider2D>().radius = 0.3f;
-            Add<NormalBall>(ball, "ballSprites", Blanks(5, 60, 60), "kickSounds", new AudioClip[0], "kickSoundsMetal", new AudioClip[0], "kickSoundsSpike", new AudioClip[0], "shootPowerCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+            Add<NormalBall>(ball, "groundLayers", (LayerMask)(1 << GroundLayer), "ballSprites", Blanks(5, 60, 60), "kickSounds", new AudioClip[0], "kickSoundsMetal", new AudioClip[0], "kickSoundsSpike", new AudioClip[0], "puffFX", Host.Prefab(PuffFX), "shootPowerCurve", new AnimationCurve(new Keyframe(0f, 0.4f), new Keyframe(1f, 1.2f)));
             Img("BallSprite", ball.transform, 0f, 0f, 0.6f, 0.6f).AddComponent<Animator>();
+            GameObject pulse = Obj("BallPulse", ball.transform);
+            pulse.AddComponent<Animator>();
+            pulse.AddComponent<BallPulse>();
+            GameObject burning = Obj("BurningParticles", ball.transform);
+            burning.AddComponent<ParticleSystem>();
+            burning.SetActive(false);
+            Set(ball.GetComponent<BallBase>(), "burningParticles", burning);
             Transform fire = Obj("BallFire", ball.transform).transform;
             Obj("BallFire1", fire).AddComponent<ParticleSystem>();
             Obj("BallFire2", fire).AddComponent<ParticleSystem>();
@@ -99,6 +113,14 @@ namespace Example
             }), "arrowStartPrefab", Img("ArrowStart", indicator.transform, 0f, 0f, 0.4f, 0.4f), "normalSprite", Blank(50, 30), "gamePadEmptySprite", Blank(50, 30));
         }
 
+        private static GameObject PuffFX()
+        {
+            GameObject puff = Obj("PuffFX");
+            puff.AddComponent<ParticleSystem>().startLifetime = 0.5f;
+            puff.AddComponent<AutoDestroyParticleSystem>();
+            return puff;
+        }
+
         private static GameObject ArrowPrefab()
         {
             GameObject arrow = Img("PassArrow", null, 0f, 1.5f, 0.4f, 0.4f);
@@ -109,52 +131,69 @@ namespace Example
         // A footballer of the own team: the holder, the player with its trigger, its animated body and its touch area.
         private static void Player(string name, float x)
         {
-            GameObject holder = Obj(name, null, x, 0.9f);
+            GameObject holder = Obj(name, null, x, 0f);
             holder.tag = "PlayerHolder";
             // Kinematic: the stand-in's physics does not stop bodies on the ground.
             holder.AddComponent<Rigidbody2D>().isKinematic = true;
             GameObject player = Obj("Player", holder.transform);
             player.tag = "Player";
-            player.AddComponent<BoxCollider2D>().isTrigger = true;
-            player.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
-            Add<PlayerController>(player, "ballKeepPositionOffset", new Vector3(0.4f, -0.5f, 0f), "kickSounds", new AudioClip[0]);
+            Box(player, 0.8f, 1.8f).isTrigger = true;
+            Add<PlayerController>(player, "ballKeepPositionOffset", new Vector3(0.4f, 0.3f, 0f), "kickSounds", new AudioClip[0]);
             GameObject body = Obj("PlayerAnimation", player.transform);
             body.AddComponent<Animator>();
             body.AddComponent<PlayerAnimation>();
             Scenes.Dress(body, PlayerAppearance.PlayerType.NORMAL);
             GameObject touch = Obj("TouchArea", player.transform);
-            touch.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 2f);
+            Box(touch, 1.5f, 2f);
             touch.AddComponent<PlayerTouchArea>();
             Obj("HitImpactFX", player.transform).SetActive(false);
-            Add<ArrowIndicator>(Obj("ArrowIndicator", player.transform, 0f, 1.5f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
+            Add<ArrowIndicator>(Obj("ArrowIndicator", player.transform, 0f, 2.4f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
         }
 
-        private static void Enemy<T>(string name, float x, string tag, bool withTimePopup) where T : Enemy
+        // A box standing on the object's feet.
+        private static BoxCollider2D Box(GameObject go, float w, float h)
         {
-            GameObject enemy = Obj(name, null, x, 0.9f);
-            enemy.tag = tag;
+            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(w, h);
+            box.center = new Vector2(0f, h / 2f);
+            return box;
+        }
+
+        // An opponent on the ground; the keeper's first box is the trigger that detects the ball, its second one stands.
+        private static void Enemy<T>(string name, float x) where T : Enemy
+        {
+            GameObject enemy = Obj(name, null, x, 0f);
+            bool keeper = typeof(T) == typeof(Keeper);
+            enemy.tag = keeper ? "Keeper" : "Enemy";
             enemy.AddComponent<Rigidbody2D>().isKinematic = true;
-            BoxCollider2D detection = enemy.AddComponent<BoxCollider2D>();
-            detection.isTrigger = true;
-            detection.size = new Vector2(1.2f, 2f);
-            enemy.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
+            if (keeper)
+            {
+                Box(enemy, 1.6f, 2.2f).isTrigger = true;
+            }
+            Box(enemy, 0.8f, 1.8f);
             GameObject body = Obj("PlayerHolder", enemy.transform);
             body.AddComponent<Animator>();
-            Scenes.Dress(body, tag == "Keeper" ? PlayerAppearance.PlayerType.NPC_KEEPER : PlayerAppearance.PlayerType.NPC_NORMAL);
-            Obj("HitImpactFX", enemy.transform).SetActive(false);
-            if (withTimePopup)
+            Scenes.Dress(body, keeper ? PlayerAppearance.PlayerType.NPC_KEEPER : PlayerAppearance.PlayerType.NPC_NORMAL);
+            GameObject impact = Obj("HitImpactFX", enemy.transform, 0f, 1f);
+            Add<WobbleAndDeactivate>(Img("Impact", impact.transform, 0f, 0f), "speed", 8f);
+            impact.SetActive(false);
+            if (!keeper)
             {
-                Text("TimeText", Obj("TimePopup", enemy.transform, 0f, 2f).transform);
+                GameObject popup = Obj("TimePopup", enemy.transform, 0f, 2.2f);
+                Img("ClockIcon", popup.transform, -0.4f, 0f, 0.4f, 0.4f);
+                Text("TimeText", popup.transform, 0.3f, 0f, "+3");
+                popup.AddComponent<TimePopup>().enabled = false;
+                popup.SetActive(false);
             }
-            Add<ArrowIndicator>(Obj("ArrowIndicator", enemy.transform, 0f, 1.5f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
-            enemy.AddComponent<T>();
+            Add<ArrowIndicator>(Obj("ArrowIndicator", enemy.transform, 0f, 2.4f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
+            Add<T>(enemy, "groundLayers", (LayerMask)(1 << GroundLayer), "burstThreshold", 2f, "requiredForGoal", !keeper);
         }
 
         private static void Goal(float x)
         {
-            GameObject goal = Img("Goal", null, x, 1.2f, 1f, 2.4f);
+            GameObject goal = Img("Goal", null, x, 0f, 1f, 2.4f);
             goal.tag = "Goal";
-            goal.AddComponent<BoxCollider2D>().isTrigger = true;
+            Box(goal, 1f, 2.4f).isTrigger = true;
             goal.AddComponent<Animator>();
             Add<Goal>(goal, "objectsToActivate", new GameObject[0]);
             Obj("ConfettiFX", null, x, 3f);
@@ -184,6 +223,13 @@ namespace Example
             Add<RadialBar>(Img("Radial Bar Keeper", hud, 0f, 0f, 0.5f, 0.5f), "offset", new Vector2(0f, 2f));
             GameObject outIndicator = Img("EnemyOutIndicator", hud, 0f, 0f, 0.5f, 0.5f);
             Add<EnemyOutIndicator>(outIndicator, "arrowTransform", Img("Arrow", outIndicator.transform, 0f, 0f, 0.3f, 0.3f).transform);
+            GameObject banner = Slide("HUDAchievementDisplay", hud, 0f, 2.5f, 0f, 4f);
+            Img("Icon", banner.transform, -3f, 0f);
+            Text("TitleText", banner.transform);
+            Add<HUDAchievementDisplay>(banner, "iconSprites", Blanks(29));
+            GameObject powerUp = Slide("HUDPowerUpDisplay", hud, 0f, 1.5f, 0f, 5f);
+            Text("PowerUpText", powerUp.transform).gameObject.AddComponent<TBLocalize>().key = "";
+            powerUp.AddComponent<HUDPowerUpDisplay>();
             Touchable<PauseMenu>("ButtonPause", Element("PauseButtonHolder", hud, 8f, 4.3f, 0f, 2f), 0f, 0f, 0.8f, 0.8f);
             hud.gameObject.AddComponent<HUDPanel>();
         }
@@ -191,14 +237,21 @@ namespace Example
         // A part of the HUD that slides in (by dx, dy) when the match starts and out when a menu opens.
         private static Transform Element(string name, Transform parent, float x, float y, float dx, float dy)
         {
+            GameObject go = Slide(name, parent, x, y, dx, dy);
+            go.AddComponent<HUDElement>();
+            return go.transform;
+        }
+
+        // An object waiting off the screen (by dx, dy) that its tween slides to (x, y).
+        private static GameObject Slide(string name, Transform parent, float x, float y, float dx, float dy)
+        {
             GameObject go = Obj(name, parent, x + dx, y + dy);
             TweenPosition tween = go.AddComponent<TweenPosition>();
             tween.from = go.transform.localPosition;
             tween.to = new Vector3(x, y, 0f);
             tween.duration = 0.3f;
             tween.enabled = false;
-            go.AddComponent<HUDElement>();
-            return go.transform;
+            return go;
         }
 
         // An analog pad: the button that the thumb drags over its base.
@@ -256,6 +309,7 @@ namespace Example
             GameObject menu = Obj("IngameMenuController", root);
             menu.AddComponent<Animator>();
             IngameMenuController imc = menu.AddComponent<IngameMenuController>();
+            menu.AddComponent<ClipEvents>().events = MenuClips;
             Transform m = menu.transform;
             Transform pause = Panel("PauseMenuPanel", m);
             Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", pause, 4f, 0f);
@@ -278,19 +332,53 @@ namespace Example
             Touchable<ButtonPauseRestart>("ButtonRestart", finish, 0f, -3f);
             Touchable<ButtonFinishPlay>("ButtonPlay", finish, 4f, -3f);
             Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", finish, 7f, -3f);
+            Text("TimeText", Obj("Banner", finish, 0f, 3.5f).transform);
+            Text("Score", finish, 0f, -1.5f).gameObject.AddComponent<LevelFinishScoreDisplay>();
+            GameObject cups = Obj("Cups", finish, 0f, 1f);
+            for (int c = 1; c <= 3; c++)
+            {
+                GameObject cup = Img("Cup_" + c, cups.transform, -3f + 3f * (c - 1), 0f);
+                Obj("BlingBling", cup.transform).SetActive(false);
+                Obj("Cup" + c + "_Stars", cup.transform).SetActive(false);
+                Text("Cup" + c + "_Text", cup.transform, 0f, -0.8f);
+            }
+            Add<LevelFinishCupDisplay>(cups, "emptyCup", Blank(), "fullCup", Blank());
 
             Transform lost = Panel("LevelLostPanel", m);
             ButtonBase mainMenu = Touchable<ButtonPauseMainMenu>("ButtonMainMenu", lost, -4f, -3f);
             ButtonBase restart = Touchable<ButtonPauseRestart>("ButtonRestart", lost, 0f, -3f);
             ButtonHolder lostHighscore = Held<ButtonLocalHighscore>("ButtonLocalHighscore", "ButtonLocalHighscore", lost, 7f, -3f);
             ButtonLostPlay lostPlay = Touchable<ButtonLostPlay>("ButtonPlay", lost, 4f, -3f);
-            mainMenu.gameObject.AddComponent<Positioning>();
-            restart.gameObject.AddComponent<Positioning>();
+            Add<Positioning>(mainMenu.gameObject, "PositionFactor", new Vector2(0.25f, 0.2f), "useNormalGUICamera", true);
+            Add<Positioning>(restart.gameObject, "PositionFactor", new Vector2(0.5f, 0.2f), "useNormalGUICamera", true);
             Set(lostPlay, "otherButtonsPositionsScripts", new[] { mainMenu, restart });
             Set(lostPlay, "buttonLocalHighscoreHolder", lostHighscore);
 
-            Scenes.MenuPopups(imc, Host.Prefab(() => Text("TextCupNumbers", Obj("CupDisplay", Obj("IngameGUIHolder").transform).transform).transform.root.gameObject));
+            GameObject guiHolder = Host.Prefab(() => OnLayer(Text("TextCupNumbers", Obj("CupDisplay", Obj("IngameGUIHolder").transform).transform).transform.root.gameObject, GuiLayer));
+            Scenes.MenuPopups(imc, guiHolder, GuiLayer);
         }
+
+        // The events of the ingame menu's clips: the panels' transitions, the cups of the finish, the lost panel.
+        private static readonly ClipEvents.Event[] MenuClips =
+        {
+            ClipEvents.E("Start", null, 0.5f, "SetInTransitionFalse"),
+            ClipEvents.E("PauseMenu", null, 0f, "SetInTransitionTrue"),
+            ClipEvents.E("PauseMenu", null, 0.3f, "SetInTransitionFalse"),
+            ClipEvents.E("ExtraTime", null, 0.3f, "SetInTransitionFalse"),
+            ClipEvents.E("None", "PauseMenu", 0.3f, "DisablePauseMenu"),
+            ClipEvents.E("None", "ExtraTime", 0.3f, "DisableExtraTime"),
+            ClipEvents.E("None", "LevelFinish", 0.3f, "DisableLevelFinish"),
+            ClipEvents.E("None", "LevelLost", 0.3f, "DisableLevelLost"),
+            ClipEvents.E("LevelFinish", null, 0f, "SetInTransitionTrue"),
+            ClipEvents.E("LevelFinish", null, 0.4f, "PlaySound", 1),
+            ClipEvents.E("LevelFinish", null, 0.7f, "PlaySound", 2),
+            ClipEvents.E("LevelFinish", null, 1f, "PlaySound", 3),
+            ClipEvents.E("LevelFinish", null, 1.3f, "showRateMeDialog"),
+            ClipEvents.E("LevelFinish", null, 1.3f, "SetInTransitionFalse"),
+            ClipEvents.E("LevelLost", null, 0f, "SetInTransitionTrue"),
+            ClipEvents.E("LevelLost", null, 0.3f, "SetLevelLostEnabled"),
+            ClipEvents.E("LevelLost", null, 0.3f, "SetInTransitionFalse")
+        };
 
         private static Transform Panel(string name, Transform parent)
         {

@@ -87,9 +87,6 @@ namespace Example
                 case "show":
                     Show();
                     break;
-                case "dbg":
-                    Console.WriteLine("DBG state=" + (LevelController.instance != null ? LevelController.CurrentState.ToString() : "-") + " ball=" + (GameObject.FindWithTag("Ball") != null ? GameObject.FindWithTag("Ball").transform.position.ToString() : "-") + " menu=" + (IngameMenuController.instance != null ? IngameMenuController.currentIngameMenuState.ToString() : "-"));
-                    break;
                 case "quit":
                     return false;
                 default:
@@ -141,13 +138,13 @@ namespace Example
             return null;
         }
 
-        // What the screen would show: the scene and the text boxes on active objects.
+        // What the screen would show: the scene and the text boxes on active objects that a camera sees.
         public static void Show()
         {
             Console.WriteLine("scene: " + Application.loadedLevelName);
             foreach (CCText text in UnityEngine.Object.FindObjectsOfType<CCText>())
             {
-                if (text.enabled && text.Text.Length > 0)
+                if (text.enabled && text.Text.Length > 0 && text.renderer.isVisible)
                 {
                     Console.WriteLine("  " + text.name + ": " + text.Text.Replace("\n", " / "));
                 }

@@ -47,6 +47,8 @@ namespace Example
             // The overlay fills the screen; its Start subscribes GameController.OnResize before anything raises it.
             go.AddComponent<ScaleToScreenWidth>();
             go.AddComponent<CupTimeScript>();
+            // Declared in GoogleHighscoreSync.cs; nothing adds it by code, the level's finish reports to it.
+            go.AddComponent<HighscoreController>();
             Add<CustomizationController>(go, "homeKits", Blanks(32), "awayKits", Blanks(32), "outfitBodies", Blanks(9),
                 "outfitHeads", Blanks(9), "faces", Blanks(5), "hairs", Blanks(5));
             // The downloadable settings are read from the data folder: a missing file keeps the saved values.
@@ -94,7 +96,7 @@ namespace Example
             CustomizationController.Outfit.HELLOWEEN_SKELETON
         };
 
-        // Cups needed to open each chapter (LevelController's unlock barriers).
+        // Cups needed to open each chapter: LevelController's unlock barriers, and a guess for the tenth.
         private static readonly int[] ChapterCups = { 0, 20, 40, 70, 100, 130, 160, 190, 220, 250 };
 
         private static void MainMenu()
@@ -121,6 +123,7 @@ namespace Example
             }));
 
             Transform main = Obj("MainMenuPanel", m).transform;
+            main.gameObject.SetActive(false);
             Touchable<ButtonMainMenuPlay>("ButtonPlay", main, 0f, -1f, 3f, 1.5f);
             Touchable<ButtonOpenOptionMenu>("ButtonOptions", main, -7f, -4f);
             Touchable<ButtonMainMenuFacebook>("ButtonFacebook", main, -7f, 4f);
@@ -204,9 +207,12 @@ namespace Example
         }
 
         // A swipe carousel of count items spaced by offset, the middle one selected; fill adds each item's parts.
+        // Its kinematic body takes the pointer messages of its items' colliders too: touches swipe it or click it.
         public static T Carousel<T>(string name, Transform parent, float y, int count, float offset, Action<GameObject, int> fill) where T : ScrollSelection
         {
             GameObject go = Obj(name, parent, 0f, y);
+            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            go.AddComponent<BoxCollider2D>().size = new Vector2(18f, 2.5f);
             List<GameObject> items = new List<GameObject>();
             for (int i = 0; i < count; i++)
             {
@@ -233,21 +239,66 @@ namespace Example
 
         // ---- popups, instantiated by the menu controllers ----
 
-        public static void MenuPopups(MenuControllerParent controller, GameObject guiHolder)
+        // The popups of a menu controller, drawn on the given layer.
+        public static void MenuPopups(MenuControllerParent controller, GameObject guiHolder, int layer = 0)
         {
+            Func<Func<GameObject>, GameObject> Prefab = build => Host.Prefab(() => OnLayer(build(), layer));
             Set(controller, "menuConsistentGUIHolderPrefab", guiHolder);
-            Set(controller, "popupAnalyticsPrefab", Host.Prefab(() => Popup<AnalyticsPopup>("PopupAnalytics", p =>
+            Set(controller, "popupAnalyticsPrefab", Prefab(() => Popup<AnalyticsPopup>("PopupAnalytics", p =>
             {
                 Touchable<ButtonAnalyticsYes>("ButtonYes", p, 2f, -2f);
                 Touchable<ButtonAnalyticsNo>("ButtonNo", p, -2f, -2f);
                 Touchable<ButtonAnalyticsPrivacyPolicy>("ButtonPrivacyPolicy", p, 0f, -3.5f);
             })));
-            Set(controller, "popupHighscorePanelPrefab", Host.Prefab(() => Popup<PopupBase2>("PopupHighscore", p =>
+            GameObject options = Prefab(() => Options(true));
+            GameObject optionsNoVib = Prefab(() => Options(false));
+            Set(controller, "popupOptionsTouchPrefab", options);
+            Set(controller, "popupOptionsTouchPrefabNoVib", optionsNoVib);
+            Set(controller, "popupOptionsGamepadPrefab", options);
+            Set(controller, "popupOptionsGamepadPrefabNoVib", optionsNoVib);
+            Set(controller, "popupNotEnoughMoneyPrefab", Prefab(() => Popup<NEM_Script>("PopupNotEnoughMoney", p =>
+            {
+                Transform holder = Obj("ButtonHolder", p, 0f, 0f).transform;
+                NEM_package left = Touchable<NEM_package>("ButtonLeft", holder, -3f, 0f, 2.5f, 2.5f);
+                Text("TextPreis", Obj("standard", left.transform).transform, 0f, -1f);
+                Transform free = Obj("free", left.transform).transform;
+                Img("img", free, 0f, 0f);
+                Text("TextPreis", free, 0f, -1f);
+                NEM_package right = Touchable<NEM_package>("ButtonRight", holder, 3f, 0f, 2.5f, 2.5f);
+                Text("TextPreis", right.transform, 0f, -1f);
+                Touchable<NEM_ShopButton>("ButtonShop", p, 0f, -3f);
+                Set(Touchable<NEM_Close>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
+            })));
+            Set(controller, "popupSocialPrefab", Prefab(() => Popup<PopupBase2>("PopupSocial", p =>
+            {
+                Transform popup = Obj("Popup", p).transform;
+                Touchable<ButtonSocialOnlineAchievements>("Button_0", popup, -2f, 0f);
+                Touchable<ButtonSocialOnlineHighscore>("Button_1", popup, 2f, 0f);
+                Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
+            })));
+            Set(controller, "popupHighscorePanelPrefab", Prefab(() => Popup<PopupBase2>("PopupHighscore", p =>
             {
                 Transform panel = Obj("HighscorePanel", p).transform;
                 Carousel<ScrollSelectionVertical>("HighscoreScrollHolder", panel, 0f, 13, 1.2f, (item, i) => { });
-                Touchable<ButtonClosePopup>("ButtonClose", p, 7f, 4f);
+                Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
             })));
+        }
+
+        // The options: music, sound and (where the device vibrates) vibration toggles, the info dialog, close.
+        private static GameObject Options(bool vibration)
+        {
+            return Popup<PopupBase2>(vibration ? "PopupOptions" : "PopupOptionsNoVib", p =>
+            {
+                Transform popup = Obj("Popup", p).transform;
+                Img("ToggleOff", Touchable<ButtonOptionsToggleMusic>("ButtonToggleMusic", popup, -3f, 0f).transform, 0f, 0f, 0.5f, 0.5f);
+                Img("ToggleOff", Touchable<ButtonOptionsToggleSound>("ButtonToggleSound", popup, 0f, 0f).transform, 0f, 0f, 0.5f, 0.5f);
+                if (vibration)
+                {
+                    Img("ToggleOff", Touchable<ButtonOptionsToggleVibration>("ButtonToggleVibration", popup, 3f, 0f).transform, 0f, 0f, 0.5f, 0.5f);
+                }
+                Touchable<ButtonOptionsInfo>("ButtonInfo", popup, 0f, -2.5f);
+                Set(Touchable<ButtonCloseOptionMenu>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
+            });
         }
 
         private static GameObject Popup<T>(string name, Action<Transform> fill) where T : PopupBase2
@@ -282,7 +333,25 @@ namespace Example
 
         private static void ShopPopupScreen()
         {
-            Cam("Camera", null, true, 0f, "MainCamera");
+            Cam("Camera", null, true, 0f, "MainCamera").gameObject.AddComponent<ScreenInfo>();
+            GameObject player = Obj("PlayerInShop", null, -4f, -1f);
+            Dress(player, PlayerAppearance.PlayerType.NORMAL);
+
+            GameObject go = Obj("ShopTeaser");
+            Transform panel = Obj("Panel", go.transform).transform;
+            panel.gameObject.AddComponent<TweenScale>().from = new Vector3(0f, 0f, 1f);
+            Transform content = Obj("Content", panel, 2f, 0f).transform;
+            Text("PriceText", content, 0f, -1f);
+            Img("CoinIcon", content, -1f, -1f, 0.4f, 0.4f);
+            Add<TweenAlphaSprite>(Img("Overlay", go.transform, 0f, 0f, 40f, 25f), "from", 0f, "to", 0.6f);
+            PopupTeaserController controller = go.AddComponent<PopupTeaserController>();
+            PopupShopTeaser teaser = Add<PopupShopTeaser>(go, "labelEnoughMoney", Text("LabelEnoughMoney", content, 0f, 1f).gameObject,
+                "labelNotEnoughMoney", Text("LabelNotEnoughMoney", content, 0f, 1f).gameObject);
+            Set(controller, "teaser", teaser);
+            Transform buttons = Obj("Buttons", panel, 0f, -3f).transform;
+            Set(Touchable<PopupShopButtonYes>("ButtonYes", buttons, 2f, 0f), "teaser", teaser);
+            Set(Touchable<PopupShopButtonNo>("ButtonNo", buttons, -2f, 0f), "ButtonPressAction", new EventDelegate(teaser.NotBoughtButtonAction));
+            MenuPopups(controller, Host.Prefab(GuiHolder));
         }
     }
 }

@@ -41,7 +41,8 @@ public abstract class UITweener : MonoBehaviour
         Play(false);
     }
 
-    // A tween that was not running waits for its delay again.
+    // A tween that was not running waits for its delay again. Play applies the current value; the tween moves,
+    // and ends, from its next Update on.
     private void Play(bool playForward)
     {
         forward = playForward;
@@ -50,7 +51,7 @@ public abstract class UITweener : MonoBehaviour
             started = false;
             enabled = true;
         }
-        Step(0f);
+        OnUpdate(factor, false);
     }
 
     // Back to the start of the current direction, sampled at once; the delay applies again.

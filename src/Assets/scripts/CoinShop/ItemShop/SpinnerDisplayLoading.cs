@@ -8,6 +8,9 @@ public class SpinnerDisplayLoading : MonoBehaviour
 	{
 		instance = this;
 		gameObject.SetActive(false);
+		// a purchase's answer ends the waiting that the shop buttons start
+		GameController.BillingOnPurchaseSuccess += () => SetSpinnerEnabled(false);
+		GameController.BillingOnPurchaseFailure += () => SetSpinnerEnabled(false);
 	}
 
 	public static void SetSpinnerEnabled(bool enabled)

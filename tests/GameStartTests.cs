@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using galrerel;
+using UnityEngine;
+using Xunit;
+
+// The game started as the README says: the example host's scenes, its frame loop and its input path.
+public class GameStartTests
+{
+    private readonly string data = Path.Combine(Path.GetTempPath(), "gamestart-" + Guid.NewGuid().ToString("N"));
+
+    public GameStartTests()
+    {
+        Host.Reset();
+        Host.SetDataFolder(data);
+        ButtonBase.buttonsAllowed = true;
+    }
+
+    [Fact]
+    public void TheStartedGameReachesTheMainMenuWithItsSaveGameStringsAndServices()
+    {
+        Program.Start(data);
+        Program.Step(1f);
+
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.True(File.Exists(Path.Combine(data, "saveData.xml")));
+        Assert.Equal("Free", Language.Get("T_FREE"));
+        Assert.NotNull(GameObject.Find("galrerel::BillingManager"));
+        Assert.IsType<miberen.BillingBackendDummy>(BillingManager.Instance.GetModule("MyBillingModule"));
+        Assert.IsType<miberen.AdBackendDummy>(AdManager.Instance.GetModule("MyAds01"));
+        // The menu asks for the analytics permission at once.
+        Assert.NotNull(GameObject.Find("ButtonYes"));
+    }
+
+    [Fact]
+    public void TheReadmeInputOpensTheFirstLevelFromTheMainMenuAndShootsTheBall()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
+        int shot = Array.FindIndex(lines, l => l.StartsWith("drag"));
+        Program.Start(data);
+        foreach (string line in lines.Take(shot))
+        {
+            Program.Execute(line);
+        }
+        Assert.Equal("Chapter_1_Level_1", Application.loadedLevelName);
+        Assert.Equal(LevelState.IDLE, LevelController.CurrentState);
+        Vector3 before = LevelController.instance.ball.transform.position;
+
+        Program.Execute(lines[shot]);
+        Program.Step(0.2f);
+
+        Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
+        Vector3 after = LevelController.instance.ball.transform.position;
+        Assert.True(after.x - before.x > 1f, "the ball flew from " + before + " to " + after);
+    }
+}
