@@ -55,4 +55,39 @@ public class GameStartTests
         Vector3 after = LevelController.instance.ball.transform.position;
         Assert.True(after.x - before.x > 1f, "the ball flew from " + before + " to " + after);
     }
+
+    [Fact]
+    public void TheSaveGameIsReadBackWhenTheGameStartsAgain()
+    {
+        Program.Start(data);
+        GameController.instance.PlayerCoins = 777;
+        GameController.instance.UnlockLevel(1, 2);
+
+        Host.Reset();
+        Program.Start(data);
+
+        Assert.Equal(777, GameController.instance.PlayerCoins);
+        Assert.True(GameController.instance.CheckLevelUnlockStatus(1, 2));
+    }
+
+    [Fact]
+    public void ThePauseMenuLeadsBackToTheMainMenuWhoseButtonsAnswer()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
+        Program.Start(data);
+        foreach (string line in lines.Take(Array.FindIndex(lines, l => l.StartsWith("drag"))))
+        {
+            Program.Execute(line);
+        }
+        Program.Execute("tap ButtonPause");
+        Program.Execute("wait 1");
+        Program.Execute("tap PauseMenuPanel/ButtonMainMenu");
+        Program.Execute("wait 4");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Equal(MenuController.MenuState.LEVELSELECTION, MenuController.instance.currentMenuState);
+
+        Program.Execute("tap LevelSelectionPanel/ButtonBack/ButtonBack");
+        Program.Execute("wait 1");
+        Assert.Equal(MenuController.MenuState.CHAPTERSELECTION, MenuController.instance.currentMenuState);
+    }
 }
