@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using galrerel;
 using miberen;
 using UnityEngine;
 using Xunit;
+using static Example.Kit;
 
 public class InterfaceTests
 {
@@ -37,20 +37,6 @@ public class InterfaceTests
             Set(gc, "virtualCurrencyController", go.AddComponent<VirtualCurrencyController>());
             Set(gc, "socialGamingController", go.AddComponent<SocialGamingController>());
         });
-    }
-
-    private static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                f.SetValue(target, value);
-                return;
-            }
-        }
-        throw new ArgumentException(field);
     }
 
     private static Sprite NewSprite()

@@ -4,6 +4,7 @@ using System.Reflection;
 using galrerel;
 using UnityEngine;
 using Xunit;
+using static Example.Kit;
 
 public class PlayDataTests
 {
@@ -37,20 +38,6 @@ public class PlayDataTests
         });
         Host.Start();
         return GameController.instance;
-    }
-
-    private static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                f.SetValue(target, value);
-                return;
-            }
-        }
-        throw new ArgumentException(field);
     }
 
     private static GameObject Child(GameObject parent, string name)
