@@ -269,6 +269,27 @@ namespace Example
                 Touchable<NEM_ShopButton>("ButtonShop", p, 0f, -3f);
                 Set(Touchable<NEM_Close>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
             })));
+            Set(controller, "popupCoinShopPanelPrefab", Prefab(() => Popup<PopupBase2>("PopupCoinShop", popup =>
+            {
+                // In front of the menu: the controller instantiates this popup at the origin.
+                Transform p = Obj("CoinShop", popup, 0f, 0f, -2f).transform;
+                p.gameObject.AddComponent<CoinShopScript>();
+                // Item ids: 0-3 coin packs, 4 remove ads, 5 like us, 6 offerwall, in the order of ShopItemPoints' points.
+                string[] ids = { "0", "1", "5", "6", "2", "3", "4" };
+                ScrollSelectionCoinShop shop = Carousel<ScrollSelectionCoinShop>("CoinShopItems", p, 0f, ids.Length, 2.2f, (item, i) =>
+                {
+                    Add<SwipeSelectionItem>(item, "itemId", ids[i]);
+                    item.AddComponent<BoxCollider2D>();
+                    Img("ItemBackground", item.transform, 0f, 0f, 2f, 2f);
+                    Text("TextCoins", item.transform, 0f, 0.4f);
+                    Add<TextSettingScript>(item, "textPreis", Text("TextPreis", item.transform, 0f, -0.6f).gameObject.AddComponent<TBLocaleAdjust>().gameObject);
+                });
+                Set(shop, "itemPoints", Add<ShopItemPoints>(Obj("ItemPoints", p, 0f, -2f), "coinShopScrollSelection", shop.gameObject,
+                    "pointPrefab", Prefab(() => Img("Point", null, 0f, 0f, 0.2f, 0.2f))));
+                Touchable<ButtonCShopRestore>("ButtonRestore", p, -4f, -3f);
+                Touchable<Button_Facebook_CoinShop>("ButtonFacebook", p, 4f, -3f);
+                Set(Touchable<ButtonCShopClose>("ButtonClose", p, 5.5f, 3.5f), "myPopup", popup.GetComponent<PopupBase2>());
+            })));
             Set(controller, "popupSocialPrefab", Prefab(() => Popup<PopupBase2>("PopupSocial", p =>
             {
                 Transform popup = Obj("Popup", p).transform;
@@ -317,7 +338,7 @@ namespace Example
         private static GameObject GuiHolder()
         {
             GameObject holder = Obj("MenuConsistentGUIHolder");
-            GameObject coins = Obj("CoinDisplay", holder.transform, -5f, 4.3f);
+            GameObject coins = Obj("CoinDisplay", holder.transform, -5f, 4.3f, -1f);
             Add<Positioning>(coins, "PositionFactor", new Vector2(0.2f, 0.93f));
             Transform left = Obj("CoinDisplayLeftPart", Obj("CoinDisplayLeftPartHolder", coins.transform).transform).transform;
             Img("ButtonA", Touchable<PurchasePlusButton>("CoinPlus", left, -1f, 0f, 0.6f, 0.6f).transform, 0f, -0.4f, 0.3f, 0.3f);

@@ -523,6 +523,8 @@ namespace UnityEngine
             }
 
             SendMouseEvents();
+            // What the pointer messages enabled starts before its first Update, as in Unity.
+            RunStarts();
             CallOnLive(LiveBehaviours(), "Update");
             RunInvokes();
             RunCoroutines(false);
