@@ -10,15 +10,6 @@ namespace UnityEngine
 #pragma warning disable CS8981 // Unity's own lower-case name
     public struct jvalue
     {
-        public bool z;
-        public byte b;
-        public char c;
-        public short s;
-        public int i;
-        public long j;
-        public float f;
-        public double d;
-        public IntPtr l;
     }
 #pragma warning restore CS8981
 
@@ -29,10 +20,6 @@ namespace UnityEngine
         }
 
         internal AndroidJavaObject()
-        {
-        }
-
-        public void Call(string methodName, params object[] args)
         {
         }
 
@@ -48,24 +35,6 @@ namespace UnityEngine
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
             return default(ReturnType);
-        }
-
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            return default(FieldType);
-        }
-
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-        }
-
-        public FieldType GetStatic<FieldType>(string fieldName)
-        {
-            return default(FieldType);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
         }
 
         public IntPtr GetRawObject()
@@ -93,21 +62,8 @@ namespace UnityEngine
     // A C# object standing for a Java interface; nothing on the Java side ever calls it here.
     public class AndroidJavaProxy
     {
-        public readonly AndroidJavaClass javaInterface;
-
         public AndroidJavaProxy(string javaInterface)
         {
-            this.javaInterface = new AndroidJavaClass(javaInterface);
-        }
-
-        public AndroidJavaProxy(AndroidJavaClass javaInterface)
-        {
-            this.javaInterface = javaInterface;
-        }
-
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
-        {
-            return null;
         }
     }
 
@@ -121,17 +77,7 @@ namespace UnityEngine
 
     public static class AndroidJNIHelper
     {
-        public static IntPtr GetMethodID(IntPtr javaClass, string methodName)
-        {
-            return IntPtr.Zero;
-        }
-
         public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature)
-        {
-            return IntPtr.Zero;
-        }
-
-        public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature, bool isStatic)
         {
             return IntPtr.Zero;
         }

@@ -18,14 +18,6 @@ namespace UnityEngine
             outTangentValue = 0f;
         }
 
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            timeValue = time;
-            valueValue = value;
-            inTangentValue = inTangent;
-            outTangentValue = outTangent;
-        }
-
         public float time
         {
             get { return timeValue; }
@@ -80,11 +72,6 @@ namespace UnityEngine
                 Array.Sort(times, copy);
                 keyList = copy;
             }
-        }
-
-        public int length
-        {
-            get { return keyList.Length; }
         }
 
         // Cubic Hermite between the two keys around time, with the left key's outTangent and

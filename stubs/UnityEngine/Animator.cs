@@ -1,8 +1,7 @@
 // Stand-in of the Unity 4 engine (UnityEngine): Animator, AnimatorStateInfo, AnimatorTransitionInfo.
-// Written from the calls in src/, not Unity's code. There is no controller: parameters are kept as set and read
-// back (a trigger stays set until ResetTrigger), Play sets a layer's current state, whose normalizedTime advances
-// with the game time times speed while the animator is enabled on an active object (a state lasts one second
-// here), and there is never a transition. Clips are art and are not played: no animation event is sent.
+// Written from the calls in src/, not Unity's code. There is no controller: bool and int parameters are kept as
+// set and read back (a trigger stays set until ResetTrigger), Play sets a layer's current state, and there is never
+// a transition. Clips are art and are not played: no animation event is sent.
 // StringToHash is the CRC-32 of the name, as Unity computes it.
 using System.Collections.Generic;
 
@@ -10,33 +9,11 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal string m_Name;
         internal int m_NameHash;
-        internal float m_NormalizedTime;
 
         public int nameHash
         {
             get { return m_NameHash; }
-        }
-
-        public float normalizedTime
-        {
-            get { return m_NormalizedTime; }
-        }
-
-        public float length
-        {
-            get { return 1f; }
-        }
-
-        // The name as given to Play, or its last part or parts ("Layer.State" matches "State" and the reverse).
-        public bool IsName(string name)
-        {
-            if (m_Name == null || name == null)
-            {
-                return false;
-            }
-            return name == m_Name || m_Name.EndsWith("." + name) || name.EndsWith("." + m_Name) || Animator.StringToHash(name) == m_NameHash;
         }
     }
 
@@ -46,16 +23,6 @@ namespace UnityEngine
         {
             get { return 0; }
         }
-
-        public float normalizedTime
-        {
-            get { return 0f; }
-        }
-
-        public bool IsName(string name)
-        {
-            return false;
-        }
     }
 
     public sealed class Animator : Behaviour
@@ -63,15 +30,12 @@ namespace UnityEngine
         private sealed class LayerState
         {
             public string name;
-            public float normalizedTime;
-            public float lastTime;
         }
 
         private static readonly uint[] crcTable = MakeCrcTable();
 
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
         private float speedValue = 1f;
 
@@ -105,10 +69,6 @@ namespace UnityEngine
             get { return speedValue; }
             set
             {
-                foreach (LayerState state in layers.Values)
-                {
-                    Advance(state);
-                }
                 speedValue = value;
             }
         }
@@ -147,13 +107,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float value;
-            return floats.TryGetValue(name, out value) ? value : 0f;
         }
 
         public void Play(string stateName)
@@ -161,28 +114,18 @@ namespace UnityEngine
             Play(stateName, -1, float.NegativeInfinity);
         }
 
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
-        // Layer -1 is the first layer; a normalizedTime of -Infinity starts the state from its beginning.
+        // Layer -1 is the first layer.
         public void Play(string stateName, int layer, float normalizedTime)
         {
             LayerState state = Layer(layer < 0 ? 0 : layer);
             state.name = stateName;
-            state.normalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-            state.lastTime = Time.time;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             LayerState state = Layer(layerIndex);
-            Advance(state);
             AnimatorStateInfo info = new AnimatorStateInfo();
-            info.m_Name = state.name;
             info.m_NameHash = state.name != null ? StringToHash(state.name) : 0;
-            info.m_NormalizedTime = state.normalizedTime;
             return info;
         }
 
@@ -196,20 +139,10 @@ namespace UnityEngine
             LayerState state;
             if (!layers.TryGetValue(index, out state))
             {
-                state = new LayerState { lastTime = Time.time };
+                state = new LayerState();
                 layers[index] = state;
             }
             return state;
-        }
-
-        private void Advance(LayerState state)
-        {
-            float now = Time.time;
-            if (enabledFlag && (object)gameObject != null && gameObject.activeInHierarchy)
-            {
-                state.normalizedTime += (now - state.lastTime) * speedValue;
-            }
-            state.lastTime = now;
         }
     }
 }

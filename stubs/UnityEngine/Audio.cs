@@ -1,7 +1,6 @@
 // Stand-in of the Unity 4 engine (UnityEngine): AudioSource and AudioClip, plain holders that play no sound.
-// Written from the calls in src/, not Unity's code. A source that is played counts as playing until its clip's
-// length has passed in game time (scaled by pitch), or until Stop when it loops. AudioClip.Create makes a clip of a
-// given length for the Host (example/ and the tests), in the Unity 4 form.
+// Written from the calls in src/, not Unity's code. AudioClip.Create makes a clip of a given length for the Host
+// (example/ and the tests), in the Unity 4 form.
 using System;
 
 namespace UnityEngine
@@ -13,7 +12,6 @@ namespace UnityEngine
         }
 
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
 
         // In seconds.
@@ -24,7 +22,7 @@ namespace UnityEngine
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
         {
-            AudioClip clip = new AudioClip { samples = lengthSamples, channels = channels, frequency = frequency };
+            AudioClip clip = new AudioClip { samples = lengthSamples, frequency = frequency };
             clip.name = name;
             return clip;
         }
@@ -32,42 +30,17 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        [NonSerialized] private bool playing;
-        [NonSerialized] private float startTime;
-
         public AudioSource()
         {
             volume = 1f;
-            pitch = 1f;
         }
 
         public AudioClip clip { get; set; }
         public float volume { get; set; }
-        public float pitch { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-
-        public bool isPlaying
-        {
-            get
-            {
-                if (!playing || clip == null)
-                {
-                    return false;
-                }
-                return loop || (Time.time - startTime) * Math.Abs(pitch) < clip.length;
-            }
-        }
 
         public void Play()
         {
-            playing = true;
-            startTime = Time.time;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
     }
 }

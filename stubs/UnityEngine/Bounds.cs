@@ -30,26 +30,6 @@ namespace UnityEngine
             set { extentsValue = value; }
         }
 
-        public Vector3 min
-        {
-            get { return centerValue - extentsValue; }
-        }
-
-        public Vector3 max
-        {
-            get { return centerValue + extentsValue; }
-        }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs)
-        {
-            return lhs.centerValue == rhs.centerValue && lhs.extentsValue == rhs.extentsValue;
-        }
-
-        public static bool operator !=(Bounds lhs, Bounds rhs)
-        {
-            return !(lhs == rhs);
-        }
-
         public override bool Equals(object other)
         {
             if (!(other is Bounds))

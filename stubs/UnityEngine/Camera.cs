@@ -76,11 +76,6 @@ namespace UnityEngine
             }
         }
 
-        public void ResetAspect()
-        {
-            aspectSet = false;
-        }
-
         public Rect pixelRect
         {
             get

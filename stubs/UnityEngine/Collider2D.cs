@@ -95,8 +95,6 @@ namespace UnityEngine
     {
         internal Vector2 m_Point;
         internal Vector2 m_Normal;
-        internal Collider2D m_Collider;
-        internal Collider2D m_OtherCollider;
 
         public Vector2 point
         {
@@ -108,16 +106,6 @@ namespace UnityEngine
         {
             get { return m_Normal; }
         }
-
-        public Collider2D collider
-        {
-            get { return m_Collider; }
-        }
-
-        public Collider2D otherCollider
-        {
-            get { return m_OtherCollider; }
-        }
     }
 
     // What a script is told about the other side of a collision.
@@ -127,11 +115,6 @@ namespace UnityEngine
         internal Collider2D m_Collider;
         internal ContactPoint2D[] m_Contacts = new ContactPoint2D[0];
         internal Vector2 m_RelativeVelocity;
-
-        public Rigidbody2D rigidbody
-        {
-            get { return m_Rigidbody; }
-        }
 
         public Collider2D collider
         {

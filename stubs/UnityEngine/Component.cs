@@ -36,20 +36,9 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return gameObject.CompareTag(tag);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         public T GetComponent<T>()
@@ -82,11 +71,6 @@ namespace UnityEngine
             return gameObject.GetComponentsInChildren(type, includeInactive);
         }
 
-        public void SendMessage(string methodName)
-        {
-            gameObject.SendMessage(methodName);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             gameObject.SendMessage(methodName, value);
@@ -95,11 +79,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value)
-        {
-            gameObject.BroadcastMessage(methodName, value);
         }
     }
 

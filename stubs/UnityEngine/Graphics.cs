@@ -4,10 +4,6 @@ namespace UnityEngine
 {
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest)
-        {
-        }
-
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
         }
@@ -23,8 +19,6 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color { get; set; }
-
         public static void DrawCube(Vector3 center, Vector3 size)
         {
         }

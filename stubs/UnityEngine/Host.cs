@@ -95,11 +95,6 @@ namespace UnityEngine
             Input.joystickNames = names;
         }
 
-        public static void Acceleration(Vector3 acceleration)
-        {
-            Input.accelerationValue = acceleration;
-        }
-
         public static void ApplicationPause(bool paused)
         {
             Engine.SendToAll("OnApplicationPause", paused);

@@ -53,7 +53,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
@@ -88,7 +87,6 @@ namespace UnityEngine
         private static readonly Gyroscope gyroscope = new Gyroscope();
 
         internal static string[] joystickNames = new string[0];
-        internal static Vector3 accelerationValue;
 
         public static int touchCount
         {
@@ -98,7 +96,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             Finger f = fingers[index];
-            return new Touch { fingerId = f.id, position = f.position, phase = f.phase };
+            return new Touch { position = f.position, phase = f.phase };
         }
 
         public static Vector3 mousePosition
@@ -149,7 +147,7 @@ namespace UnityEngine
 
         public static Vector3 acceleration
         {
-            get { return accelerationValue; }
+            get { return Vector3.zero; }
         }
 
         public static Gyroscope gyro

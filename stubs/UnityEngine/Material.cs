@@ -10,21 +10,11 @@ namespace UnityEngine
         private Shader()
         {
         }
-
-        // Any name is found: the stand-in has no shaders to miss.
-        public static Shader Find(string name)
-        {
-            Shader shader = new Shader();
-            shader.name = name;
-            return shader;
-        }
     }
 
     public sealed class Material : Object
     {
         private Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        private Dictionary<string, float> floats = new Dictionary<string, float>();
-        private Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         private Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Material(Shader shader)
@@ -43,8 +33,6 @@ namespace UnityEngine
         private void CopyFrom(Material source)
         {
             colors = new Dictionary<string, Color>(source.colors);
-            floats = new Dictionary<string, float>(source.floats);
-            textures = new Dictionary<string, Texture>(source.textures);
             offsets = new Dictionary<string, Vector2>(source.offsets);
         }
 
@@ -86,24 +74,10 @@ namespace UnityEngine
 
         public void SetFloat(string propertyName, float value)
         {
-            floats[propertyName] = value;
-        }
-
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            return floats.TryGetValue(propertyName, out value) ? value : 0f;
         }
 
         public void SetTexture(string propertyName, Texture texture)
         {
-            textures[propertyName] = texture;
-        }
-
-        public Texture GetTexture(string propertyName)
-        {
-            Texture texture;
-            return textures.TryGetValue(propertyName, out texture) ? texture : null;
         }
     }
 }

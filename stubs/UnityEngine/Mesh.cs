@@ -11,7 +11,6 @@ namespace UnityEngine
         private Vector2[] uvValue = new Vector2[0];
         private int[] trianglesValue = new int[0];
         private Color[] colorsValue = new Color[0];
-        private Vector3[] normalsValue = new Vector3[0];
 
         public Mesh()
         {
@@ -24,7 +23,6 @@ namespace UnityEngine
             uvValue = source.uvValue;
             trianglesValue = source.trianglesValue;
             colorsValue = source.colorsValue;
-            normalsValue = source.normalsValue;
             bounds = source.bounds;
         }
 
@@ -56,17 +54,6 @@ namespace UnityEngine
             set { colorsValue = value != null ? (Color[])value.Clone() : new Color[0]; }
         }
 
-        public Vector3[] normals
-        {
-            get { return (Vector3[])normalsValue.Clone(); }
-            set { normalsValue = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
-        }
-
-        public int vertexCount
-        {
-            get { return verticesValue.Length; }
-        }
-
         public Bounds bounds { get; set; }
 
         public void RecalculateBounds()
@@ -86,29 +73,8 @@ namespace UnityEngine
             bounds = new Bounds((min + max) * 0.5f, max - min);
         }
 
-        // Each vertex's normal is the normalized sum of the normals of the triangles that use it.
         public void RecalculateNormals()
         {
-            Vector3[] result = new Vector3[verticesValue.Length];
-            for (int i = 0; i + 2 < trianglesValue.Length; i += 3)
-            {
-                int a = trianglesValue[i];
-                int b = trianglesValue[i + 1];
-                int c = trianglesValue[i + 2];
-                if (a >= result.Length || b >= result.Length || c >= result.Length)
-                {
-                    continue;
-                }
-                Vector3 n = Vector3.Cross(verticesValue[b] - verticesValue[a], verticesValue[c] - verticesValue[a]);
-                result[a] += n;
-                result[b] += n;
-                result[c] += n;
-            }
-            for (int i = 0; i < result.Length; i++)
-            {
-                result[i] = result[i].normalized;
-            }
-            normalsValue = result;
         }
     }
 

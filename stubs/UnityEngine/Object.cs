@@ -19,11 +19,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
-
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = (object)a == null || a.isDestroyed;
@@ -84,14 +79,6 @@ namespace UnityEngine
             if (obj != null)
             {
                 Engine.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj != null)
-            {
-                Engine.DestroyNow(obj);
             }
         }
 

@@ -7,40 +7,19 @@ namespace UnityEngine
     [RequireComponent(typeof(ParticleSystemRenderer))]
     public sealed class ParticleSystem : Component
     {
-        [NonSerialized] private bool playing = true;
-
         public ParticleSystem()
         {
             emissionRate = 10f;
             startSpeed = 5f;
             startLifetime = 5f;
-            startSize = 1f;
             playbackSpeed = 1f;
-            loop = true;
         }
 
         public float emissionRate { get; set; }
         public float startSpeed { get; set; }
         public float startLifetime { get; set; }
-        public float startSize { get; set; }
         public float playbackSpeed { get; set; }
         public float gravityModifier { get; set; }
-        public bool loop { get; set; }
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
-        public void Play()
-        {
-            playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
 
         public void Clear()
         {

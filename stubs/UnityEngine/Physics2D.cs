@@ -10,29 +10,12 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         internal Vector2 m_Point;
-        internal Vector2 m_Normal;
         internal float m_Distance;
-        internal float m_Fraction;
         internal Collider2D m_Collider;
 
         public Vector2 point
         {
             get { return m_Point; }
-        }
-
-        public Vector2 normal
-        {
-            get { return m_Normal; }
-        }
-
-        public float distance
-        {
-            get { return m_Distance; }
-        }
-
-        public float fraction
-        {
-            get { return m_Fraction; }
         }
 
         public Collider2D collider
@@ -70,7 +53,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         private static readonly int[] ignoredLayers = new int[32];
 
@@ -80,11 +62,6 @@ namespace UnityEngine
         }
 
         public static Vector2 gravity { get; set; }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2)
-        {
-            IgnoreLayerCollision(layer1, layer2, true);
-        }
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
@@ -116,35 +93,15 @@ namespace UnityEngine
             return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-        {
-            return Raycast(origin, direction, distance, DefaultRaycastLayers);
-        }
-
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             List<RaycastHit2D> hits = Cast(origin, direction, distance, layerMask);
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
         }
 
-        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results)
-        {
-            return RaycastNonAlloc(origin, direction, results, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance)
-        {
-            return RaycastNonAlloc(origin, direction, results, distance, DefaultRaycastLayers);
-        }
-
         public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance, int layerMask)
         {
             return Fill(Cast(origin, direction, distance, layerMask), results);
-        }
-
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
-        {
-            return Linecast(start, end, DefaultRaycastLayers);
         }
 
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
@@ -153,24 +110,9 @@ namespace UnityEngine
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
         }
 
-        public static int LinecastNonAlloc(Vector2 start, Vector2 end, RaycastHit2D[] results)
-        {
-            return LinecastNonAlloc(start, end, results, DefaultRaycastLayers);
-        }
-
         public static int LinecastNonAlloc(Vector2 start, Vector2 end, RaycastHit2D[] results, int layerMask)
         {
             return Fill(Cast(start, end - start, (end - start).magnitude, layerMask), results);
-        }
-
-        public static RaycastHit2D GetRayIntersection(Ray ray)
-        {
-            return GetRayIntersection(ray, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit2D GetRayIntersection(Ray ray, float distance)
-        {
-            return GetRayIntersection(ray, distance, DefaultRaycastLayers);
         }
 
         public static RaycastHit2D GetRayIntersection(Ray ray, float distance, int layerMask)
@@ -182,11 +124,6 @@ namespace UnityEngine
         public static int GetRayIntersectionNonAlloc(Ray ray, RaycastHit2D[] results)
         {
             return GetRayIntersectionNonAlloc(ray, results, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static int GetRayIntersectionNonAlloc(Ray ray, RaycastHit2D[] results, float distance)
-        {
-            return GetRayIntersectionNonAlloc(ray, results, distance, DefaultRaycastLayers);
         }
 
         public static int GetRayIntersectionNonAlloc(Ray ray, RaycastHit2D[] results, float distance, int layerMask)
@@ -250,9 +187,7 @@ namespace UnityEngine
                     RaycastHit2D hit = new RaycastHit2D();
                     hit.m_Collider = c;
                     hit.m_Distance = distance;
-                    hit.m_Fraction = float.IsInfinity(maxDistance) || maxDistance <= 0f ? 0f : distance / maxDistance;
                     hit.m_Point = new Vector2(origin.x + dx * distance, origin.y + dy * distance);
-                    hit.m_Normal = normal;
                     hits.Add(hit);
                 }
             }
@@ -287,9 +222,7 @@ namespace UnityEngine
                     RaycastHit2D hit = new RaycastHit2D();
                     hit.m_Collider = c;
                     hit.m_Distance = t;
-                    hit.m_Fraction = float.IsInfinity(maxDistance) || maxDistance <= 0f ? 0f : t / maxDistance;
                     hit.m_Point = new Vector2(p.x, p.y);
-                    hit.m_Normal = new Vector2(-d.x, -d.y);
                     hits.Add(hit);
                 }
             }

@@ -260,7 +260,7 @@ namespace UnityEngine
             Collision2D collision = new Collision2D { m_Collider = other, m_Rigidbody = otherBody, m_RelativeVelocity = relativeVelocity };
             if (withContact)
             {
-                collision.m_Contacts = new[] { new ContactPoint2D { m_Point = point, m_Normal = normal, m_Collider = other, m_OtherCollider = self } };
+                collision.m_Contacts = new[] { new ContactPoint2D { m_Point = point, m_Normal = normal } };
             }
             return collision;
         }

@@ -59,16 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public Material sharedMaterial
-        {
-            get { return sharedMaterialValue; }
-            set
-            {
-                sharedMaterialValue = value;
-                ownsMaterial = false;
-            }
-        }
-
         public bool isVisible
         {
             get { return visible; }
@@ -195,13 +185,9 @@ namespace UnityEngine
         public TrailRenderer()
         {
             time = 5f;
-            startWidth = 1f;
-            endWidth = 1f;
         }
 
         public float time { get; set; }
-        public float startWidth { get; set; }
-        public float endWidth { get; set; }
 
         internal override bool HasContent
         {

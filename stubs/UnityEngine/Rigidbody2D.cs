@@ -107,15 +107,5 @@ namespace UnityEngine
         {
             sleeping = false;
         }
-
-        public bool IsSleeping()
-        {
-            return sleeping;
-        }
-
-        public bool IsAwake()
-        {
-            return !sleeping;
-        }
     }
 }

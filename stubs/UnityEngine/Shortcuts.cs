@@ -1,6 +1,6 @@
-// Stand-in of the Unity 4 engine (UnityEngine): the Unity 4 shortcut properties of Component and GameObject
-// (renderer, rigidbody2D, collider2D, camera, audio, particleSystem, guiText, guiTexture), each a GetComponent lookup.
-// Written from the calls in src/, not Unity's code.
+// Stand-in of the Unity 4 engine (UnityEngine): the Unity 4 shortcut properties of Component (renderer, rigidbody2D,
+// collider2D, camera, audio, particleSystem, guiText, guiTexture) and GameObject (renderer, rigidbody2D, camera,
+// particleSystem), each a GetComponent lookup. Written from the calls in src/, not Unity's code.
 namespace UnityEngine
 {
     public partial class Component
@@ -58,34 +58,14 @@ namespace UnityEngine
             get { return GetComponent<Rigidbody2D>(); }
         }
 
-        public Collider2D collider2D
-        {
-            get { return GetComponent<Collider2D>(); }
-        }
-
         public Camera camera
         {
             get { return GetComponent<Camera>(); }
         }
 
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
         public ParticleSystem particleSystem
         {
             get { return GetComponent<ParticleSystem>(); }
-        }
-
-        public GUIText guiText
-        {
-            get { return GetComponent<GUIText>(); }
-        }
-
-        public GUITexture guiTexture
-        {
-            get { return GetComponent<GUITexture>(); }
         }
     }
 }

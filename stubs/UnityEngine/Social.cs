@@ -8,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -26,11 +25,6 @@ namespace UnityEngine
     {
         private sealed class LocalUser : ILocalUser
         {
-            public bool authenticated
-            {
-                get { return false; }
-            }
-
             public void Authenticate(Action<bool> callback)
             {
                 if (callback != null)

@@ -9,10 +9,6 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public float pixelsPerUnit { get; private set; }
-
         // In the sprite's own space, from its rect and pivot; Unity gives sprites a depth of 0.2.
         public Bounds bounds { get; private set; }
 
@@ -23,7 +19,7 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            Sprite sprite = new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit };
+            Sprite sprite = new Sprite();
             float w = rect.width / pixelsPerUnit;
             float h = rect.height / pixelsPerUnit;
             sprite.bounds = new Bounds(new Vector3((0.5f - pivot.x) * w, (0.5f - pivot.y) * h, 0f), new Vector3(w, h, 0.2f));

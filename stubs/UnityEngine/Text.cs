@@ -38,11 +38,6 @@ namespace UnityEngine
         public Font()
         {
         }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 
     [RequireComponent(typeof(MeshRenderer))]
@@ -52,7 +47,6 @@ namespace UnityEngine
         {
             text = "";
             color = Color.white;
-            characterSize = 1f;
         }
 
         public string text { get; set; }
@@ -62,7 +56,6 @@ namespace UnityEngine
         public int fontSize { get; set; }
         public FontStyle fontStyle { get; set; }
         public Color color { get; set; }
-        public float characterSize { get; set; }
     }
 
     public class GUIElement : Behaviour
@@ -84,9 +77,6 @@ namespace UnityEngine
         public TextAlignment alignment { get; set; }
         public TextAnchor anchor { get; set; }
         public Vector2 pixelOffset { get; set; }
-        public Font font { get; set; }
-        public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
 
         // A material of its own, made at the first read.
         public Material material
@@ -107,11 +97,8 @@ namespace UnityEngine
     {
         public GUITexture()
         {
-            color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         }
 
         public Rect pixelInset { get; set; }
-        public Color color { get; set; }
-        public Texture texture { get; set; }
     }
 }
