@@ -176,7 +176,7 @@ namespace UnityEngine
                     Sleep(c);
                     if (c is MonoBehaviour)
                     {
-                        StopCoroutines((MonoBehaviour)c, null);
+                        StopCoroutines((MonoBehaviour)c);
                     }
                 }
             }
@@ -239,8 +239,8 @@ namespace UnityEngine
             MonoBehaviour mb = c as MonoBehaviour;
             if ((object)mb != null)
             {
-                StopCoroutines(mb, null);
-                CancelInvoke(mb, null);
+                StopCoroutines(mb);
+                CancelInvoke(mb);
                 if (c.awoken)
                 {
                     Call(mb, "OnDestroy");
@@ -406,11 +406,11 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in coroutines)
             {
-                if (co.owner == (object)owner && (routine == null || co.routine == routine))
+                if (co.owner == (object)owner)
                 {
                     co.finished = true;
                 }
@@ -470,9 +470,9 @@ namespace UnityEngine
             invokes.Add(new InvokeCall { owner = owner, method = method, time = Time.time + delay, repeatRate = repeatRate });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == (object)owner);
         }
 
         private static void RunInvokes()

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public void StopAllCoroutines()
         {
-            Engine.StopCoroutines(this, null);
+            Engine.StopCoroutines(this);
         }
 
         public void Invoke(string methodName, float time)
