@@ -6,6 +6,8 @@
 //   touch <x> <y>                       press and release at a screen point (pixels, origin at the bottom left)
 //   drag <x1> <y1> <x2> <y2> [seconds]  press at the first point, move to the second, release there
 //   key <KeyCode>                       press and release a key (Escape is the phone's back key)
+//   native <object> <method> <argument> a message from the device's Java side, as Android's UnitySendMessage
+//                                       sends it to the named object (e.g. a native dialog's answer)
 //   wait <seconds>                      let the game run
 //   show                                print the loaded scene and the texts on the screen
 //   quit                                stop; so does the end of the input or the game quitting
@@ -79,6 +81,18 @@ namespace Example
                     Host.Key(key, true);
                     Step(Frame);
                     Host.Key(key, false);
+                    Step(Frame);
+                    break;
+                case "native":
+                    GameObject receiver = GameObject.Find(a[1]);
+                    if (receiver != null)
+                    {
+                        receiver.SendMessage(a[2], string.Join(" ", a.Skip(3)));
+                    }
+                    else
+                    {
+                        Console.WriteLine("native: no object '" + a[1] + "'");
+                    }
                     Step(Frame);
                     break;
                 case "wait":

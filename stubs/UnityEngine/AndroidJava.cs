@@ -1,8 +1,10 @@
 // Stand-in of the Unity 4 engine (UnityEngine): Android's Java bridge (AndroidJavaObject, AndroidJavaClass,
 // AndroidJavaProxy, AndroidJNI, AndroidJNIHelper, jvalue). Written from the calls in src/, not Unity's code.
-// There is no Java device here: every call does nothing and gives its type's default value (null, false, 0),
-// raw pointers are IntPtr.Zero. So the game's Java connectors get false from their "init" calls, report that
-// they could not start, and its dummy connectors take over.
+// There is no Java device here: every call is written to the log (class, method, arguments), so that one sees
+// what the device was asked, and gives its type's default value (null, false, 0); raw pointers are IntPtr.Zero.
+// So the game's Java connectors get false from their "init" calls, report that they could not start, and its
+// dummy connectors take over. An answer of the device comes as UnitySendMessage would send it: example/'s native
+// command.
 using System;
 
 namespace UnityEngine
@@ -15,26 +17,39 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
+        private readonly string className;
+
         public AndroidJavaObject(string className, params object[] args)
         {
-        }
-
-        internal AndroidJavaObject()
-        {
+            this.className = className;
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
+            Log(methodName, args);
             return default(ReturnType);
         }
 
         public void CallStatic(string methodName, params object[] args)
         {
+            Log(methodName, args);
         }
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
+            Log(methodName, args);
             return default(ReturnType);
+        }
+
+        private void Log(string methodName, object[] args)
+        {
+            Debug.Log("Java: " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        // An argument that is a Java object is logged as its class.
+        public override string ToString()
+        {
+            return className;
         }
 
         public IntPtr GetRawObject()
@@ -54,7 +69,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className)
+        public AndroidJavaClass(string className) : base(className)
         {
         }
     }
