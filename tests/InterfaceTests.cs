@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static Example.Kit;
 
-public class InterfaceTests
+public class InterfaceTests : IDisposable
 {
     public InterfaceTests()
     {
@@ -15,6 +15,13 @@ public class InterfaceTests
         Host.SetDataFolder(Path.Combine(Path.GetTempPath(), "interface-" + Guid.NewGuid().ToString("N")));
         ButtonBase.buttonsAllowed = true;
         InterstitialController.interstitialCanBeShownInNextLoadingScreen = false;
+    }
+
+    // The clicks of these tests leave the menu's flags set; the next test's menu would act on them.
+    public void Dispose()
+    {
+        MenuController.MenuBackButtonPressed = false;
+        MenuController.MenuForwardButtonPressed = false;
     }
 
     // The first scene holds the GameController with its controllers and its spinner, as the game's scene sets them.
