@@ -36,4 +36,44 @@ public class NativeDialogTests
 
         Assert.Equal(MenuController.MenuState.TEAMSELECTION, MenuController.instance.currentMenuState);
     }
+
+    private void Restart()
+    {
+        Host.Reset();
+        Program.Start(data);
+    }
+
+    // The rate-me dialog asks once the timeout that it set has passed (here made to have passed).
+    private static void LetTheTimeoutPass()
+    {
+        PlayerPrefs.SetString("MyRateMe.miberen.ratemedialog.nextNotificationTime", "1");
+    }
+
+    [Fact]
+    public void TheRateMeAnswersAtLevel5AreRememberedAcrossARestart()
+    {
+        Program.Start(data); // the first start sets the first timeout
+        LetTheTimeoutPass();
+        Restart();
+        GameController.instance.UnlockLevel(1, 5);
+        // The README's path and shots, to level 5 and its finish panel, which asks for the rating.
+        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")))
+        {
+            Program.Execute(line.Replace("ButtonLevel_1", "ButtonLevel_5"));
+        }
+        Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
+        Assert.False(ButtonBase.buttonsAllowed);
+        Play("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#1", "tap LevelFinishPanel/ButtonPlay", "wait 3");
+        Assert.Equal("Chapter_1_Level_6", Application.loadedLevelName);
+
+        Restart();
+        Assert.False(GameController.instance.onDefaultRequestClicked()); // later: not before the next timeout
+        LetTheTimeoutPass();
+        Restart();
+        Assert.True(GameController.instance.onDefaultRequestClicked());
+        Play("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#0");
+        LetTheTimeoutPass();
+        Restart();
+        Assert.False(GameController.instance.onDefaultRequestClicked()); // rated: never again
+    }
 }

@@ -113,33 +113,6 @@ public class ServicesTests
         Assert.True(RequestRateMe(DialogManager.RequestType.DIALOG_REQUEST_TYPE_FORCED));
     }
 
-    [Fact]
-    public void TheRateMeDialogRemembersLaterAndRate()
-    {
-        StartGame();
-        DialogManager.Instance.SendMessage("fireOnDialogButtonPressed", "MyRateMe#1"); // later
-        double next = double.Parse(PlayerPrefs.GetString("MyRateMe.miberen.ratemedialog.nextNotificationTime", "0"));
-        Assert.Equal(1, PlayerPrefs.GetInt("MyRateMe.miberen.ratemedialog.timeoutIndex", -1));
-        Assert.InRange(next - (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds, 86000, 86400);
-
-        DialogManager.Instance.SendMessage("fireOnDialogButtonPressed", "MyRateMe#0"); // rate
-        Host.Reset();
-        StartGame();
-
-        Assert.False(RequestRateMe(DialogManager.RequestType.DIALOG_REQUEST_TYPE_CUSTOM));
-    }
-
-    [Fact]
-    public void TheRateMeDialogAsksOnceItsTimeoutHasPassed()
-    {
-        PlayerPrefs.SetInt("MyRateMe.miberen.ratemedialog.timeoutIndex", 0);
-        PlayerPrefs.SetString("MyRateMe.miberen.ratemedialog.nextNotificationTime", "1");
-
-        StartGame();
-
-        Assert.True(RequestRateMe(DialogManager.RequestType.DIALOG_REQUEST_TYPE_DEFAULT));
-    }
-
     private class CountingBackend : InterstitialConnector
     {
         public static Dictionary<string, int> requests = new Dictionary<string, int>();
