@@ -1,8 +1,8 @@
 // The builder of every level scene ("Chapter_<c>_Level_<l>"). The real layouts are not known: each level gets one
-// plausible pitch, 17.78 units wide (LevelController's default size) on a ground at y = 0, with two players of the
-// own team on the left, the ball at the first one's feet, an enemy in the middle, the keeper before the goal on the
-// right, the level borders, the cameras (the perspective game camera with its behaviours, the GUI camera of the
-// menus and NGUI's camera of the HUD) and the HUD, the VS popup and the ingame menus.
+// plausible pitch, 30 units wide (wider than the game camera's view, so that it scrolls) on a ground at y = 0, with
+// two players of the own team on the left, the ball at the first one's feet, an enemy in the middle, the keeper
+// before the goal on the right, the level borders, the cameras (the perspective game camera with its behaviours, the
+// GUI camera of the menus and NGUI's camera of the HUD) and the HUD, the VS popup and the ingame menus.
 using System.Collections.Generic;
 using UnityEngine;
 using static Example.Kit;
@@ -16,6 +16,9 @@ namespace Example
         public const int GuiLayer = 5;
         public const int HudLayer = 9;
         public const int GroundLayer = 10;
+        // The enemies' layer, which the heavy metal ball ignores (BallBase.ChangePowerupType).
+        public const int EnemyLayer = 18;
+        public const float Width = 30f;
 
         private static readonly List<ButtonHolder> holders = new List<ButtonHolder>();
 
@@ -29,21 +32,28 @@ namespace Example
             game.fieldOfView = 65f;
             game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
             game.gameObject.AddComponent<ScreenInfo>();
-            game.gameObject.AddComponent<NormalCamera>();
-            Add<GoalCamera>(game.gameObject, "objectsToDisable", new GameObject[0]);
-            game.gameObject.AddComponent<RefereeCamera>();
-            game.gameObject.AddComponent<HeavyCamera>();
-            game.gameObject.AddComponent<IntroCamera>();
-            game.gameObject.AddComponent<PanCamera>();
+            // The camera behaviours start disabled: CameraController turns on the intro camera, and the others in turn.
+            game.gameObject.AddComponent<NormalCamera>().enabled = false;
+            Add<GoalCamera>(game.gameObject, "objectsToDisable", new GameObject[0]).enabled = false;
+            game.gameObject.AddComponent<RefereeCamera>().enabled = false;
+            game.gameObject.AddComponent<HeavyCamera>().enabled = false;
+            game.gameObject.AddComponent<IntroCamera>().enabled = false;
+            game.gameObject.AddComponent<PanCamera>().enabled = false;
             game.gameObject.AddComponent<CameraController>();
 
             Img("LeftLevelBorder", null, 0f, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
-            Img("RightLevelBorder", null, 17.78f, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
-            Obj("TopLevelBorder", null, 8.89f, 20f);
-            GameObject ground = Img("BottomLevelBorder", null, 8.89f, -0.5f, 40f, 1f);
+            Img("RightLevelBorder", null, Width, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
+            Obj("TopLevelBorder", null, Width / 2f, 20f);
+            GameObject ground = Img("BottomLevelBorder", null, Width / 2f, -0.5f, Width + 20f, 1f);
             ground.tag = "Border";
             ground.layer = GroundLayer;
-            ground.AddComponent<BoxCollider2D>().size = new Vector2(40f, 1f);
+            ground.AddComponent<BoxCollider2D>().size = new Vector2(Width + 20f, 1f);
+            // The project's collision matrix: the colliders of the menus and the HUD are for the pointer only.
+            for (int layer = 0; layer < 32; layer++)
+            {
+                Physics2D.IgnoreLayerCollision(GuiLayer, layer, true);
+                Physics2D.IgnoreLayerCollision(HudLayer, layer, true);
+            }
 
             // NGUI's camera first: its touches reach the pads before the level's scripts update in the same frame.
             Camera nguiCam = Cam("NGUICamera", null, true, 2f);
@@ -51,7 +61,7 @@ namespace Example
             nguiCam.gameObject.AddComponent<UICamera>();
 
             GameObject controller = Obj("LevelController");
-            controller.AddComponent<LevelController>();
+            Add<LevelController>(controller, "levelSize", Width);
             Add<CloudGenerator>(controller, "cloudPrefabs", new[] { Host.Prefab(Cloud) });
             controller.AddComponent<LevelInformation>();
             controller.AddComponent<CountdownSound>();
@@ -60,8 +70,8 @@ namespace Example
             Player("Player1", 3f);
             Player("Player2", 6f);
             Enemy<Enemy>("Enemy1", 10f);
-            Enemy<Keeper>("Keeper", 14f);
-            Goal(16.5f);
+            Enemy<Keeper>("Keeper", Width - 3.78f);
+            Goal(Width - 1.28f);
 
             GameObject letterbox = Obj("LetterBox");
             Obj("TopLetterbox", letterbox.transform).AddComponent<GUITexture>();
@@ -77,7 +87,7 @@ namespace Example
         {
             GameObject cloud = Img("Cloud", null, 0f, 0f, 2f, 1f);
             cloud.AddComponent<Cloud>();
-            cloud.AddComponent<BoxCollider2D>();
+            cloud.AddComponent<BoxCollider2D>().isTrigger = true;
             return cloud;
         }
 
@@ -133,7 +143,7 @@ namespace Example
         {
             GameObject holder = Obj(name, null, x, 0f);
             holder.tag = "PlayerHolder";
-            // Kinematic: the stand-in's physics does not stop bodies on the ground.
+            // Kinematic: nothing on this pitch makes the players fall.
             holder.AddComponent<Rigidbody2D>().isKinematic = true;
             GameObject player = Obj("Player", holder.transform);
             player.tag = "Player";
@@ -144,7 +154,8 @@ namespace Example
             body.AddComponent<PlayerAnimation>();
             Scenes.Dress(body, PlayerAppearance.PlayerType.NORMAL);
             GameObject touch = Obj("TouchArea", player.transform);
-            Box(touch, 1.5f, 2f);
+            // A trigger: the pointer finds it, the ball does not bounce off it.
+            Box(touch, 1.5f, 2f).isTrigger = true;
             touch.AddComponent<PlayerTouchArea>();
             Obj("HitImpactFX", player.transform).SetActive(false);
             Add<ArrowIndicator>(Obj("ArrowIndicator", player.transform, 0f, 2.4f), "passArrowPrefab", Host.Prefab(ArrowPrefab));
@@ -159,7 +170,9 @@ namespace Example
             return box;
         }
 
-        // An opponent on the ground; the keeper's first box is the trigger that detects the ball, its second one stands.
+        // An opponent on the ground, kinematic (Enemy moves him itself; the keeper turns dynamic when the goal opens);
+        // the keeper's first box is the trigger that detects the ball up to the heights he reacts to, his second one
+        // stands in the ball's way.
         private static void Enemy<T>(string name, float x) where T : Enemy
         {
             GameObject enemy = Obj(name, null, x, 0f);
@@ -168,7 +181,11 @@ namespace Example
             enemy.AddComponent<Rigidbody2D>().isKinematic = true;
             if (keeper)
             {
-                Box(enemy, 1.6f, 2.2f).isTrigger = true;
+                Box(enemy, 1.6f, 3.3f).isTrigger = true;
+            }
+            else
+            {
+                enemy.layer = EnemyLayer;
             }
             Box(enemy, 0.8f, 1.8f);
             GameObject body = Obj("PlayerHolder", enemy.transform);

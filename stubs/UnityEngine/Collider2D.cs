@@ -303,8 +303,9 @@ namespace UnityEngine
             return true;
         }
 
-        // For two overlapping shapes: a contact point and the normal pointing from o towards this.
-        public void Contact(Shape2D o, out Vector2 point, out Vector2 normal)
+        // For two overlapping shapes: a contact point, the normal pointing from o towards this, and how far this
+        // would move along the normal to only touch o.
+        public void Contact(Shape2D o, out Vector2 point, out Vector2 normal, out float depth)
         {
             if (isCircle && o.isCircle)
             {
@@ -313,19 +314,20 @@ namespace UnityEngine
                 float d = (float)Math.Sqrt(dx * dx + dy * dy);
                 normal = d > Epsilon ? new Vector2(dx / d, dy / d) : new Vector2(0f, 1f);
                 point = new Vector2(o.cx + normal.x * o.radius, o.cy + normal.y * o.radius);
+                depth = radius + o.radius - d;
             }
             else if (isCircle)
             {
-                o.CircleContact(cx, cy, out point, out normal);
+                o.CircleContact(cx, cy, radius, out point, out normal, out depth);
             }
             else if (o.isCircle)
             {
-                CircleContact(o.cx, o.cy, out point, out normal);
+                CircleContact(o.cx, o.cy, o.radius, out point, out normal, out depth);
                 normal = new Vector2(-normal.x, -normal.y);
             }
             else
             {
-                float nx, ny, depth;
+                float nx, ny;
                 BoxSeparation(o, out nx, out ny, out depth);
                 normal = new Vector2(nx, ny);
                 point = new Vector2((Math.Max(minX, o.minX) + Math.Min(maxX, o.maxX)) * 0.5f,
@@ -333,8 +335,9 @@ namespace UnityEngine
             }
         }
 
-        // A circle centered at (px, py) against this box: the point on the box and the normal from the box to the circle.
-        private void CircleContact(float px, float py, out Vector2 point, out Vector2 normal)
+        // A circle of radius r centered at (px, py) against this box: the point on the box, the normal from the box to
+        // the circle and the overlap along it.
+        private void CircleContact(float px, float py, float r, out Vector2 point, out Vector2 normal, out float depth)
         {
             float lx, ly;
             ToLocal(px, py, out lx, out ly);
@@ -348,18 +351,21 @@ namespace UnityEngine
                 float d = (float)Math.Sqrt(dx * dx + dy * dy);
                 nlx = dx / d;
                 nly = dy / d;
+                depth = r - d;
             }
             else if (hx - Math.Abs(lx) < hy - Math.Abs(ly))
             {
                 nlx = lx < 0f ? -1f : 1f;
                 nly = 0f;
                 qx = nlx * hx;
+                depth = r + hx - Math.Abs(lx);
             }
             else
             {
                 nlx = 0f;
                 nly = ly < 0f ? -1f : 1f;
                 qy = nly * hy;
+                depth = r + hy - Math.Abs(ly);
             }
             float wx, wy;
             ToWorld(qx, qy, out wx, out wy);

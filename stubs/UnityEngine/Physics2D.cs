@@ -1,7 +1,7 @@
 // Stand-in of the Unity 4 engine (UnityEngine): Physics2D and RaycastHit2D, and the engine's fixed physics step.
 // Written from the calls in src/, not Unity's code. Queries test the shapes of Collider2D.cs (triggers included);
-// the step moves the bodies (no contact solving: they pass through each other) and sends the trigger and
-// collision messages when two colliders start or stop overlapping.
+// the step moves the bodies, sends the trigger and collision messages when two colliders start or stop overlapping,
+// and pushes bodies out of the solid colliders they overlap (PhysicsStep.cs).
 using System;
 using System.Collections.Generic;
 

@@ -1,9 +1,9 @@
 // Stand-in of the Unity 4 engine (UnityEngine): not a Unity API. The fixed physics step that Unity's 2D physics
-// (Box2D) takes after FixedUpdate, reduced to what the scripts see: bodies move, and the trigger and collision
-// messages are sent. Written for src/, not Unity's code.
+// (Box2D) takes after FixedUpdate, reduced to what the scripts see: bodies move, the trigger and collision
+// messages are sent, and solid colliders keep bodies out. Written for src/, not Unity's code.
 // - A body moves when it is not kinematic and awake: velocity += (gravity * gravityScale + force / mass) * dt, then
 //   the drags, as Box2D applies them; position += velocity * dt; z angle += angularVelocity * dt unless fixedAngle.
-//   MovePosition puts a body at its target in the next step. Nothing pushes bodies apart.
+//   MovePosition puts a body at its target in the next step.
 // - Two enabled colliders on active objects touch when their shapes overlap, they are not on the same body, their
 //   layers do not ignore each other, and, as in Box2D, at least one of them is on a dynamic (not kinematic) body.
 //   Contacts of sleeping bodies are kept as they were until a body of the pair is awake again.
@@ -11,6 +11,10 @@
 //   collider's object and on its rigidbody's object: OnTriggerEnter2D/Stay2D/Exit2D with the other Collider2D,
 //   OnCollisionEnter2D/Exit2D with a Collision2D about the other side. A contact ends (Exit) when the shapes part,
 //   or a collider is disabled, destroyed or deactivated, or its layers come to be ignored.
+// - After the messages, each collision contact found in the step (no trigger on either side) pushes its awake
+//   dynamic bodies apart: a body moves out along the contact normal by the overlap (two such bodies share it by
+//   mass; kinematic bodies and colliders without a body stay) and loses the part of its velocity that goes into the
+//   other collider. No bounce, friction or turning from contacts.
 using System;
 using System.Collections.Generic;
 
@@ -36,6 +40,7 @@ namespace UnityEngine
             public bool evaluated;
             public Vector2 point;
             public Vector2 normal;
+            public float depth;
         }
 
         private sealed class Entry
@@ -54,6 +59,7 @@ namespace UnityEngine
         {
             MoveBodies(dt);
             UpdateContacts();
+            Separate();
         }
 
         private static int Depth(Transform t)
@@ -187,7 +193,7 @@ namespace UnityEngine
                     Entry b = (object)a == (object)p ? q : p;
                     Contact contact = new Contact { a = a.collider, b = b.collider, bodyA = a.body, bodyB = b.body, evaluated = true };
                     contact.trigger = a.collider.isTrigger || b.collider.isTrigger;
-                    a.shape.Contact(b.shape, out contact.point, out contact.normal);
+                    a.shape.Contact(b.shape, out contact.point, out contact.normal, out contact.depth);
                     now[key] = contact;
                 }
             }
@@ -228,6 +234,46 @@ namespace UnityEngine
             foreach (KeyValuePair<string, Contact> m in messages)
             {
                 Send(m.Key, m.Value);
+            }
+        }
+
+        // The solid contacts found in this step, after their messages: each awake dynamic body of a pair moves out
+        // along the normal, by the whole overlap or, when both move, by its share of it by mass, and loses the part of
+        // its velocity that goes into the other collider.
+        private static void Separate()
+        {
+            foreach (Contact c in touching.Values)
+            {
+                float wa = Weight(c.bodyA);
+                float wb = Weight(c.bodyB);
+                if (c.trigger || !c.evaluated || wa + wb == 0f)
+                {
+                    continue;
+                }
+                if (wa > 0f)
+                {
+                    Push(c.bodyA, c.normal, c.depth * wa / (wa + wb));
+                }
+                if (wb > 0f)
+                {
+                    Push(c.bodyB, -c.normal, c.depth * wb / (wa + wb));
+                }
+            }
+        }
+
+        // The inverse mass of an awake dynamic body, 0 for what stays.
+        private static float Weight(Rigidbody2D body)
+        {
+            return (object)body != null && !body.isKinematic && !body.sleeping ? 1f / body.mass : 0f;
+        }
+
+        private static void Push(Rigidbody2D body, Vector2 normal, float distance)
+        {
+            body.transform.position += new Vector3(normal.x * distance, normal.y * distance, 0f);
+            float into = body.velocityValue.x * normal.x + body.velocityValue.y * normal.y;
+            if (into < 0f)
+            {
+                body.velocityValue -= normal * into;
             }
         }
 

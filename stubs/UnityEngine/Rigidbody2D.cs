@@ -1,6 +1,7 @@
 // Stand-in of the Unity 4 engine (UnityEngine): Rigidbody2D. Written from the calls in src/, not Unity's code.
-// Each fixed step (Physics2D.cs) moves the awake, non-kinematic bodies by gravity, forces and velocity, with drag;
-// there is no contact solving. Velocities are in units per second, angles and angular velocity in degrees.
+// Each fixed step (PhysicsStep.cs) moves the awake, non-kinematic bodies by gravity, forces and velocity, with drag,
+// and pushes them out of the solid colliders they overlap. Velocities are in units per second, angles and angular
+// velocity in degrees.
 using System;
 
 namespace UnityEngine
