@@ -5,9 +5,14 @@
 //   tap <name or path>                  press and release on the object, as a touch on its collider would
 //   touch <x> <y>                       press and release at a screen point (pixels, origin at the bottom left)
 //   drag <x1> <y1> <x2> <y2> [seconds]  press at the first point, move to the second, release there
-//   key <KeyCode>                       press and release a key (Escape is the phone's back key)
+//   key <KeyCode>                       press and release a key (Escape is the phone's back key; a gamepad's
+//                                       buttons are JoystickButton0.. : A, B, X, Y)
+//   gamepad <name> | gamepad off        plug a gamepad of that name in, or plug it out
+//   stick <left|right|dpad> <x> <y> [seconds]  hold a gamepad stick or its d-pad at x, y (-1..1), then let go
+//   pinch <x> <y> <d1> <d2> [seconds]   two fingers about a screen point, d1 pixels apart, spread to d2, lifted
 //   wait <seconds>                      let the game run
-//   show                                print the loaded scene and the texts on the screen
+//   show                                print the loaded scene, where the game camera looks and the texts on
+//                                       the screen
 //   quit                                stop; so does the end of the input or the game quitting
 // The game's log (Debug.Log and the rest) goes to standard output.
 using System;
@@ -81,6 +86,22 @@ namespace Example
                     Host.Key(key, false);
                     Step(Frame);
                     break;
+                case "gamepad":
+                    Host.JoystickNames(a[1] == "off" ? new string[0] : new[] { string.Join(" ", a.Skip(1)) });
+                    Step(Frame);
+                    break;
+                case "stick":
+                    string axis = a[1] == "dpad" ? "Joystick DPad" : a[1] == "right" ? "Joystick Right Stick" : "Joystick Left Stick";
+                    Host.Axis(axis + " X", F(a[2]));
+                    Host.Axis(axis + " Y", F(a[3]));
+                    Step(a.Length > 4 ? F(a[4]) : Frame);
+                    Host.Axis(axis + " X", 0f);
+                    Host.Axis(axis + " Y", 0f);
+                    Step(Frame);
+                    break;
+                case "pinch":
+                    Pinch(new Vector2(F(a[1]), F(a[2])), F(a[3]), F(a[4]), a.Length > 5 ? F(a[5]) : 0.5f);
+                    break;
                 case "wait":
                     Step(F(a[1]));
                     break;
@@ -116,6 +137,23 @@ namespace Example
             Step(Frame);
         }
 
+        // Two fingers down on either side of the centre, from apart, moved until to apart, and lifted there.
+        private static void Pinch(Vector2 centre, float from, float to, float seconds)
+        {
+            int moves = Math.Max(1, Mathf.RoundToInt(seconds / Frame));
+            Vector2 half = Vector2.zero;
+            for (int i = 0; i <= moves; i++)
+            {
+                half = new Vector2(Mathf.Lerp(from, to, (float)i / moves) / 2f, 0f);
+                Host.Touch(0, centre - half, true);
+                Host.Touch(1, centre + half, true);
+                Step(Frame);
+            }
+            Host.Touch(0, centre - half, false);
+            Host.Touch(1, centre + half, false);
+            Step(Frame);
+        }
+
         // Where the object's collider is on the screen, seen through the camera that renders it.
         public static Vector2? ScreenPointOf(string name)
         {
@@ -142,6 +180,12 @@ namespace Example
         public static void Show()
         {
             Console.WriteLine("scene: " + Application.loadedLevelName);
+            Camera cam = Camera.main;
+            if (cam != null && !cam.orthographic)
+            {
+                Vector3 at = cam.transform.position;
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  camera: x {0:0.00} y {1:0.00} z {2:0.00}, field of view {3:0.0}", at.x, at.y, at.z, cam.fieldOfView));
+            }
             foreach (CCText text in UnityEngine.Object.FindObjectsOfType<CCText>())
             {
                 if (text.enabled && text.Text.Length > 0 && text.renderer.isVisible)
