@@ -305,6 +305,7 @@ namespace Example
             Held<ButtonVSMainMenu>("LevelSelectionButtonHolder", "LevelSelectionButton", vs, -6f, -3.5f);
             Transform superSonic = Obj("SuperSonicTweenAnimationHolder", Obj("ButtonSuperSonic", Obj("ButtonHolder_ButtonSuperSonic", vs, 6f, 3f).transform).transform).transform;
             Set(Touchable<ButtonVSSuperSonic>("SuperSonicBox", superSonic, 0f, 0f), "CallOnButtonClick", new EventDelegate());
+            Neighbours(vs);
 
             GameObject menu = Obj("IngameMenuController", root);
             menu.AddComponent<Animator>();
@@ -317,6 +318,7 @@ namespace Example
             Touchable<ButtonOpenOptionMenu>("ButtonOptions", pause, -2f, -2f);
             Touchable<ButtonPauseRestart>("ButtonRestart", pause, 2f, -2f);
             Touchable<ButtonPausePlay>("ButtonPlay", pause, 0f, 0f);
+            Neighbours(pause);
 
             Transform extra = Panel("ExtraTimePanel", m);
             ExtraTimeController extraTime = Add<ExtraTimeController>(extra.gameObject, "timebarForeground", Img("TimebarForeground", extra, 0f, 2f, 4f, 0.3f),
@@ -343,6 +345,7 @@ namespace Example
                 Text("Cup" + c + "_Text", cup.transform, 0f, -0.8f);
             }
             Add<LevelFinishCupDisplay>(cups, "emptyCup", Blank(), "fullCup", Blank());
+            Neighbours(finish);
 
             Transform lost = Panel("LevelLostPanel", m);
             ButtonBase mainMenu = Touchable<ButtonPauseMainMenu>("ButtonMainMenu", lost, -4f, -3f);
@@ -353,15 +356,18 @@ namespace Example
             Add<Positioning>(restart.gameObject, "PositionFactor", new Vector2(0.5f, 0.2f), "useNormalGUICamera", true);
             Set(lostPlay, "otherButtonsPositionsScripts", new[] { mainMenu, restart });
             Set(lostPlay, "buttonLocalHighscoreHolder", lostHighscore);
+            Neighbours(lost);
 
             GameObject guiHolder = Host.Prefab(() => OnLayer(Text("TextCupNumbers", Obj("CupDisplay", Obj("IngameGUIHolder").transform).transform).transform.root.gameObject, GuiLayer));
             Scenes.MenuPopups(imc, guiHolder, GuiLayer);
         }
 
-        // The events of the ingame menu's clips: the panels' transitions, the cups of the finish, the lost panel.
+        // The events of the ingame menu's clips: the panels' transitions (the intro selects a button for the keys and
+        // the gamepad), the cups of the finish, the lost panel.
         private static readonly ClipEvents.Event[] MenuClips =
         {
             ClipEvents.E("Start", null, 0.5f, "SetInTransitionFalse"),
+            ClipEvents.E("Start", null, 0.5f, "GamePadButtonSelectionOnStart"),
             ClipEvents.E("PauseMenu", null, 0f, "SetInTransitionTrue"),
             ClipEvents.E("PauseMenu", null, 0.3f, "SetInTransitionFalse"),
             ClipEvents.E("ExtraTime", null, 0.3f, "SetInTransitionFalse"),

@@ -59,7 +59,8 @@ namespace Example
             Set(gc, "socialGamingController", go.AddComponent<SocialGamingController>());
             Set(gc, "instantiatedOnStart", new[]
             {
-                Host.Prefab(() => Obj("InputController").AddComponent<InputController>().gameObject),
+                // The stick aims the faster the further it is pushed.
+                Host.Prefab(() => Add<InputController>(Obj("InputController"), "gamepadSmoothCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f))).gameObject),
                 Host.Prefab(FadePrefab),
                 Host.Prefab(() => Obj("Cursor").AddComponent<Cursor>().gameObject)
             });
@@ -135,6 +136,7 @@ namespace Example
             {
                 Img("Icon_" + i, rotation, 0f, 0f);
             }
+            Neighbours(main);
 
             Transform team = Obj("TeamSelectionPanel", m).transform;
             team.gameObject.SetActive(false);
@@ -151,6 +153,8 @@ namespace Example
             {
                 JerseyShopButton b = Touchable<JerseyShopButton>("JerseyShopButton", item.transform, 0f, 0f, 2f, 2f);
                 Set(b, "outfit", Jerseys[i]);
+                // Bought for every team, all but the team's own second jersey.
+                Set(b, "shared", Jerseys[i] != CustomizationController.Outfit.SECOND);
                 Set(b, "spriteNotBought", Blank(200, 200));
                 Set(b, "spriteBought", Blank(200, 200));
                 Text("CoinText", b.transform, 0f, -0.8f);
@@ -172,6 +176,15 @@ namespace Example
                 Add<ChapterSelectionItems>(item, "cupsToUnlockChapter", ChapterCups[i]);
                 Text("TextCupNumbers", Obj("Lock", item.transform).transform);
                 Text("TextCupNumbers", Obj("CupDisplay", item.transform).transform);
+                // The unlock clip, played when the chapter's script enables the animator: the lock opens and goes.
+                item.AddComponent<Animator>().enabled = false;
+                item.AddComponent<ClipEvents>().events = new[]
+                {
+                    ClipEvents.E("Start", null, 0.3f, "PlayUnlockSound"),
+                    ClipEvents.Shown("Start", null, 0.6f, "Lock", false),
+                    ClipEvents.Shown("Start", null, 0.6f, "CupDisplay", true),
+                    ClipEvents.E("Start", null, 1f, "DisableAnimator")
+                };
             });
             Text("ChapterTitle", chapters, 0f, 3.5f).gameObject.AddComponent<ChapterSelectionTextDisplay>();
 
@@ -192,6 +205,7 @@ namespace Example
                 Text("LabelNumber", b.transform);
                 Img("Locked Button", b.transform, 0f, 0f, 2f, 2f);
             }
+            Neighbours(levels);
         }
 
         private static void BackAndHighscoreButtons(Transform panel)
@@ -297,15 +311,108 @@ namespace Example
                 Touchable<ButtonSocialOnlineHighscore>("Button_1", popup, 2f, 0f);
                 Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
             })));
-            Set(controller, "popupHighscorePanelPrefab", Prefab(() => Popup<PopupBase2>("PopupHighscore", p =>
-            {
-                Transform panel = Obj("HighscorePanel", p).transform;
-                Carousel<ScrollSelectionVertical>("HighscoreScrollHolder", panel, 0f, 13, 1.2f, (item, i) => { });
-                Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
-            })));
+            Set(controller, "popupHighscorePanelPrefab", Prefab(() => Popup<PopupBase2>("PopupHighscore", Highscores)));
+            Set(controller, "popupGamepadInfoPrefab", Prefab(() => InfoPopup("Gamepad")));
+            Set(controller, "popupKeyboardInfoPrefab", Prefab(() => InfoPopup("Keyboard")));
         }
 
-        // The options: music, sound and (where the device vibrates) vibration toggles, the info dialog, close.
+        private static readonly string[] Achievements =
+        {
+            "ownrules", "fightbullies", "mindthegap", "newcomer", "hobbykicker", "amateurfootballer", "prosoccerplayer",
+            "soccermaster", "soccerchampion", "soccercelebrity", "socceridol", "soccerking", "soccergod", "luckystrike",
+            "99problems", "topscorer", "neat", "nice", "great", "awesome", "super", "wow", "impressive", "sensational",
+            "heroic", "epic", "worldchampion", "universechampion"
+        };
+
+        // The records, a tab, and the achievements, the other tab; each a list that shows the lines inside the popup.
+        private static void Highscores(Transform p)
+        {
+            // Thirteen lines a chapter, where the ingame menu scrolls to the current one: the title, the records of
+            // the ten levels, the chapter's score, a blank line.
+            Transform records = Obj("HighscorePanel", p).transform;
+            Lines(Carousel<ScrollSelectionVertical>("HighscoreScrollHolder", records, 2.5f, 130, 0.6f, (item, i) =>
+            {
+                int chapter = i / 13 + 1;
+                int line = i % 13;
+                if (line == 0)
+                {
+                    Text("ChapterTitle", item.transform, -3f, 0f).gameObject.AddComponent<TBLocalize>().key = "T_LEVEL_PACK_TITLE_CUPS";
+                    Text("ChapterNumber", item.transform, -1f, 0f, chapter.ToString());
+                }
+                else if (line <= 10)
+                {
+                    Add<HighscoreDisplay>(item, "chapterID", chapter, "levelID", line);
+                    Text("LevelNumber", item.transform, -4f, 0f);
+                    Transform time = Obj("TimeHolder", item.transform, -1f, 0f).transform;
+                    foreach (string t in new[] { "MinutesText", "Doublepoint1", "SecondsText", "Doublepoint2", "MillisecondsText" })
+                    {
+                        Text(t, time, 0f, 0f, t.StartsWith("Double") ? ":" : "");
+                    }
+                    Text("Score", item.transform, 1.5f, 0f);
+                    for (int c = 1; c <= 3; c++)
+                    {
+                        Img("Cup" + c, item.transform, 2.5f + 0.5f * c, 0f, 0.4f, 0.4f);
+                    }
+                }
+                else if (line == 11)
+                {
+                    Text("ScoreLabel", item.transform, -3f, 0f).gameObject.AddComponent<TBLocalize>().key = "T_SCORE";
+                    Add<CupScoreDisplay>(Text("ChapterScore", item.transform, 1.5f, 0f, "0").gameObject, "chapter", chapter);
+                }
+            }));
+            Touchable<ButtonSocialOnlineHighscore>("ButtonHighscoreHSPopup", Obj("ButtonHighscore", records, 3f, 3.4f).transform, 0f, 0f);
+
+            Transform achievements = Obj("AchievementPanel", p).transform;
+            achievements.gameObject.SetActive(false);
+            ScrollSelectionVertical list = Lines(Carousel<ScrollSelectionVertical>("AchievementScrollHolder", achievements, 2.5f, Achievements.Length, 1.2f, (item, i) =>
+            {
+                Add<AchievementScrollItem>(item, "itemID", Achievements[i], "achievedColor", Color.white, "unachievedColor", new Color(0.5f, 0.5f, 0.5f, 1f));
+                Img("Box", item.transform, 0f, 0f, 10f, 1f);
+                Img("AchievementIcon", item.transform, -4.3f, 0f, 0.8f, 0.8f);
+                Text("AchievementTitleText", item.transform, -1f, 0.25f);
+                Text("AchievementDescriptionText", item.transform, -1f, -0.25f);
+                Text("AchievementProgressText", item.transform, 4f, 0f);
+                Img("AchievementTick", item.transform, 4f, 0f, 0.5f, 0.5f);
+            }));
+            Add<AchievementScrollHolderScript>(list.gameObject, "iconSprites", Blanks(29));
+            Touchable<ButtonSocialOnlineAchievements>("ButtonAchievementHSPopup", Obj("ButtonAchievementHolder", achievements, 3f, 3.4f).transform, 0f, 0f);
+
+            TabScript tab = Touchable<TabScript>("TabHighscore", p, -4.5f, 3.4f);
+            Set(tab, "tabsToActivate", new[] { records.gameObject });
+            Set(tab, "tabsToDeactivate", new[] { achievements.gameObject });
+            tab = Touchable<TabScript>("TabAchievements", p, -3f, 3.4f);
+            Set(tab, "tabsToActivate", new[] { achievements.gameObject });
+            Set(tab, "tabsToDeactivate", new[] { records.gameObject });
+            Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
+        }
+
+        // A list of lines, dragged up and down over its area below the top; the lines out of the popup are off.
+        private static ScrollSelectionVertical Lines(ScrollSelectionVertical list)
+        {
+            BoxCollider2D area = list.GetComponent<BoxCollider2D>();
+            area.size = new Vector2(9f, 6.6f);
+            area.center = new Vector2(0f, -3f);
+            Set(list, "useScaleMiddleObject", false);
+            Set(list, "useDeactivateItemsAtBorder", true);
+            Set(list, "deactivateTopBorder", 0.1f);
+            Set(list, "deactivateBottomBorder", -6.1f);
+            Set(list, "anchorBorderOffsetBottom", 10f);
+            return list;
+        }
+
+        // What a gamepad's or the keyboard's keys do: a picture, named by its caption.
+        private static GameObject InfoPopup(string device)
+        {
+            return Popup<PopupBase2>("Popup" + device + "Info", p =>
+            {
+                Img("Picture", p, 0f, 0f, 8f, 5f);
+                Text("Caption", p, 0f, 3.5f, device);
+                Set(Touchable<ButtonClosePopup>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
+            });
+        }
+
+        // The options: music, sound and (where the device vibrates) vibration toggles, the info dialog, the gamepad's
+        // and the keyboard's info popups, close.
         private static GameObject Options(bool vibration)
         {
             return Popup<PopupBase2>(vibration ? "PopupOptions" : "PopupOptionsNoVib", p =>
@@ -318,6 +425,8 @@ namespace Example
                     Img("ToggleOff", Touchable<ButtonOptionsToggleVibration>("ButtonToggleVibration", popup, 3f, 0f).transform, 0f, 0f, 0.5f, 0.5f);
                 }
                 Touchable<ButtonOptionsInfo>("ButtonInfo", popup, 0f, -2.5f);
+                Touchable<ButtonOptionsGamepad>("ButtonGamepad", popup, -3f, -2.5f);
+                Touchable<ButtonOptionsKeyboard>("ButtonKeyboard", popup, 3f, -2.5f);
                 Set(Touchable<ButtonCloseOptionMenu>("ButtonClose", p, 5.5f, 3.5f), "myPopup", p.GetComponent<PopupBase2>());
             });
         }
@@ -331,6 +440,7 @@ namespace Example
             popup.AddComponent<T>();
             Img("Background", popup.transform, 0f, 0f, 12f, 8f);
             fill(popup.transform);
+            Neighbours(popup.transform);
             return popup;
         }
 

@@ -43,6 +43,8 @@ namespace UnityEngine
         }
     }
 
+    // Serializable: a script's curve field is copied when its object is instantiated, as Unity's serializer does.
+    [Serializable]
     public sealed class AnimationCurve
     {
         private Keyframe[] keyList;

@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+// What the game's scripts look up in the example's scenes (issue 14), played through the example's commands.
+public class SceneTests
+{
+    private readonly string data = Path.Combine(Path.GetTempPath(), "scenes-" + Guid.NewGuid().ToString("N"));
+    private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")).Where(l => !l.StartsWith("#")).ToArray();
+
+    public SceneTests()
+    {
+        Host.Reset();
+        Host.SetDataFolder(data);
+        ButtonBase.buttonsAllowed = true;
+    }
+
+    private static void Run(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Program.Execute(line);
+        }
+    }
+
+    // The README's path into the first level; extra lines after the analytics answer.
+    private void ToLevel(string stop, params string[] inMenu)
+    {
+        Program.Start(data);
+        Run(play.Take(2).Concat(inMenu).Concat(play.Skip(2).TakeWhile(l => !l.StartsWith(stop))).ToArray());
+    }
+
+    [Fact]
+    public void APluggedInGamepadShowsItsInfoAndItsStickAimsTheShotOfA()
+    {
+        ToLevel("drag");
+        try
+        {
+            Run("gamepad Xbox Controller", "wait 1.5");
+            Assert.True(IngameMenuController.instance.GetPopupInstance(MenuControllerParent.MenuPopup.GAMEPADINFO).activeSelf);
+            Run("key JoystickButton1", "wait 1");
+            Vector3 before = LevelController.instance.ball.transform.position;
+
+            Run("stick left 0.5 0.87 1", "key JoystickButton0", "wait 0.3");
+
+            Vector3 after = LevelController.instance.ball.transform.position;
+            Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
+            Assert.True(after.x - before.x > 1f && after.y - before.y > 1f, "the ball flew from " + before + " to " + after);
+        }
+        finally
+        {
+            Run("gamepad off", "wait 1.5");
+        }
+    }
+
+    [Fact]
+    public void KeysMoveTheSelectionBetweenTheMenusButtonsAndReturnStartsTheMatch()
+    {
+        ToLevel("tap StartButton", "key LeftArrow");
+        Assert.Equal("BallShopButton1", MenuControllerParent.currentMenuController.selectedObject.name);
+
+        Run("key RightArrow", "key DownArrow");
+        Assert.Equal("StartButtonHolder", MenuControllerParent.currentMenuController.selectedObject.name);
+        Run("key Return", "wait 1");
+        Assert.Equal(IngameMenuController.IngameMenuState.NONE, IngameMenuController.currentIngameMenuState);
+    }
+
+    [Fact]
+    public void TheTwentiethCupUnlocksTheSecondChapterWhoseLockGoes()
+    {
+        Program.Start(data);
+        for (int level = 1; level <= 7; level++)
+        {
+            GameController.instance.SaveLevel(1, level, 3, 30f);
+        }
+        // What the finish of the level does when the cups open a chapter (LevelController).
+        GameController.instance.UnlockLevel(2, 1, true);
+        GameController.instance.unlockingChapter = 2;
+
+        Run(play.Take(10).Concat(new[] { "wait 1" }).ToArray());
+
+        Transform chapter = GameObject.Find("Chapter2").transform;
+        Assert.False(chapter.FindChild("Lock").gameObject.activeSelf);
+        Assert.True(chapter.FindChild("CupDisplay").gameObject.activeSelf);
+        Assert.False(chapter.GetComponent<Animator>().enabled);
+    }
+
+    [Fact]
+    public void ABoughtCostumeIsBoughtForEveryTeam()
+    {
+        Program.Start(data);
+        GameController.instance.PlayerCoins = 6000;
+        Run(play.Take(8).ToArray());
+        JerseyShopButton hawaii = GameObject.Find("ScrollJerseysItem0/JerseyShopButton").GetComponent<JerseyShopButton>();
+
+        hawaii.OnButtonClick();
+        Run("wait 1", "key Escape", "wait 1", "tap TeamSelectionPanel/ButtonPlay", "wait 1");
+
+        Assert.Equal(3000, GameController.instance.PlayerCoins);
+        Assert.False(hawaii.transform.FindChild("CoinText").gameObject.activeSelf);
+        GameController.instance.ShowShopTeaser("MainMenu");
+        Program.Step(3f);
+        Assert.Equal(CustomizationController.Outfit.SECOND, UnityEngine.Object.FindObjectOfType<PopupShopTeaser>().outfit);
+    }
+}
