@@ -187,6 +187,17 @@ namespace Example
                 };
             });
             Text("ChapterTitle", chapters, 0f, 3.5f).gameObject.AddComponent<ChapterSelectionTextDisplay>();
+            // A point a chapter; the unlocked chapter's point plays its clip, which ends the unlock.
+            GameObject points = Obj("ChapterSelectionPoints", chapters, 0f, -3.5f);
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject point = Img("Point" + (i + 1), points.transform, -2.25f + 0.5f * i, 0f, 0.3f, 0.3f);
+                Obj("FX_Lightrays", point.transform);
+                point.AddComponent<Animator>().enabled = false;
+                point.AddComponent<ChapterSelectionPointsUnlock>();
+                point.AddComponent<ClipEvents>().events = new[] { ClipEvents.E("Start", null, 1f, "DisableAnimator") };
+            }
+            points.AddComponent<ChapterSelectionPoints>();
 
             Transform levels = Obj("LevelSelectionPanel", m).transform;
             levels.gameObject.SetActive(false);

@@ -86,6 +86,7 @@ public class SceneTests
         Assert.False(chapter.FindChild("Lock").gameObject.activeSelf);
         Assert.True(chapter.FindChild("CupDisplay").gameObject.activeSelf);
         Assert.False(chapter.GetComponent<Animator>().enabled);
+        Assert.Equal(0, GameController.instance.unlockingChapter); // the point's clip ends the unlock
     }
 
     [Fact]
