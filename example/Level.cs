@@ -70,6 +70,10 @@ namespace Example
 
             Hud(nguiCam);
             Menus();
+            if (Application.loadedLevelName == "Chapter_1_Level_1")
+            {
+                Tutorial();
+            }
             Set(references, "g_buttonHoldersInScene", holders.ToArray());
         }
 
@@ -232,6 +236,21 @@ namespace Example
             powerUp.AddComponent<HUDPowerUpDisplay>();
             Touchable<PauseMenu>("ButtonPause", Element("PauseButtonHolder", hud, 8f, 4.3f, 0f, 2f), 0f, 0f, 0.8f, 0.8f);
             hud.gameObject.AddComponent<HUDPanel>();
+        }
+
+        // Level 1's tutorial, which the ingame menu looks up by name: the TutorialController and its popup (an overlay
+        // and a panel with the hint that scale in), drawn by the GUI camera in front of the menus.
+        private static void Tutorial()
+        {
+            GameObject tutorial = Obj("Tutorial");
+            tutorial.layer = GuiLayer;
+            GameObject popup = Obj("TutorialPopup", tutorial.transform, 0f, 0f, -3f);
+            Add<TweenAlphaSprite>(Img("Overlay", popup.transform, 0f, 0f, 40f, 25f), "from", 0f, "to", 0.6f, "duration", 0.25f);
+            GameObject panel = Obj("Panel", popup.transform);
+            Add<TweenScale>(panel, "from", new Vector3(0f, 0f, 1f), "duration", 0.25f);
+            Img("Background", panel.transform, 0f, 0f, 12f, 3f);
+            Text("TutorialText", panel.transform).gameObject.AddComponent<TBLocalize>().key = "T_TUTORIAL_SHOOT_THE_PLAYERS";
+            Add<TutorialController>(tutorial, "tutorialPopup", popup.AddComponent<PopupBase>());
         }
 
         // A part of the HUD that slides in (by dx, dy) when the match starts and out when a menu opens.

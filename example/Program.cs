@@ -7,7 +7,7 @@
 //   drag <x1> <y1> <x2> <y2> [seconds]  press at the first point, move to the second, release there
 //   key <KeyCode>                       press and release a key (Escape is the phone's back key)
 //   wait <seconds>                      let the game run
-//   show                                print the loaded scene and the texts on the screen
+//   show                                print the loaded scene, the texts on the screen and the sounds playing
 //   quit                                stop; so does the end of the input or the game quitting
 // The game's log (Debug.Log and the rest) goes to standard output.
 using System;
@@ -138,7 +138,8 @@ namespace Example
             return null;
         }
 
-        // What the screen would show: the scene and the text boxes on active objects that a camera sees.
+        // What the screen would show: the scene and the text boxes on active objects that a camera sees; and what one
+        // would hear: the sounds playing with their volume (the game's Audio keeps a source until its clip ends).
         public static void Show()
         {
             Console.WriteLine("scene: " + Application.loadedLevelName);
@@ -147,6 +148,13 @@ namespace Example
                 if (text.enabled && text.Text.Length > 0 && text.renderer.isVisible)
                 {
                     Console.WriteLine("  " + text.name + ": " + text.Text.Replace("\n", " / "));
+                }
+            }
+            foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+            {
+                if (source.enabled && source.clip != null)
+                {
+                    Console.WriteLine("  sound " + source.clip.name + ": volume " + source.volume.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }

@@ -110,6 +110,8 @@ namespace Example
             MenuController mc = menu.AddComponent<MenuController>();
             Transform m = menu.transform;
             MenuPopups(mc, Host.Prefab(GuiHolder));
+            // The menu music: a blank clip of two minutes, which the music and sound toggles act on.
+            Set(mc, "backgroundMusic", AudioClip.Create("MenuMusic", 44100 * 120, 2, 44100, false, false));
             Set(mc, "socialCubeItems", new[] { SocialItem("facebook"), SocialItem("twitter") });
             GameObject holder = Obj("PlayerHolder", null, 0f, -1f);
             Add<FollowPosition>(holder, "targetGameObject", Obj("PlayerHolderTarget", m, 0f, -1f));

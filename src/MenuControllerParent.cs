@@ -296,7 +296,7 @@ public abstract class MenuControllerParent : MonoBehaviour
 	{
 		HUDPanel.SetVisible (IngameMenuController.hudVisible_general, false);
 		HUDPanel.SetVisibleCoinShop (IngameMenuController.hudVisible_purchasePlusButton);
-		if (IngameMenuController.shouldStopTime) {
+		if (IngameMenuController.shouldStopTime && LevelController.CurrentState == LevelState.PAUSE) {
 			GameController.ReleaseTimeAndEnableElements ();
 			NormalCamera.instance.ResetScrolling ();
 			NormalCamera.instance.EnableScrolling ();

@@ -7,15 +7,27 @@ public class TutorialController : MonoBehaviour
 
     public PopupBase tutorialPopup;
 
-    // The level's tutorial comes up once the player can first act.
+    // The level's tutorial comes up once the match has started and the player can first act; a tap, the back key or
+    // Enter closes it.
     void Update()
     {
-        if (LevelController.CurrentState == LevelState.IDLE)
+        if (tutorialPopup.GetShow())
         {
-            enabled = false;
+            if (InputController.instance.TouchDown(0) || InputController.ControlBack || InputController.ControlEnterDown)
+            {
+                enabled = false;
+                tutorialPopup.Hide();
+            }
+        }
+        else if (LevelController.CurrentState == LevelState.IDLE && IngameMenuController.currentIngameMenuState == IngameMenuController.IngameMenuState.NONE)
+        {
             if (ShowForTheFirstTime(TUTORIAL_ID))
             {
                 tutorialPopup.Show();
+            }
+            else
+            {
+                enabled = false;
             }
         }
     }

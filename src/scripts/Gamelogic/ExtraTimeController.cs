@@ -120,7 +120,7 @@ public class ExtraTimeController : MonoBehaviour {
 	}
 	
 	public static void ResetCounter(){
-		if (GameController.currentGameState == GameState.INGAME){
+		if (GameController.currentGameState == GameState.INGAME && instance != null){
 	  	 	instance.timeToBuyLeftTimer = TIME_TO_BUY_EXTRATIME;
 		 	instance.UpdateTimebar(10.0f);
 		}

@@ -90,7 +90,7 @@ public class MenuController : MenuControllerParent
         currentMenuState = MenuState.NONE;
         lastMenuState = MenuState.NONE;
 
-        Audio.PlaySound(backgroundMusic, 1.0f, false, 0, false);
+        Audio.PlaySound(backgroundMusic, 1.0f, false, 1, false);
 
         usingKeyboard = GameController.instance.usingKeyboardToControlMenu;
 

@@ -192,6 +192,7 @@ public class LevelController : MonoBehaviour {
 		
 		requiredKills = 0;
         InterstitialController.interstitialCanBeShownInNextLoadingScreen = true;
+        InterstitialController.RequestInterstitial();
     }
 
     void OnApplicationFocus(bool focusState) {
@@ -827,10 +828,10 @@ public class LevelController : MonoBehaviour {
         if (_player[lastPlayerId] != null) {
             recentPlayer = lastPlayerId;
         } else {
-            if (lastPlayerBeforeId == -2 || _player[lastPlayerBeforeId] != null) {
+            if (lastPlayerBeforeId != -2 && _player[lastPlayerBeforeId] != null) {
                 recentPlayer = lastPlayerBeforeId;
             } else {
-                recentPlayer = firstPlayer;
+                recentPlayer = _player[firstPlayer] != null ? firstPlayer : playersAlive[0].playerId;
             }
         }
 

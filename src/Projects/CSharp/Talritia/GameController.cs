@@ -382,7 +382,7 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     private void OnApplicationFocus(bool focusStatus)
     {
-        isApplicationOutOfFocus = focusStatus;
+        isApplicationOutOfFocus = !focusStatus;
     }
 
     private void ResizeGame()

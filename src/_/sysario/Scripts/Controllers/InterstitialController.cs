@@ -164,7 +164,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 	public void OnInterstitialReceived(string moduleIdentifier) {
 		DebugTORDALOR.Log ("DEBUG_INTER OnInterstitialReceived, ModuleID: "+moduleIdentifier);
 
-		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL) {
+		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL && OnInterstitialArrived != null) {
 			OnInterstitialArrived();
 		}
 	}
@@ -197,7 +197,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 	{
 		DebugTORDALOR.Log ("DEBUG_INTER Failed to recieve Interstitial, ModuleID: "+moduleIdentifier);
 		DebugTORDALOR.Log ("Interstitial Error code: "+errorCode);
-		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL) {
+		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL && OnInterstitialFailedToLoad != null) {
 			OnInterstitialFailedToLoad();
 		}
 	}
@@ -219,7 +219,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 	public void OnInterstitialDismissed (string moduleIdentifier)
 	{
 		DebugTORDALOR.Log ("DEBUG_INTER Interstitial Dismissed, ModuleID: "+moduleIdentifier);
-		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL) {
+		if (moduleIdentifier == MODULEID_DEFAULT_INTERSTITIAL && OnInterstitialsOver != null) {
 			OnInterstitialsOver();
 		}
 	}
