@@ -13,8 +13,8 @@
 //   stick <left|right|dpad> <x> <y> [seconds]  hold a gamepad stick or its d-pad at x, y (-1..1), then let go
 //   pinch <x> <y> <d1> <d2> [seconds]   two fingers about a screen point, d1 pixels apart, spread to d2, lifted
 //   wait <seconds>                      let the game run
-//   show                                print the loaded scene, where the game camera looks and the texts on
-//                                       the screen
+//   show                                print the loaded scene, where the game camera looks, the texts on the
+//                                       screen and the sounds playing
 //   quit                                stop; so does the end of the input or the game quitting
 // The game's log (Debug.Log and the rest) goes to standard output.
 using System;
@@ -190,7 +190,9 @@ namespace Example
             return null;
         }
 
-        // What the screen would show: the scene and the text boxes on active objects that a camera sees.
+        // What the screen would show: the scene, where the game camera looks and the text boxes on active objects that a
+        // camera sees; and what one would hear: the sounds playing with their volume (the game's Audio keeps a source
+        // until its clip ends).
         public static void Show()
         {
             Console.WriteLine("scene: " + Application.loadedLevelName);
@@ -205,6 +207,13 @@ namespace Example
                 if (text.enabled && text.Text.Length > 0 && text.renderer.isVisible)
                 {
                     Console.WriteLine("  " + text.name + ": " + text.Text.Replace("\n", " / "));
+                }
+            }
+            foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+            {
+                if (source.enabled && source.clip != null)
+                {
+                    Console.WriteLine("  sound " + source.clip.name + ": volume " + source.volume.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
