@@ -589,6 +589,8 @@ namespace UnityEngine
             scenes.Clear();
             pendingLevel = null;
             batchDepth = 0;
+            // A new player starts with time running, whatever the last one's game stopped.
+            Time.timeScale = 1f;
         }
 
         internal static void LoadFirst()
