@@ -28,19 +28,6 @@ namespace Example
             // Built first, so that it wakes before the GameController reads it when the level is loaded.
             ButtonHolderReferences references = Obj("ButtonHolderReferences").AddComponent<ButtonHolderReferences>();
 
-            Camera game = Cam("Camera", null, false, 0f, "MainCamera");
-            game.fieldOfView = 65f;
-            game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
-            game.gameObject.AddComponent<ScreenInfo>();
-            // The camera behaviours start disabled: CameraController turns on the intro camera, and the others in turn.
-            game.gameObject.AddComponent<NormalCamera>().enabled = false;
-            Add<GoalCamera>(game.gameObject, "objectsToDisable", new GameObject[0]).enabled = false;
-            game.gameObject.AddComponent<RefereeCamera>().enabled = false;
-            game.gameObject.AddComponent<HeavyCamera>().enabled = false;
-            game.gameObject.AddComponent<IntroCamera>().enabled = false;
-            game.gameObject.AddComponent<PanCamera>().enabled = false;
-            game.gameObject.AddComponent<CameraController>();
-
             Img("LeftLevelBorder", null, 0f, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
             Img("RightLevelBorder", null, Width, 5f, 0.5f, 20f).AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 20f);
             Obj("TopLevelBorder", null, Width / 2f, 20f);
@@ -65,6 +52,20 @@ namespace Example
             Add<CloudGenerator>(controller, "cloudPrefabs", new[] { Host.Prefab(Cloud) });
             controller.AddComponent<LevelInformation>();
             controller.AddComponent<CountdownSound>();
+
+            // After the LevelController: the camera follows a ball that the controller shot in the same frame.
+            Camera game = Cam("Camera", null, false, 0f, "MainCamera");
+            game.fieldOfView = 65f;
+            game.cullingMask = ~((1 << GuiLayer) | (1 << HudLayer));
+            game.gameObject.AddComponent<ScreenInfo>();
+            // The camera behaviours start disabled: CameraController turns on the intro camera, and the others in turn.
+            game.gameObject.AddComponent<NormalCamera>().enabled = false;
+            Add<GoalCamera>(game.gameObject, "objectsToDisable", new GameObject[0]).enabled = false;
+            game.gameObject.AddComponent<RefereeCamera>().enabled = false;
+            game.gameObject.AddComponent<HeavyCamera>().enabled = false;
+            game.gameObject.AddComponent<IntroCamera>().enabled = false;
+            game.gameObject.AddComponent<PanCamera>().enabled = false;
+            game.gameObject.AddComponent<CameraController>();
 
             Ball(3.4f, 0.3f);
             Player("Player1", 3f);
