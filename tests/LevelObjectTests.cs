@@ -1,0 +1,325 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Example;
+using TORDALOR;
+using UnityEngine;
+using Xunit;
+using static Example.Kit;
+
+// The level objects that the example's level 1 lacks, placed into it as a level scene holds them (the fields, tags,
+// layers and children that their scripts read), then played as the README's input plays the level: shots with the pad,
+// or the game left to run. The pass (drag to 160) reaches the second player; from him a flat shot (156) stays below
+// y = 1.4 and a high one (168) climbs through y = 2.2 at x = 12 and 2.8 at x = 15.
+public class LevelObjectTests : IDisposable
+{
+    private readonly string data = Path.Combine(Path.GetTempPath(), "levelobjects-" + Guid.NewGuid().ToString("N"));
+
+    // A level that an earlier test of the process loaded would make this load a restart of it (GameController keeps
+    // the last level in PersistentData), which keeps the opponent team of a GameController that has none.
+    public LevelObjectTests()
+    {
+        Host.Reset();
+        Host.SetDataFolder(data);
+        ButtonBase.buttonsAllowed = true;
+        PersistentData.lastLoadedLevel = 0;
+    }
+
+    // The layers that the power-up made the ball ignore, as the game resets them when it leaves a level; the last level.
+    public void Dispose()
+    {
+        SoccerUtilities.ResetPhysic2DLayers();
+        PersistentData.lastLoadedLevel = 0;
+    }
+
+    // Level 1 reached as the README's input reaches it. Enemies are built with its scene (place): one that wakes
+    // later would reset the events through which the level counts the enemies required for the goal.
+    private BallBase StartLevel(Action place = null)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
+        Program.Start(data);
+        Host.RegisterScene("Chapter_1_Level_1", 3, () =>
+        {
+            Level.Build();
+            place?.Invoke();
+        });
+        foreach (string line in lines.Take(Array.FindIndex(lines, l => l.StartsWith("drag"))))
+        {
+            Program.Execute(line);
+        }
+        return LevelController.instance.ball;
+    }
+
+    private static void Drag(string y, float seconds)
+    {
+        Program.Execute("drag 1108 144 1168 " + y + " 0.5");
+        Program.Step(seconds);
+    }
+
+    // A shot; once it has left the foot the clock is held, as the game's cameras hold it, so that only what the shot
+    // adds or takes changes it. Returns that change.
+    private static float TimeOfShot(string y)
+    {
+        Program.Execute("drag 1108 144 1168 " + y + " 0.5");
+        float before = LevelInformation.instance.GetCurrentGametimeAsFloat();
+        LevelInformation.instance.stopedGameTime = true;
+        Program.Step(2f);
+        return LevelInformation.instance.GetCurrentGametimeAsFloat() - before;
+    }
+
+    // An opponent as the example builds Enemy1: a kinematic body with a box on his feet, his animated body, the
+    // impact and the time popup that his fall shows.
+    private static T Enemy<T>(string name, float x, float y, bool requiredForGoal) where T : Enemy
+    {
+        GameObject enemy = Obj(name, null, x, y);
+        enemy.tag = "Enemy";
+        enemy.layer = Level.EnemyLayer;
+        enemy.AddComponent<Rigidbody2D>().isKinematic = true;
+        BoxCollider2D box = enemy.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(0.8f, 1.8f);
+        box.center = new Vector2(0f, 0.9f);
+        Obj("PlayerHolder", enemy.transform).AddComponent<Animator>();
+        GameObject impact = Obj("HitImpactFX", enemy.transform, 0f, 1f);
+        Add<WobbleAndDeactivate>(Img("Impact", impact.transform, 0f, 0f), "speed", 8f);
+        impact.SetActive(false);
+        GameObject popup = Obj("TimePopup", enemy.transform, 0f, 2.2f);
+        Img("ClockIcon", popup.transform, -0.4f, 0f, 0.4f, 0.4f);
+        Text("TimeText", popup.transform, 0.3f, 0f, "+3");
+        popup.AddComponent<TimePopup>().enabled = false;
+        popup.SetActive(false);
+        return Add<T>(enemy, "groundLayers", (LayerMask)(1 << Level.GroundLayer), "burstThreshold", 2f, "requiredForGoal", requiredForGoal);
+    }
+
+    private static GameObject Stone(float x, float y)
+    {
+        GameObject stone = Img("Stone", null, x, y, 0.6f, 0.6f);
+        stone.tag = "Stone";
+        stone.AddComponent<Rigidbody2D>();
+        stone.AddComponent<CircleCollider2D>().radius = 0.3f;
+        stone.AddComponent<Stone>();
+        return stone;
+    }
+
+    private static GameObject Trigger(string name, float x, float y)
+    {
+        GameObject go = Img(name, null, x, y, 0.5f, 0.5f);
+        CircleCollider2D circle = go.AddComponent<CircleCollider2D>();
+        circle.radius = 0.25f;
+        circle.isTrigger = true;
+        return go;
+    }
+
+    // A platform of three parts, Left, Middle and Right, on the ground layer (what enemies stand on).
+    private static GameObject Platform(string name, Transform parent, float x, float y)
+    {
+        GameObject platform = Obj(name, parent, x, y);
+        platform.layer = Level.GroundLayer;
+        foreach (string part in new[] { "Left", "Middle", "Right" })
+        {
+            Img(part, platform.transform, 0f, 0f, 0.5f, 0.5f);
+        }
+        return platform;
+    }
+
+    [Fact]
+    public void KnockedDownEnemiesAddTheirTimeAndOpenTheGoalTheHeavyLosesHisHelmetFirstTheMascotCostsTime()
+    {
+        GameObject helmet = null;
+        StartLevel(() =>
+        {
+            // Between the second player and Enemy1, so that the helmet flies back behind the player.
+            EnemyHeavy heavy = Enemy<EnemyHeavy>("Heavy", 8.5f, 0f, true);
+            Set(heavy, "hitPoints", 2);
+            Set(heavy, "starFX", Obj("StarFX", heavy.transform, 0f, 2f));
+            heavy.gameObject.AddComponent<EnemyMovement>();
+            heavy.gameObject.AddComponent<EnemyAttack>();
+            helmet = Img("Helmet", heavy.transform, 0f, 1.7f, 0.5f, 0.3f);
+            Add<HelmetAttachment>(helmet, "attachedEnemy", heavy, "target", Img("Head", heavy.transform, 0f, 1.6f, 0.4f, 0.4f).transform,
+                "destroyedParticleSystem", Host.Prefab(() => Obj("HelmetPuff")),
+                "helmets", new[] { new HelmetAttachment.Helmet { sprite = Blank(50, 30), colliderRadius = 0.2f } });
+            Enemy<Mascot>("Mascot", 13f, 0f, false);
+        });
+        Drag("160", 1f);
+
+        Assert.InRange(TimeOfShot("156"), -0.01f, 0.01f);
+        Assert.Null(helmet.transform.parent);
+        Assert.NotNull(helmet.rigidbody2D);
+        Assert.NotNull(GameObject.Find("Heavy"));
+        Assert.False(LevelController.instance.GetGoalUnlocked());
+
+        // The heavy goes down, and the ball goes on through him to Enemy1: 5 s and 3 s, the goal opens.
+        Assert.InRange(TimeOfShot("156"), 8f - 0.04f, 9f);
+        Assert.Null(GameObject.Find("Heavy"));
+        Assert.Null(GameObject.Find("Enemy1"));
+        Assert.Equal(2, LevelController.instance.GetKillCounter());
+        Assert.True(LevelController.instance.GetGoalUnlocked());
+
+        Assert.InRange(TimeOfShot("156"), -5f - 0.04f, -4f);
+        Assert.Null(GameObject.Find("Mascot"));
+        Assert.Equal(2, LevelController.instance.GetKillCounter());
+    }
+
+    [Fact]
+    public void APowerUpOfTheBallWorksForItsTimeNamedInTheHudAndTheBallsCoinsAreAddedAfterTheLevel()
+    {
+        BallBase ball = StartLevel();
+        int coins = GameController.instance.PlayerCoins;
+        // One coin on the pass, one that a stone falls through.
+        Add<Collectable>(Trigger("Coin", 4.8f, 0.8f), "collectSounds", new AudioClip[0]);
+        GameObject untouched = Add<Collectable>(Trigger("Coin", 1.5f, 0.6f), "collectSounds", new AudioClip[0]).gameObject;
+        Stone(1.5f, 3f);
+        GameObject powerUp = Trigger("PowerUp", 8f, 0.7f);
+        powerUp.AddComponent<Animator>();
+        GameObject fx = Obj("TransformationFX", powerUp.transform);
+        Obj("Flash", fx.transform);
+        Obj("Sparks", fx.transform);
+        fx.SetActive(false);
+        Add<PowerUp>(powerUp, "powerUpType", PowerUp.PowerUpType.T_POWERUP_INVINCIBILITY, "particleFx", Obj("ParticleFX", powerUp.transform),
+            "ballTransformationFx", Host.Prefab(() => Obj("BallTransformationFX")));
+
+        Drag("160", 1f);
+        Assert.Equal(1, LevelController.instance.GetCoinsCurrentLevel());
+        Assert.True(untouched != null, "the stone took a coin");
+
+        // The heavy metal ball flies through Enemy1.
+        Drag("156", 1f);
+        Assert.Equal("Heavy metal ball!", GameObject.Find("PowerUpText").GetComponent<CCText>().Text);
+        Assert.True(HUDPowerUpDisplay.instance.isShowing);
+        Assert.NotNull(GameObject.Find("Enemy1"));
+        Assert.True(ball.transform.position.x > 11f, "the ball is at " + ball.transform.position);
+
+        // Its 10 s over, the ball stops at Enemy1 again; the level finished, its coin goes to the player's.
+        Program.Step(10f);
+        Assert.Equal(PowerUp.PowerUpType.T_POWERUP_NONE, ball.powerupType);
+        Drag("156", 2f);
+        Assert.Equal(1, LevelController.instance.GetKillCounter());
+
+        Assert.Equal(coins, GameController.instance.PlayerCoins);
+        Drag("168", 9f);
+        Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
+        Assert.Equal(coins + 1, GameController.instance.PlayerCoins);
+    }
+
+    private static GameObject Destroyable(float x, float y, float burstThreshold)
+    {
+        GameObject platform = Platform("DestroyablePlatform", null, x, y);
+        Obj("Sand", platform.transform).AddComponent<ParticleSystem>();
+        Add<DestroyablePlatform>(platform, "burstThreshold", burstThreshold, "crumble", new AudioClip[0], "replacementSprites", Blanks(3, 50, 50),
+            "sandExplosionFX", Host.Prefab(() => Obj("SandExplosion")), "sandDebrisFX", Host.Prefab(() => Obj("SandDebris")));
+        return platform;
+    }
+
+    // A platform breaks when the ball hits it faster than its threshold: the weak one on the flat shot's way, the
+    // sturdier one on the high shot's.
+    [Fact]
+    public void AFastBallBreaksADestroyablePlatformButNotASturdierOne()
+    {
+        StartLevel();
+        GameObject.Find("Enemy1").transform.position = new Vector3(1.5f, 0f, 0f);
+        GameObject weak = Destroyable(9.5f, 1.4f, 5f);
+        GameObject sturdy = Destroyable(12.5f, 2.8f, 100f);
+        Drag("160", 1f);
+
+        Drag("156", 2f);
+        Assert.True(weak == null, "the weak platform is still there");
+        Drag("168", 2f);
+        Assert.True(sturdy != null, "the sturdier platform broke");
+    }
+
+    private static GameObject Knockable(float x, float y)
+    {
+        GameObject platform = Platform("KnockablePlatform", null, x, y);
+        GameObject collider = Obj("inflPlatformCollider", platform.transform);
+        collider.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.25f);
+        collider.AddComponent<InflPlatform_Collider>();
+        Add<InfluenceablePlatform>(platform, "burstThreshold", 2f);
+        return platform;
+    }
+
+    [Fact]
+    public void AFastBallTurnsAKnockablePlatformButNotOneAStoneHolds()
+    {
+        StartLevel();
+        GameObject.Find("Enemy1").transform.position = new Vector3(1.5f, 0f, 0f);
+        GameObject free = Knockable(12.5f, 1.25f);
+        GameObject held = Knockable(15.5f, 3.2f);
+        Stone(15.2f, 4f);
+        Drag("160", 1f);
+
+        // Hit from below left, it turns a quarter clockwise; a stone on its left end keeps the other one level.
+        Drag("156", 2f);
+        Assert.Equal(270f, free.transform.eulerAngles.z, 1f);
+        Drag("168", 2f);
+        Assert.Equal(0f, held.transform.eulerAngles.z, 1f);
+    }
+
+    private static BalancingScript Side(Transform balance, string name, float x, BalancingScript.PlatformPosition position)
+    {
+        GameObject side = Platform(name, balance, x, 4f);
+        side.tag = "BalancePlatform";
+        side.AddComponent<Rigidbody2D>().isKinematic = true;
+        side.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.3f);
+        Img("PoleMiddle", side.transform, 0f, -1f, 0.2f, 1f);
+        Img("PoleBottom", side.transform, 0f, -3.5f, 0.4f, 0.2f);
+        return Add<BalancingScript>(side, "myPosition", position);
+    }
+
+    [Fact]
+    public void AMovingPlatformCarriesTheEnemyOnItAndBalancePlatformsTipToTheHeavierSide()
+    {
+        GameObject moving = null;
+        BalancingScript left = null, right = null;
+        StartLevel(() =>
+        {
+            moving = Platform("MovingPlatform", null, 14f, 1f);
+            moving.tag = "MovingPlatform";
+            Transform parts = moving.transform;
+            Type pattern = typeof(MovingPlatform).GetNestedType("movePattern", BindingFlags.NonPublic);
+            Add<MovingPlatform>(moving, "size", 3, "leftEnd", parts.FindChild("Left").gameObject, "middlePart", parts.FindChild("Middle").gameObject,
+                "rightEnd", parts.FindChild("Right").gameObject, "currentMovePattern", Enum.Parse(pattern, "LeftRight"), "moveDistance", 15f, "moveSpeed", 1f);
+            Enemy<Enemy>("Rider", 14f, 2f, false);
+
+            Transform balance = Obj("BalancePlatforms", null, 20f, 0f).transform;
+            left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
+            right = Side(balance, "RightBalancePlatform", 1.5f, BalancingScript.PlatformPosition.Right);
+            Add<BalancePlatforms>(balance.gameObject, "tileLayer", (LayerMask)(1 << Level.GroundLayer));
+            Enemy<Enemy>("Weight", 18.5f, 5f, false);
+        });
+        // The enemy dropped on the moving platform stands on it and goes where it goes.
+        Transform rider = GameObject.Find("Rider").transform;
+        Assert.Equal(moving.transform, rider.parent);
+        float start = moving.transform.position.x;
+        float offset = rider.position.x - start;
+        Program.Step(1f);
+        Assert.True(Math.Abs(moving.transform.position.x - start) > 0.5f, "the platform stays at " + start);
+        Assert.Equal(offset, rider.position.x - moving.transform.position.x, 2);
+        Assert.InRange(rider.position.y, 0.9f, 1.1f);
+
+        // The enemy's side has gone down by 3, the other one up.
+        Assert.Equal(left.transform, GameObject.Find("Weight").transform.parent);
+        Assert.Equal(1f, left.transform.position.y, 2);
+        Assert.Equal(7f, right.transform.position.y, 2);
+    }
+
+    [Fact]
+    public void AFallingStoneKnocksAnEnemyDownAndSpikesKillAPlayerAndAnEnemy()
+    {
+        StartLevel(() => Enemy<Enemy>("Victim", 7.5f, 0f, false));
+        Stone(10f, 4f);
+        // A row of spikes dropped on the second player and the enemy next to him. It has a body: in Box2D, as in the
+        // stand-in, nothing touches unless one side is dynamic, and the example's players and enemies are kinematic.
+        GameObject spikes = Img("Spikes", null, 6.75f, 4f, 3f, 0.5f);
+        spikes.tag = "Spike";
+        spikes.AddComponent<Rigidbody2D>();
+        spikes.AddComponent<BoxCollider2D>().size = new Vector2(3f, 0.5f);
+        spikes.AddComponent<SpikeCollision>();
+        Program.Step(2f);
+
+        Assert.Null(GameObject.Find("Enemy1"));
+        Assert.Equal(1, LevelController.instance.GetKillCounter());
+        Assert.Null(GameObject.Find("Victim"));
+        Assert.Null(GameObject.Find("Player2"));
+        Assert.Equal(1, LevelController.instance.GetPlayerNumber());
+    }
+}
