@@ -9,14 +9,7 @@ using Xunit;
 // The game started as the README says: the example host's scenes, its frame loop and its input path.
 public class GameStartTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "gamestart-" + Guid.NewGuid().ToString("N"));
-
-    public GameStartTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
-    }
+    private readonly string data = NewProcess.Begin("gamestart");
 
     [Fact]
     public void TheStartedGameReachesTheMainMenuWithItsSaveGameStringsAndServices()
@@ -63,7 +56,7 @@ public class GameStartTests
         GameController.instance.PlayerCoins = 777;
         GameController.instance.UnlockLevel(1, 2);
 
-        Host.Reset();
+        NewProcess.Again();
         Program.Start(data);
 
         Assert.Equal(777, GameController.instance.PlayerCoins);

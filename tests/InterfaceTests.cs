@@ -7,21 +7,11 @@ using UnityEngine;
 using Xunit;
 using static Example.Kit;
 
-public class InterfaceTests : IDisposable
+public class InterfaceTests
 {
     public InterfaceTests()
     {
-        Host.Reset();
-        Host.SetDataFolder(Path.Combine(Path.GetTempPath(), "interface-" + Guid.NewGuid().ToString("N")));
-        ButtonBase.buttonsAllowed = true;
-        InterstitialController.interstitialCanBeShownInNextLoadingScreen = false;
-    }
-
-    // The clicks of these tests leave the menu's flags set; the next test's menu would act on them.
-    public void Dispose()
-    {
-        MenuController.MenuBackButtonPressed = false;
-        MenuController.MenuForwardButtonPressed = false;
+        NewProcess.Begin("interface");
     }
 
     // The first scene holds the GameController with its controllers and its spinner, as the game's scene sets them.

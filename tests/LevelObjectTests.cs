@@ -12,26 +12,9 @@ using static Example.Kit;
 // layers and children that their scripts read), then played as the README's input plays the level: shots with the pad,
 // or the game left to run. The pass (drag to 160) reaches the second player; from him a flat shot (156) stays below
 // y = 1.4 and a high one (168) climbs through y = 2.2 at x = 12 and 2.8 at x = 15.
-public class LevelObjectTests : IDisposable
+public class LevelObjectTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "levelobjects-" + Guid.NewGuid().ToString("N"));
-
-    // A level that an earlier test of the process loaded would make this load a restart of it (GameController keeps
-    // the last level in PersistentData), which keeps the opponent team of a GameController that has none.
-    public LevelObjectTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
-        PersistentData.lastLoadedLevel = 0;
-    }
-
-    // The layers that the power-up made the ball ignore, as the game resets them when it leaves a level; the last level.
-    public void Dispose()
-    {
-        SoccerUtilities.ResetPhysic2DLayers();
-        PersistentData.lastLoadedLevel = 0;
-    }
+    private readonly string data = NewProcess.Begin("levelobjects");
 
     // Level 1 reached as the README's input reaches it. Enemies are built with its scene (place): one that wakes
     // later would reset the events through which the level counts the enemies required for the goal.

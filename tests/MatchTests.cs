@@ -8,26 +8,16 @@ using static Example.Kit;
 
 // The match in level 1, reached and played with the README's input (example/play.txt): the goal and the finish, the
 // clock running out, the cameras and the HUD.
-public class MatchTests : IDisposable
+public class MatchTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "match-" + Guid.NewGuid().ToString("N"));
+    private readonly string data = NewProcess.Begin("match");
     private readonly string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
     private readonly int level, shot;
 
     public MatchTests()
     {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
         level = Array.FindIndex(lines, l => l.StartsWith("tap LevelButtons"));
         shot = Array.FindIndex(lines, l => l.StartsWith("drag"));
-    }
-
-    // The zoom that the next level starts with and the extra time refused, which the game keeps across levels.
-    public void Dispose()
-    {
-        NormalCamera.camZoomBeforeLevelEnded = -1f;
-        ExtraTimeController.userHasNotBoughtExtratime = false;
     }
 
     private void Play(int from, int to)
@@ -71,7 +61,7 @@ public class MatchTests : IDisposable
         Program.Step(2f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Equal(MenuController.MenuState.LEVELSELECTION, MenuController.instance.currentMenuState);
-        Host.Reset();
+        NewProcess.Again();
         Program.Start(data);
         Assert.Equal(3, GameController.instance.GetCups(1, 1));
         Assert.Equal(time, GameController.instance.GetTime(1, 1));

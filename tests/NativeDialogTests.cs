@@ -8,14 +8,7 @@ using Xunit;
 // with UnitySendMessage, here the example's native command.
 public class NativeDialogTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "native-" + Guid.NewGuid().ToString("N"));
-
-    public NativeDialogTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
-    }
+    private readonly string data = NewProcess.Begin("native");
 
     private static void Play(params string[] lines)
     {
@@ -39,7 +32,7 @@ public class NativeDialogTests
 
     private void Restart()
     {
-        Host.Reset();
+        NewProcess.Again();
         Program.Start(data);
     }
 

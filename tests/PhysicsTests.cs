@@ -7,22 +7,9 @@ using Xunit;
 
 // The engine stand-in's contacts in the example's level 1, reached and played as the README's input does: the ball is
 // shot with the shooting pad (bottom right).
-public class PhysicsTests : IDisposable
+public class PhysicsTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "physics-" + Guid.NewGuid().ToString("N"));
-
-    public PhysicsTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
-    }
-
-    // The layers that a power-up made the ball ignore, as the game resets them when it leaves a level.
-    public void Dispose()
-    {
-        SoccerUtilities.ResetPhysic2DLayers();
-    }
+    private readonly string data = NewProcess.Begin("physics");
 
     private BallBase StartLevel()
     {

@@ -10,13 +10,7 @@ public class PlayDataTests
 {
     private const int BRA = 1, GER = 2, COL = 14;
 
-    private readonly string dataFolder = Path.Combine(Path.GetTempPath(), "playdata-" + Guid.NewGuid().ToString("N"));
-
-    public PlayDataTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(dataFolder);
-    }
+    private readonly string dataFolder = NewProcess.Begin("playdata");
 
     // The first scene holds the GameController with its controllers, as the game's scene sets them.
     private static GameController StartGame(string downloadableContentUrl)

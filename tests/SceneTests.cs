@@ -8,15 +8,8 @@ using Xunit;
 // What the game's scripts look up in the example's scenes (issue 14), played through the example's commands.
 public class SceneTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "scenes-" + Guid.NewGuid().ToString("N"));
+    private readonly string data = NewProcess.Begin("scenes");
     private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")).Where(l => !l.StartsWith("#")).ToArray();
-
-    public SceneTests()
-    {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
-    }
 
     private static void Run(params string[] lines)
     {

@@ -11,8 +11,7 @@ public class ServicesTests
 {
     public ServicesTests()
     {
-        Host.Reset();
-        Host.SetDataFolder(Path.Combine(Path.GetTempPath(), "services-" + Guid.NewGuid().ToString("N")));
+        NewProcess.Begin("services");
     }
 
     // The first scene holds the GameController with its controllers, as the game's scene sets them.

@@ -9,16 +9,13 @@ using Xunit;
 // The slips of issue 11 that stopped the game when it was played, each played through the example's scenes.
 public class SlipTests
 {
-    private readonly string data = Path.Combine(Path.GetTempPath(), "slips-" + Guid.NewGuid().ToString("N"));
+    private readonly string data = NewProcess.Begin("slips");
     private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
     // The stack traces of the exceptions that the game logged.
     private readonly List<string> exceptions = new List<string>();
 
     public SlipTests()
     {
-        Host.Reset();
-        Host.SetDataFolder(data);
-        ButtonBase.buttonsAllowed = true;
         Application.RegisterLogCallback((message, stackTrace, type) =>
         {
             if (type == LogType.Exception)
@@ -80,7 +77,7 @@ public class SlipTests
         }
         Assert.Equal(0f, MenuMusic().volume);
 
-        Host.Reset();
+        NewProcess.Again();
         Program.Start(data);
         Assert.Equal(0f, MenuMusic().volume);
     }
@@ -152,7 +149,7 @@ public class SlipTests
     {
         foreach (string close in new[] { play.First(l => l.StartsWith("touch")), "key Escape", "key Return" })
         {
-            Host.Reset();
+            NewProcess.Again();
             Program.Start(Path.Combine(data, close));
             Play("", "touch");
             PopupBase tutorial = UnityEngine.Object.FindObjectOfType<TutorialController>().tutorialPopup;
