@@ -107,20 +107,6 @@ public class MatchTests
         return Camera.main.ViewportToWorldPoint(new Vector3(viewport, 0.5f, 10f)).x;
     }
 
-    // Two fingers that move from x0, x1 to x2, x3 across the middle of the screen.
-    private static void Pinch(float x0, float x1, float x2, float x3)
-    {
-        for (int i = 0; i <= 10; i++)
-        {
-            Host.Touch(0, new Vector2(Mathf.Lerp(x0, x2, i / 10f), 400f), true);
-            Host.Touch(1, new Vector2(Mathf.Lerp(x1, x3, i / 10f), 400f), true);
-            Program.Step(Program.Frame);
-        }
-        Host.Touch(0, new Vector2(x2, 400f), false);
-        Host.Touch(1, new Vector2(x3, 400f), false);
-        Program.Step(0.2f);
-    }
-
     [Fact]
     public void TheIntroHandsOverToTheNormalCameraThatScrollsAndZoomsWithinTheLevelAndTheGoalCameraShowsTheGoal()
     {
@@ -152,9 +138,10 @@ public class MatchTests
         Assert.Equal(Level.Width - 3f, Edge(1f), 1);
 
         // Spread fingers zoom in to the closest zoom; pinched together they zoom out until the level fills the view.
-        Pinch(590f, 690f, 140f, 1140f);
+        Program.Execute("pinch 640 400 100 1000 0.33");
         Assert.Equal(40f, cam.fieldOfView);
-        Pinch(140f, 1140f, 590f, 690f);
+        Program.Execute("pinch 640 400 1000 100 0.33");
+        Program.Step(0.2f);
         Assert.Equal(0f, Edge(0f), 1);
         Assert.Equal(Level.Width, Edge(1f), 1);
 
