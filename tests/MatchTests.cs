@@ -5,6 +5,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 using static Example.Kit;
+using static Typed;
 
 // The match in level 1, reached and played with the README's input (example/play.txt): the goal and the finish, the
 // clock running out, the cameras and the HUD.
@@ -26,11 +27,6 @@ public class MatchTests
         {
             Program.Execute(line);
         }
-    }
-
-    private static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<CCText>().Text;
     }
 
     [Fact]

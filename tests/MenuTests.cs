@@ -8,33 +8,12 @@ using galrerel;
 using miberen;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
-// The menus' jobs of issue 15 (items 1, 2, 3, 10, 11), played with example/play.txt and typed commands.
+// The menus' jobs of issue 15 (items 1, 2, 3, 10, 11), played with example/PlayTxt.txt and typed commands.
 public class MenuTests
 {
     private readonly string data = NewProcess.Begin("menus");
-    private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
-
-    // Plays example/play.txt from the first line that starts with from up to the first one that starts with to (or the end).
-    private void Play(string from, string to = null)
-    {
-        int start = Array.FindIndex(play, l => l.StartsWith(from));
-        int end = to == null ? play.Length : Array.FindIndex(play, l => l.StartsWith(to));
-        Run(play.Skip(start).Take(end - start).ToArray());
-    }
-
-    private static void Run(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            Program.Execute(line);
-        }
-    }
-
-    private static string Shown(string name)
-    {
-        return GameObject.Find(name).GetComponent<CCText>().Text;
-    }
 
     // Item 1: with 17 cups saved, the locked level 9's button leaves the menu as it is; the win of level 1 brings the
     // cups to 20, LevelController's barrier of the second chapter, which opens its first level for the menu to show.

@@ -3,6 +3,7 @@ using System.IO;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
 // The native dialogs: the game asks the device's Java side for them and waits for the answer that Android sends back
 // with UnitySendMessage, here the example's native command.
@@ -10,22 +11,14 @@ public class NativeDialogTests
 {
     private readonly string data = NewProcess.Begin("native");
 
-    private static void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            Program.Execute(line);
-        }
-    }
-
     [Fact]
     public void TheInfoDialogHoldsTheMenuUntilTheDeviceAnswers()
     {
         Program.Start(data);
-        Play("wait 1", "tap ButtonYes", "wait 1", "tap MainMenuPanel/ButtonOptions", "wait 1", "tap ButtonInfo", "wait 1");
+        Run("wait 1", "tap ButtonYes", "wait 1", "tap MainMenuPanel/ButtonOptions", "wait 1", "tap ButtonInfo", "wait 1");
         Assert.False(ButtonBase.buttonsAllowed);
 
-        Play("native galrerel::DialogManager fireOnDialogButtonPressed MyInfoDialog#0", "tap ButtonClose", "wait 1", "tap MainMenuPanel/ButtonPlay", "wait 1");
+        Run("native galrerel::DialogManager fireOnDialogButtonPressed MyInfoDialog#0", "tap ButtonClose", "wait 1", "tap MainMenuPanel/ButtonPlay", "wait 1");
 
         Assert.Equal(MenuController.MenuState.TEAMSELECTION, MenuController.instance.currentMenuState);
     }
@@ -56,7 +49,7 @@ public class NativeDialogTests
         }
         Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
         Assert.False(ButtonBase.buttonsAllowed);
-        Play("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#1", "tap LevelFinishPanel/ButtonPlay", "wait 3");
+        Run("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#1", "tap LevelFinishPanel/ButtonPlay", "wait 3");
         Assert.Equal("Chapter_1_Level_6", Application.loadedLevelName);
 
         Restart();
@@ -64,7 +57,7 @@ public class NativeDialogTests
         LetTheTimeoutPass();
         Restart();
         Assert.True(GameController.instance.onDefaultRequestClicked());
-        Play("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#0");
+        Run("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#0");
         LetTheTimeoutPass();
         Restart();
         Assert.False(GameController.instance.onDefaultRequestClicked()); // rated: never again

@@ -4,20 +4,13 @@ using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
 // What the game's scripts look up in the example's scenes (issue 14), played through the example's commands.
 public class SceneTests
 {
     private readonly string data = NewProcess.Begin("scenes");
     private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")).Where(l => !l.StartsWith("#")).ToArray();
-
-    private static void Run(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            Program.Execute(line);
-        }
-    }
 
     // The README's path into the first level; extra lines after the analytics answer.
     private void ToLevel(string stop, params string[] inMenu)

@@ -5,12 +5,12 @@ using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
 // The slips of issue 11 that stopped the game when it was played, each played through the example's scenes.
 public class SlipTests
 {
     private readonly string data = NewProcess.Begin("slips");
-    private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
     // The stack traces of the exceptions that the game logged.
     private readonly List<string> exceptions = new List<string>();
 
@@ -25,19 +25,9 @@ public class SlipTests
         });
     }
 
-    // Plays example/play.txt from the first line that starts with from up to the first one that starts with to.
-    private void Play(string from, string to)
-    {
-        int start = Array.FindIndex(play, l => l.StartsWith(from));
-        foreach (string line in play.Skip(start).Take(Array.FindIndex(play, l => l.StartsWith(to)) - start))
-        {
-            Program.Execute(line);
-        }
-    }
-
     // 11.1 and 11.5: in level 1's VS popup the time ball, played once before, costs 100 coins that the player lacks;
     // the not-enough-money popup's "Like us" gives them, and closing the popup leaves the level as it was. So does
-    // closing the coin shop that the HUD's "+" opens during play: the next shot flies.
+    // closing the coin shop that the HUD's "+" opens during PlayTxt: the next shot flies.
     [Fact]
     public void ClosingABuyingPopupInALevelLeavesTheMatchAsItWas()
     {
@@ -61,7 +51,7 @@ public class SlipTests
         Program.Execute("wait 1");
         Program.Execute("tap CoinShop/ButtonClose");
         Program.Execute("wait 1");
-        Program.Execute(play.First(l => l.StartsWith("drag")));
+        Program.Execute(PlayTxt.First(l => l.StartsWith("drag")));
         Program.Step(0.2f);
         Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
     }
@@ -143,11 +133,11 @@ public class SlipTests
     }
 
     // 11.7 and the example's tutorial: level 1's tutorial, shown the first time once the match has started, pauses
-    // it; a tap (example/play.txt's), the back key or Enter closes it, and the level plays on.
+    // it; a tap (example/PlayTxt.txt's), the back key or Enter closes it, and the level plays on.
     [Fact]
     public void TheFirstLevelsTutorialClosesOnATapTheBackKeyOrEnter()
     {
-        foreach (string close in new[] { play.First(l => l.StartsWith("touch")), "key Escape", "key Return" })
+        foreach (string close in new[] { PlayTxt.First(l => l.StartsWith("touch")), "key Escape", "key Return" })
         {
             NewProcess.Again();
             Program.Start(Path.Combine(data, close));
