@@ -5,6 +5,7 @@ using Example;
 using galrerel;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
 // The game started as the README says: the example host's scenes, its frame loop and its input path.
 public class GameStartTests
@@ -30,18 +31,13 @@ public class GameStartTests
     [Fact]
     public void TheReadmeInputOpensTheFirstLevelFromTheMainMenuAndShootsTheBall()
     {
-        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
-        int shot = Array.FindIndex(lines, l => l.StartsWith("drag"));
         Program.Start(data);
-        foreach (string line in lines.Take(shot))
-        {
-            Program.Execute(line);
-        }
+        Play("", "drag");
         Assert.Equal("Chapter_1_Level_1", Application.loadedLevelName);
         Assert.Equal(LevelState.IDLE, LevelController.CurrentState);
         Vector3 before = LevelController.instance.ball.transform.position;
 
-        Program.Execute(lines[shot]);
+        Program.Execute(PlayTxt.First(l => l.StartsWith("drag")));
         Program.Step(0.2f);
 
         Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
@@ -66,12 +62,8 @@ public class GameStartTests
     [Fact]
     public void ThePauseMenuLeadsBackToTheMainMenuWhoseButtonsAnswer()
     {
-        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
         Program.Start(data);
-        foreach (string line in lines.Take(Array.FindIndex(lines, l => l.StartsWith("drag"))))
-        {
-            Program.Execute(line);
-        }
+        Play("", "drag");
         Program.Execute("tap ButtonPause");
         Program.Execute("wait 1");
         Program.Execute("tap PauseMenuPanel/ButtonMainMenu");

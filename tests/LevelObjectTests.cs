@@ -7,6 +7,7 @@ using TORDALOR;
 using UnityEngine;
 using Xunit;
 using static Example.Kit;
+using static Typed;
 
 // The level objects that the example's level 1 lacks, placed into it as a level scene holds them (the fields, tags,
 // layers and children that their scripts read), then played as the README's input plays the level: shots with the pad,
@@ -20,17 +21,13 @@ public class LevelObjectTests
     // later would reset the events through which the level counts the enemies required for the goal.
     private BallBase StartLevel(Action place = null)
     {
-        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
         Program.Start(data);
         Host.RegisterScene("Chapter_1_Level_1", 3, () =>
         {
             Level.Build();
             place?.Invoke();
         });
-        foreach (string line in lines.Take(Array.FindIndex(lines, l => l.StartsWith("drag"))))
-        {
-            Program.Execute(line);
-        }
+        Play("", "drag");
         return LevelController.instance.ball;
     }
 

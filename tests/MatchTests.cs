@@ -12,28 +12,25 @@ using static Typed;
 public class MatchTests
 {
     private readonly string data = NewProcess.Begin("match");
-    private readonly string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
     private readonly int level, shot;
 
     public MatchTests()
     {
-        level = Array.FindIndex(lines, l => l.StartsWith("tap LevelButtons"));
-        shot = Array.FindIndex(lines, l => l.StartsWith("drag"));
+        level = Array.FindIndex(PlayTxt, l => l.StartsWith("tap LevelButtons"));
+        shot = Array.FindIndex(PlayTxt, l => l.StartsWith("drag"));
     }
 
-    private void Play(int from, int to)
+    // The lines of play.txt from index from up to (not with) to.
+    private static void Play(int from, int to)
     {
-        foreach (string line in lines.Skip(from).Take(to - from))
-        {
-            Program.Execute(line);
-        }
+        Run(PlayTxt.Skip(from).Take(to - from).ToArray());
     }
 
     [Fact]
     public void TheGoalSavesTheCupsOfTheTimeLeftKeepsOnlyABetterRecordAndTheFinishButtonsLeadOn()
     {
         Program.Start(data);
-        Play(0, lines.Length);
+        Play(0, PlayTxt.Length);
         Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
         float time = LevelInformation.instance.GetCurrentGametimeAsFloat();
         Assert.InRange(time, LevelController.instance.Cup3Time, LevelController.instance.MaxPlayTime);
@@ -46,7 +43,7 @@ public class MatchTests
         Play(level + 1, shot);
         Assert.Equal(IngameMenuController.IngameMenuState.NONE, IngameMenuController.currentIngameMenuState);
         LevelInformation.instance.SetGameTime(LevelController.instance.Cup1Time + 4f);
-        Play(shot, lines.Length);
+        Play(shot, PlayTxt.Length);
         Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
         Assert.Equal(1, LevelInformation.instance.GetCurrentCups());
         Assert.NotNull(GameObject.Find("Cup_1/BlingBling"));
@@ -142,7 +139,7 @@ public class MatchTests
         Assert.Equal(Level.Width, Edge(1f), 1);
 
         // The README's shots score: the goal camera closes in on the goal.
-        Play(shot, Array.FindLastIndex(lines, l => l.StartsWith("drag")) + 1);
+        Play(shot, Array.FindLastIndex(PlayTxt, l => l.StartsWith("drag")) + 1);
         for (int i = 0; i < 150 && LevelController.CurrentState != LevelState.GOAL; i++)
         {
             Program.Step(Program.Frame);
@@ -171,7 +168,7 @@ public class MatchTests
         Assert.Equal("2", Shown("PlayerDisplayNumber"));
         Assert.Equal("150", Shown("CoinText"));
 
-        Program.Execute(lines[shot]);
+        Program.Execute(PlayTxt[shot]);
         Program.Step(1f);
         Assert.Equal("151", Shown("CoinText"));
         string clock = Shown("HUDTimeSeconds1") + Shown("HUDTimeSeconds2");

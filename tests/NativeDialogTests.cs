@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -43,10 +44,7 @@ public class NativeDialogTests
         Restart();
         GameController.instance.UnlockLevel(1, 5);
         // The README's path and shots, to level 5 and its finish panel, which asks for the rating.
-        foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")))
-        {
-            Program.Execute(line.Replace("ButtonLevel_1", "ButtonLevel_5"));
-        }
+        Run(PlayTxt.Select(l => l.Replace("ButtonLevel_1", "ButtonLevel_5")).ToArray());
         Assert.Equal(IngameMenuController.IngameMenuState.FINISH, IngameMenuController.currentIngameMenuState);
         Assert.False(ButtonBase.buttonsAllowed);
         Run("native galrerel::DialogManager fireOnDialogButtonPressed MyRateMe#1", "tap LevelFinishPanel/ButtonPlay", "wait 3");

@@ -4,6 +4,7 @@ using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Typed;
 
 // The engine stand-in's contacts in the example's level 1, reached and played as the README's input does: the ball is
 // shot with the shooting pad (bottom right).
@@ -13,12 +14,8 @@ public class PhysicsTests
 
     private BallBase StartLevel()
     {
-        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt"));
         Program.Start(data);
-        foreach (string line in lines.Take(Array.FindIndex(lines, l => l.StartsWith("drag"))))
-        {
-            Program.Execute(line);
-        }
+        Play("", "drag");
         return LevelController.instance.ball;
     }
 

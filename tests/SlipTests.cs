@@ -61,10 +61,7 @@ public class SlipTests
     public void TheMusicToggleSilencesTheMenuMusic()
     {
         Program.Start(data);
-        foreach (string line in new[] { "wait 1", "tap ButtonYes", "wait 1", "tap MainMenuPanel/ButtonOptions", "wait 1", "tap ButtonToggleMusic", "wait 1" })
-        {
-            Program.Execute(line);
-        }
+        Run("wait 1", "tap ButtonYes", "wait 1", "tap MainMenuPanel/ButtonOptions", "wait 1", "tap ButtonToggleMusic", "wait 1");
         Assert.Equal(0f, MenuMusic().volume);
 
         NewProcess.Again();
