@@ -75,4 +75,20 @@ public class GameStartTests
         Program.Execute("wait 1");
         Assert.Equal(MenuController.MenuState.CHAPTERSELECTION, MenuController.instance.currentMenuState);
     }
+
+    // The main menu loaded again brings a second GameController, which destroys itself in its Awake: it must not run a
+    // frame, or its resize check disposes the ad manager that the first one set up.
+    [Fact]
+    public void TheWonLevelLeadsBackToTheMainMenuWithTheAdManagerAsTheFirstStartSetItUp()
+    {
+        Program.Start(data);
+        Play("");
+        miberen.AdConnector banner = AdManager.Instance.GetModule("MyAds01");
+        Assert.IsType<miberen.AdBackendDummy>(banner);
+
+        Run("tap LevelFinishPanel/ButtonMainMenu", "wait 2");
+
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Same(banner, AdManager.Instance.GetModule("MyAds01"));
+    }
 }

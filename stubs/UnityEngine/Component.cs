@@ -8,6 +8,9 @@ namespace UnityEngine
     {
         internal GameObject ownerObject;
         internal bool awoken;
+        internal bool started;
+        // Destroyed before its Start, e.g. in Awake while its scene loads: Unity carries that out before the next frame.
+        internal bool destroyedBeforeStart;
 
         public GameObject gameObject
         {

@@ -189,6 +189,18 @@ namespace UnityEngine
         internal static void ScheduleDestroy(Object obj, float delay)
         {
             destroyQueue.Add(new PendingDestroy { target = obj, time = Time.time + delay });
+            // What has not started yet gets no frame: no Start, Update, LateUpdate, FixedUpdate or coroutine step.
+            if (delay <= 0f)
+            {
+                GameObject go = obj as GameObject;
+                foreach (MonoBehaviour mb in (object)go != null ? go.GetComponentsInChildren<MonoBehaviour>(true) : new[] { obj as MonoBehaviour })
+                {
+                    if ((object)mb != null && !mb.started)
+                    {
+                        mb.destroyedBeforeStart = true;
+                    }
+                }
+            }
         }
 
         internal static void DestroyNow(Object obj)
@@ -351,7 +363,7 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb != null && mb.isLive && !mb.isDestroyed)
+                    if ((object)mb != null && mb.isLive && !mb.isDestroyed && !mb.destroyedBeforeStart)
                     {
                         result.Add(mb);
                     }
@@ -389,8 +401,9 @@ namespace UnityEngine
                     return;
                 }
                 startQueue.Remove(next);
-                if (!next.isDestroyed)
+                if (!next.isDestroyed && !next.destroyedBeforeStart)
                 {
+                    next.started = true;
                     Call(next, "Start");
                 }
             }
@@ -455,7 +468,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.finished || co.atEndOfFrame != endOfFrame || co.owner.isDestroyed || Time.time < co.resumeTime
+                if (co.finished || co.atEndOfFrame != endOfFrame || co.owner.isDestroyed || co.owner.destroyedBeforeStart || Time.time < co.resumeTime
                     || (co.waitingFor != null && !co.waitingFor.finished))
                 {
                     continue;
