@@ -177,7 +177,8 @@ namespace Example
 
         // An opponent on the ground, kinematic (Enemy moves him itself; the keeper turns dynamic when the goal opens);
         // the keeper's first box is the trigger that detects the ball up to the heights he reacts to, his second one
-        // stands in the ball's way.
+        // stands in the ball's way: while the goal is locked it covers his reach, the trigger's size (his block
+        // animations have no clips here), until Keeper.UnlockGoal lowers it.
         private static void Enemy<T>(string name, float x) where T : Enemy
         {
             GameObject enemy = Obj(name, null, x, 0f);
@@ -192,7 +193,7 @@ namespace Example
             {
                 enemy.layer = EnemyLayer;
             }
-            Box(enemy, 0.8f, 1.8f);
+            Box(enemy, keeper ? 1.6f : 0.8f, keeper ? 3.3f : 1.8f);
             GameObject body = Obj("PlayerHolder", enemy.transform);
             body.AddComponent<Animator>();
             Scenes.Dress(body, keeper ? PlayerAppearance.PlayerType.NPC_KEEPER : PlayerAppearance.PlayerType.NPC_NORMAL);
@@ -216,6 +217,9 @@ namespace Example
             GameObject goal = Img("Goal", null, x, 0f, 1f, 2.4f);
             goal.tag = "Goal";
             Box(goal, 1f, 2.4f).isTrigger = true;
+            // The crossbar, solid from the goal's front to the right border: the ball enters the goal from the front only.
+            float crossbar = Width - 0.25f - (x - 0.5f);
+            Box(Obj("Crossbar", goal.transform, crossbar / 2f - 0.5f, 2.4f), crossbar, 0.2f);
             goal.AddComponent<Animator>();
             Add<Goal>(goal, "objectsToActivate", new GameObject[0]);
             Obj("ConfettiFX", null, x, 3f);
@@ -323,21 +327,21 @@ namespace Example
             vs.gameObject.AddComponent<VSPopup>();
             Transform balls = Obj("BallSelection", vs, 0f, 0f).transform;
             BallShopButton[] ballButtons = new BallShopButton[3];
-            BallType[] types = { BallType.NORMAL, BallType.TIME, BallType.DECEPTION };
+            BallType[] types = { BallType.TIME, BallType.NORMAL, BallType.DECEPTION };
             for (int i = 0; i < 3; i++)
             {
                 BallShopButton b = Touchable<BallShopButton>("BallShopButton" + i, balls, -3f + 3f * i, 0f, 2f, 2f);
                 CCText price = Text("PriceText", b.transform, 0f, -1.2f);
                 price.gameObject.AddComponent<TBLocaleAdjust>();
                 Set(b, "myBallType", types[i]);
-                Set(b, "ballPrice", i * 100);
+                Set(b, "ballPrice", (int)types[i] * 100);
                 Set(b, "priceText", price);
                 Set(b, "coinIndicatorObject", Img("CoinIcon", b.transform, -0.8f, -1.2f, 0.3f, 0.3f));
                 Set(b, "selectedBallShopButtonSprite", Blank(200, 200));
                 Set(b, "normalBallShopButtonSprite", Blank(200, 200));
                 ballButtons[i] = b;
             }
-            BallSelection selection = Add<BallSelection>(balls.gameObject, "currentSelectedButton", ballButtons[0]);
+            BallSelection selection = Add<BallSelection>(balls.gameObject, "currentSelectedButton", ballButtons[1]);
             Held<BallSelectionStartButton>("StartButtonHolder", "StartButton", vs, 6f, -3.5f, b => Set(b, "ballSelection", selection));
             Held<ButtonVSMainMenu>("LevelSelectionButtonHolder", "LevelSelectionButton", vs, -6f, -3.5f);
             Transform superSonic = Obj("SuperSonicTweenAnimationHolder", Obj("ButtonSuperSonic", Obj("ButtonHolder_ButtonSuperSonic", vs, 6f, 3f).transform).transform).transform;

@@ -19,14 +19,21 @@ public class PhysicsTests
         return LevelController.instance.ball;
     }
 
+    // A lob and a flat shot, which he stops up to his reach: no goal while it is locked.
     [Fact]
     public void ABallShotAtTheStandingKeeperWithTheGoalLockedDoesNotScore()
     {
         BallBase ball = StartLevel();
-        // The first player, with the ball at his feet, is put before the keeper, out of the enemy's way.
+        // From where the first player stands, over the opponent and down at the keeper.
+        Program.Execute("drag 1108 144 1139 167 0.5");
+        Program.Step(6f);
+        Assert.False(LevelController.instance.GetGoalUnlocked());
+        Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
+
+        // A touch on the pad brings the ball back to a player, who is put before the keeper, out of the enemy's way.
+        Program.Execute("touch 1108 144");
         LevelController.instance.currentPlayer.transform.parent.position = new Vector3(20f, 0f, 0f);
         Program.Step(0.1f);
-
         Program.Execute("drag 1108 144 1168 150 0.5");
         Program.Step(3f);
 

@@ -12,16 +12,16 @@ public class SceneTests
     private readonly string data = NewProcess.Begin("scenes");
     private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")).Where(l => !l.StartsWith("#")).ToArray();
 
-    // The README's path into the first level; extra lines after the analytics answer.
+    // The README's path from the started game into the first level; extra lines after the analytics answer.
     private void ToLevel(string stop, params string[] inMenu)
     {
-        Program.Start(data);
         Run(play.Take(2).Concat(inMenu).Concat(play.Skip(2).TakeWhile(l => !l.StartsWith(stop))).ToArray());
     }
 
     [Fact]
     public void APluggedInGamepadShowsItsInfoAndItsStickAimsTheShotOfA()
     {
+        Program.Start(data);
         ToLevel("drag");
         try
         {
@@ -45,6 +45,7 @@ public class SceneTests
     [Fact]
     public void KeysMoveTheSelectionBetweenTheMenusButtonsAndReturnStartsTheMatch()
     {
+        Program.Start(data);
         ToLevel("tap StartButton", "key LeftArrow");
         Assert.Equal("BallShopButton1", MenuControllerParent.currentMenuController.selectedObject.name);
 
@@ -52,6 +53,23 @@ public class SceneTests
         Assert.Equal("StartButtonHolder", MenuControllerParent.currentMenuController.selectedObject.name);
         Run("key Return", "wait 1");
         Assert.Equal(IngameMenuController.IngameMenuState.NONE, IngameMenuController.currentIngameMenuState);
+    }
+
+    // The keys preselect the VS popup's middle ball, the normal one: Return plays it, whatever the time ball costs.
+    [Fact]
+    public void ReturnInTheVSPopupStartsTheMatchWithTheNormalBallForFree()
+    {
+        Program.Start(data);
+        GameController.SetBallUsedForFree((int)BallType.TIME);
+        GameController.instance.PlayerCoins = 150;
+        ToLevel("tap StartButton", "key LeftArrow");
+
+        Run("key Return", "wait 1");
+
+        Assert.Equal(IngameMenuController.IngameMenuState.NONE, IngameMenuController.currentIngameMenuState);
+        Assert.Equal(BallType.NORMAL, LevelController.instance.ball.ballType);
+        Assert.Equal(150, GameController.instance.PlayerCoins);
+        Assert.NotEqual(MenuControllerParent.MenuPopup.NOTENOUGHMONEY, MenuControllerParent.currentPopupOpened);
     }
 
     [Fact]

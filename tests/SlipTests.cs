@@ -34,8 +34,8 @@ public class SlipTests
         Program.Start(data);
         GameController.SetBallUsedForFree((int)BallType.TIME);
         Play("", "tap StartButton");
-        Program.Execute("tap BallShopButton1");
-        Program.Execute("tap BallShopButton1");
+        Program.Execute("tap BallShopButton0");
+        Program.Execute("tap BallShopButton0");
         Program.Execute("wait 1");
         Assert.Equal(MenuControllerParent.MenuPopup.NOTENOUGHMONEY, MenuControllerParent.currentPopupOpened);
         Program.Execute("tap PopupNotEnoughMoney(Clone)/ButtonHolder/ButtonLeft");
@@ -45,7 +45,7 @@ public class SlipTests
         Assert.DoesNotContain(exceptions, e => e.Contains("ExtraTimeController"));
         Assert.Equal(LevelState.IDLE, LevelController.CurrentState);
 
-        Program.Execute("tap BallShopButton0");
+        Program.Execute("tap BallShopButton1");
         Play("tap StartButton", "drag");
         Program.Execute("tap CoinPlus");
         Program.Execute("wait 1");
