@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -10,7 +9,7 @@ using static Typed;
 public class SceneTests
 {
     private readonly string data = NewProcess.Begin("scenes");
-    private readonly string[] play = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play.txt")).Where(l => !l.StartsWith("#")).ToArray();
+    private readonly string[] play = PlayTxt.Where(l => !l.StartsWith("#")).ToArray();
 
     // The README's path from the started game into the first level; extra lines after the analytics answer.
     private void ToLevel(string stop, params string[] inMenu)
