@@ -181,6 +181,32 @@ public class LevelObjectTests
         Assert.Equal(coins + 1, GameController.instance.PlayerCoins);
     }
 
+    // X on a gamepad zooms the camera; a ban of the referee (started as Referee.BanPlayer starts it) that cuts the
+    // zoom short ends with the camera at the zoom asked for, at the second ban as at the first.
+    [Fact]
+    public void EveryBanOfTheRefereeEndsAtTheZoomThatItInterrupted()
+    {
+        Referee referee = null;
+        StartLevel(() => referee = Enemy<Referee>("Referee", 20f, 0f, false));
+        Run("gamepad Pad", "wait 1.5", "key JoystickButton1", "wait 1");
+        try
+        {
+            foreach (float zoom in new[] { 85f, 65f })
+            {
+                Run("key JoystickButton2");
+                CameraController.instance.SwitchCameraType(CameraController.CameraType.REFEREE);
+                Camera.main.GetComponent<RefereeCamera>().StartRefereeCamera(referee, LevelController.instance.lastPlayer);
+                Program.Step(6f);
+                Assert.True(Camera.main.GetComponent<NormalCamera>().enabled);
+                Assert.Equal(zoom, Camera.main.fieldOfView, 1);
+            }
+        }
+        finally
+        {
+            Run("gamepad off", "wait 1.5");
+        }
+    }
+
     private static GameObject Destroyable(float x, float y, float burstThreshold)
     {
         GameObject platform = Platform("DestroyablePlatform", null, x, y);

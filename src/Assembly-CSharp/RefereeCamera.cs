@@ -29,6 +29,7 @@ public class RefereeCamera : WaypointCamera {
         LevelInformation.instance.stopedGameTime = true;
 
         animationInProgress = true;
+        camOnOriginalCamPosition = false;
 
         ResetValues();
 
