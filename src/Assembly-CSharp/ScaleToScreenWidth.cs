@@ -13,7 +13,7 @@ public class ScaleToScreenWidth : MonoBehaviour {
     // Use this for initialization
 	void Start () 
     {
-        xScale = ScreenInfo.GetScreenWidth() / renderer.bounds.size.x * additionalStrechFactor;
+        xScale = ScreenInfo.GetScreenWidth() / renderer.bounds.size.x * transform.localScale.x * additionalStrechFactor;
         GameController.OnResize += RescaleOnResChange;
 	}
 	
