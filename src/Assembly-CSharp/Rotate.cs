@@ -36,11 +36,11 @@ public class Rotate : MonoBehaviour
         {
             if (rotate360)
             {
-                transform.Rotate(new Vector3(0, 0, Time.deltaTime / Time.timeScale * speed));
+                transform.Rotate(new Vector3(0, 0, SoccerUtilities.iDT * speed));
             }
             else
             {
-                transform.Rotate(new Vector3(0, 0, Mathf.Sin(Time.timeSinceLevelLoad)  * amplitude * (Time.deltaTime / Time.timeScale) * speed));
+                transform.Rotate(new Vector3(0, 0, Mathf.Sin(Time.timeSinceLevelLoad)  * amplitude * SoccerUtilities.iDT * speed));
             }
         }
     }

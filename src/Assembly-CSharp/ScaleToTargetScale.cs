@@ -27,14 +27,15 @@ public class ScaleToTargetScale : MonoBehaviour
 
             if (currentScale.x < targetScale.x)
             {
-                currentScale.x += scalingOffset;
-                currentScale.y += scalingOffset;
+                currentScale.x = Mathf.Min(currentScale.x + scalingOffset, targetScale.x);
+                currentScale.y = Mathf.Min(currentScale.y + scalingOffset, targetScale.y);
             }
             else
             {
-                currentScale.x -= scalingOffset;
-                currentScale.y -= scalingOffset;
+                currentScale.x = Mathf.Max(currentScale.x - scalingOffset, targetScale.x);
+                currentScale.y = Mathf.Max(currentScale.y - scalingOffset, targetScale.y);
             }
+            currentScale.z = targetScale.z;
 
             transform.localScale = currentScale;
         }

@@ -36,7 +36,7 @@ public class TransformAnimation : MonoBehaviour
 	private void Start()
 	{
 		tempTransform = transform;
-		startRotation = tempTransform.localRotation.z;
+		startRotation = tempTransform.localEulerAngles.z;
 		startPosition = tempTransform.localPosition;
 		//Add a wee bit of random to make all these not look exactly equal!
 		timer = Random.value;

@@ -11,9 +11,9 @@ public class RandomRotation : MonoBehaviour
 	{
 		
 		if(randomRotationZ)
-			randomRotation = new Quaternion(Random.Range(0, 380), Random.Range(0, 380), Random.Range(0, 380), 0);
+			randomRotation = Quaternion.Euler(Random.Range(0, 380), Random.Range(0, 380), Random.Range(0, 380));
 		else
-			randomRotation = new Quaternion(Random.Range(0, 380), Random.Range(0, 380), 0, 0);
+			randomRotation = Quaternion.Euler(Random.Range(0, 380), Random.Range(0, 380), 0);
 		
 		transform.rotation = randomRotation;
 	}

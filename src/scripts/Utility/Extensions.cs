@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class ColorExtension
 {
-	public static void Fade(this Color fadeColor, float fadeSpeed, float targetAlpha)
+	public static Color Fade(this Color fadeColor, float fadeSpeed, float targetAlpha)
     {
         float alpha = Time.deltaTime*SoccerUtilities.iDT*fadeSpeed*10;
        
@@ -22,6 +22,7 @@ public static class ColorExtension
                 fadeColor.a = targetAlpha;
             }
         }
+        return fadeColor;
     }
     
 }

@@ -44,7 +44,7 @@ public class SpriteFade : MonoBehaviour
     {
         if (fadeColor.a != targetAlpha)
         {
-            float delta = Time.deltaTime * (1 / Time.timeScale)*fadeSpeed;
+            float delta = SoccerUtilities.iDT*fadeSpeed;
             if (fadeColor.a > targetAlpha)
             {
                 fadeColor.a-=delta;
