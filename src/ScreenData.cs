@@ -16,7 +16,7 @@ public class ScreenData : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new ScreenData();
+            instance = new GameObject("ScreenData").AddComponent<ScreenData>();
         }
         return instance;
     }

@@ -7,6 +7,7 @@ public class ParticleTimscale : MonoBehaviour {
     {
         if(particleSystem == null)
         {
+            enabled = false;
             Destroy(this);
         }
 	}

@@ -8,6 +8,7 @@ public class Positioning : MonoBehaviour
 {
     public void Start()
     {
+        GameController.OnResize -= RepositionOnResChange;
         GameController.OnResize += RepositionOnResChange;
 
         if (!inited)

@@ -9,6 +9,7 @@ public class PositioningPlayerInMenu : MonoBehaviour
     public void Start()
     {
 
+        GameController.OnResizePlayersInMenu -= RepositionOnResChange;
         GameController.OnResizePlayersInMenu += RepositionOnResChange;
 
         if (!inited)

@@ -34,14 +34,14 @@ public class FollowPosition : MonoBehaviour
 		else if(transformX)
 		{
 			// set playbers transform to be the same as our target transform + our offset
-			transform.position = new Vector2(targetGameObject.transform.position.x + offsetX, transform.position.y);
+			transform.position = new Vector3(targetGameObject.transform.position.x + offsetX, transform.position.y, transform.position.z);
 		}
 
 		// if we only want to change y
 		else if(transformY)
 		{
 			// set playbers transform to be the same as our target transform + our offset
-			transform.position = new Vector2(transform.position.x, targetGameObject.transform.position.y + offsetY);
+			transform.position = new Vector3(transform.position.x, targetGameObject.transform.position.y + offsetY, transform.position.z);
 		}
 
 		// if we don't want to change anything, tell the user

@@ -15,6 +15,8 @@ public class HeavyCamera : WaypointCamera
 		cameraSelector = GetComponent<CameraController>();
 		startFOV = Camera.main.fieldOfView;
 		startPos = Camera.main.transform.position;
+		camOnOriginalCamPosition = false;
+		wasScrolling = false;
 
 		if (normalCam.GetCurrentlyScrolling () &&
 		    normalCam.GetScrollingResetCounter () == 1.5f) 
