@@ -27,13 +27,13 @@ public class ScaleToTargetScale : MonoBehaviour
 
             if (currentScale.x < targetScale.x)
             {
-                currentScale.x = Mathf.Min(currentScale.x + scalingOffset, targetScale.x);
-                currentScale.y = Mathf.Min(currentScale.y + scalingOffset, targetScale.y);
+                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
+                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
             }
             else
             {
-                currentScale.x = Mathf.Max(currentScale.x - scalingOffset, targetScale.x);
-                currentScale.y = Mathf.Max(currentScale.y - scalingOffset, targetScale.y);
+                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
+                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
             }
             currentScale.z = targetScale.z;
 
