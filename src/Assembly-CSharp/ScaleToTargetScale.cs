@@ -27,14 +27,15 @@ public class ScaleToTargetScale : MonoBehaviour
 
             if (currentScale.x < targetScale.x)
             {
-                currentScale.x += scalingOffset;
-                currentScale.y += scalingOffset;
+                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
+                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
             }
             else
             {
-                currentScale.x -= scalingOffset;
-                currentScale.y -= scalingOffset;
+                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
+                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
             }
+            currentScale.z = targetScale.z;
 
             transform.localScale = currentScale;
         }
