@@ -295,11 +295,14 @@ public class PlayDataTests
     {
         string resources = Path.Combine(dataFolder, "Resources");
         Directory.CreateDirectory(Path.Combine(resources, "Data/Languages/Strings"));
-        File.WriteAllText(Path.Combine(resources, "Data/Languages/Strings/de.txt"), "\"T_BACK\" = \"Zur\\u00fcck\"\n");
+        // A key named twice (its later line counts) leaves the lines after it loaded.
+        File.WriteAllText(Path.Combine(resources, "Data/Languages/Strings/de.txt"),
+            "\"T_BACK\" = \"Zuruck\"\n\"T_BACK\" = \"Zur\\u00fcck\"\n\"T_FREE\" = \"Gratis\"\n");
         Host.AddResourceFolder(resources);
 
         Language.Load("Data/Languages/Strings", new Locale("de", "AT"));
         Assert.Equal("Zur\u00fcck", Language.Get("T_BACK"));
+        Assert.Equal("Gratis", Language.Get("T_FREE"));
 
         Language.Load("Data/Languages/Strings", new Locale("fr", "FR"));
         Assert.Equal("Back", Language.Get("T_BACK"));

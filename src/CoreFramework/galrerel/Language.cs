@@ -59,10 +59,14 @@ namespace galrerel
 				int idIndexEnd     = line.IndexOf('"', idIndexStart);
 				int valueIndexStart = line.IndexOf('"', idIndexEnd + 1) + 1;
 				int valueIndexEnd   = line.LastIndexOf('"');
+				if (valueIndexEnd < valueIndexStart)
+				{
+					continue;
+				}
 
 				String id = line.Substring(idIndexStart, idIndexEnd - idIndexStart);
 				String key = ConvertEscapes(line.Substring(valueIndexStart, valueIndexEnd - valueIndexStart));
-				languageItems.Add(id, key);
+				languageItems[id] = key;
 			}
 		}
 
@@ -127,7 +131,7 @@ namespace galrerel
 							convertedString += Convert.ToChar(unicodeChar);
 							i += 4;
 							continue;
-						default: continue;
+						default: convChar = charArray[i]; break;
 					}
 				}
 				convertedString += convChar; 
