@@ -110,7 +110,7 @@ public class SlipTests
     }
 
     // 11.6: a level asks for an interstitial for the loading screen after it; on this machine the answer is "no fill",
-    // which nobody has to listen to, and the game goes on without an ad.
+    // which nobody has to listen to, and the game goes on without an ad. A rewarded video that arrives needs no listener either.
     [Fact]
     public void ALevelRequestsAnInterstitialAndGoesOnAfterTheNoFillAnswer()
     {
@@ -127,6 +127,8 @@ public class SlipTests
         InterstitialController.OnInterstitialFailedToLoad -= count;
         Assert.Equal(1, noFill);
         Assert.Equal("Chapter_1_Level_1", Application.loadedLevelName);
+        Program.Execute("native galrerel::InterstitialManager fireOnRewardedInterstitialReceived SuperSonicInterstitial#5");
+        Assert.DoesNotContain(exceptions, e => e.Contains("InterstitialController"));
     }
 
     // 11.7 and the example's tutorial: level 1's tutorial, shown the first time once the match has started, pauses

@@ -173,7 +173,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 		DebugTORDALOR.Log ("DEBUG_INTER OnRewardedInterstitialReceived, ModuleID: "+moduleIdentifier);
 		DebugTORDALOR.Log ("Reward: "+reward);
 
-		if (moduleIdentifier == MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL) {
+		if (moduleIdentifier == MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL && OnVideoInterstitialReady != null) {
 			OnVideoInterstitialReady (reward);
 		}
 	}
