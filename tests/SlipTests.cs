@@ -110,7 +110,7 @@ public class SlipTests
     }
 
     // 11.6: a level asks for an interstitial for the loading screen after it; on this machine the answer is "no fill",
-    // which nobody has to listen to, and the game goes on without an ad. A rewarded video that arrives needs no listener either.
+    // which nobody has to listen to, and the game goes on without an ad; nor need anyone listen for a rewarded video.
     [Fact]
     public void ALevelRequestsAnInterstitialAndGoesOnAfterTheNoFillAnswer()
     {
