@@ -65,68 +65,76 @@ namespace Example
                 return true;
             }
             Console.WriteLine("> " + line.Trim());
-            switch (a[0])
+            try
             {
-                case "tap":
-                    Vector2? p = ScreenPointOf(string.Join(" ", a.Skip(1)));
-                    if (p.HasValue)
-                    {
-                        Press(p.Value, p.Value, 0f);
-                    }
-                    break;
-                case "touch":
-                    Vector2 q = new Vector2(F(a[1]), F(a[2]));
-                    Press(q, q, 0f);
-                    break;
-                case "drag":
-                    Press(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])), a.Length > 5 ? F(a[5]) : 0.5f);
-                    break;
-                case "key":
-                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1]);
-                    Host.Key(key, true);
-                    Step(Frame);
-                    Host.Key(key, false);
-                    Step(Frame);
-                    break;
-                case "native":
-                    GameObject receiver = GameObject.Find(a[1]);
-                    if (receiver != null)
-                    {
-                        receiver.SendMessage(a[2], string.Join(" ", a.Skip(3)));
-                    }
-                    else
-                    {
-                        Console.WriteLine("native: no object '" + a[1] + "'");
-                    }
-                    Step(Frame);
-                    break;
-                case "gamepad":
-                    Host.JoystickNames(a[1] == "off" ? new string[0] : new[] { string.Join(" ", a.Skip(1)) });
-                    Step(Frame);
-                    break;
-                case "stick":
-                    string axis = a[1] == "dpad" ? "Joystick DPad" : a[1] == "right" ? "Joystick Right Stick" : "Joystick Left Stick";
-                    Host.Axis(axis + " X", F(a[2]));
-                    Host.Axis(axis + " Y", F(a[3]));
-                    Step(a.Length > 4 ? F(a[4]) : Frame);
-                    Host.Axis(axis + " X", 0f);
-                    Host.Axis(axis + " Y", 0f);
-                    Step(Frame);
-                    break;
-                case "pinch":
-                    Pinch(new Vector2(F(a[1]), F(a[2])), F(a[3]), F(a[4]), a.Length > 5 ? F(a[5]) : 0.5f);
-                    break;
-                case "wait":
-                    Step(F(a[1]));
-                    break;
-                case "show":
-                    Show();
-                    break;
-                case "quit":
-                    return false;
-                default:
-                    Console.WriteLine("unknown command: " + a[0]);
-                    break;
+                switch (a[0])
+                {
+                    case "tap":
+                        Vector2? p = ScreenPointOf(string.Join(" ", a.Skip(1)));
+                        if (p.HasValue)
+                        {
+                            Press(p.Value, p.Value, 0f);
+                        }
+                        break;
+                    case "touch":
+                        Vector2 q = new Vector2(F(a[1]), F(a[2]));
+                        Press(q, q, 0f);
+                        break;
+                    case "drag":
+                        Press(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])), a.Length > 5 ? F(a[5]) : 0.5f);
+                        break;
+                    case "key":
+                        KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1]);
+                        Host.Key(key, true);
+                        Step(Frame);
+                        Host.Key(key, false);
+                        Step(Frame);
+                        break;
+                    case "native":
+                        GameObject receiver = GameObject.Find(a[1]);
+                        if (receiver != null)
+                        {
+                            receiver.SendMessage(a[2], string.Join(" ", a.Skip(3)));
+                        }
+                        else
+                        {
+                            Console.WriteLine("native: no object '" + a[1] + "'");
+                        }
+                        Step(Frame);
+                        break;
+                    case "gamepad":
+                        Host.JoystickNames(a[1] == "off" ? new string[0] : new[] { string.Join(" ", a.Skip(1)) });
+                        Step(Frame);
+                        break;
+                    case "stick":
+                        string axis = a[1] == "dpad" ? "Joystick DPad" : a[1] == "right" ? "Joystick Right Stick" : "Joystick Left Stick";
+                        float x = F(a[2]), y = F(a[3]), held = a.Length > 4 ? F(a[4]) : Frame;
+                        Host.Axis(axis + " X", x);
+                        Host.Axis(axis + " Y", y);
+                        Step(held);
+                        Host.Axis(axis + " X", 0f);
+                        Host.Axis(axis + " Y", 0f);
+                        Step(Frame);
+                        break;
+                    case "pinch":
+                        Pinch(new Vector2(F(a[1]), F(a[2])), F(a[3]), F(a[4]), a.Length > 5 ? F(a[5]) : 0.5f);
+                        break;
+                    case "wait":
+                        Step(F(a[1]));
+                        break;
+                    case "show":
+                        Show();
+                        break;
+                    case "quit":
+                        return false;
+                    default:
+                        Console.WriteLine("unknown command: " + a[0]);
+                        break;
+                }
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            {
+                Console.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
             }
             return true;
         }

@@ -28,6 +28,22 @@ public class GameStartTests
         Assert.NotNull(GameObject.Find("ButtonYes"));
     }
 
+    // A line the host can't read (an argument missing, not a number, no such key) is reported, moves nothing, and the
+    // lines after it run.
+    [Fact]
+    public void ABadCommandLineIsReportedAndTheNextLinesRun()
+    {
+        Program.Start(data);
+        foreach (string bad in new[] { "touch 100", "wait x", "key NoSuchKey", "stick left 0.5" })
+        {
+            Assert.True(Program.Execute(bad));
+        }
+        Assert.Equal(0f, Input.GetAxis("Joystick Left Stick X"));
+
+        Run("wait 1", "tap ButtonYes", "wait 1");
+        Assert.Null(GameObject.Find("ButtonYes"));
+    }
+
     [Fact]
     public void TheReadmeInputOpensTheFirstLevelFromTheMainMenuAndShootsTheBall()
     {
