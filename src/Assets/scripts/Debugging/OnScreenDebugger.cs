@@ -67,7 +67,7 @@ public class OnScreenDebugger : MonoBehaviour
 		int counter = 0;
 		foreach (MessageInfo msg in messages) 
 		{
-			lines[counter].text = msg.stackTrace;
+			lines[counter].text = msg.logMessage;
 			
 			switch (msg.type) 
 			{
@@ -94,6 +94,12 @@ public class OnScreenDebugger : MonoBehaviour
 	
 	private void OnGUI()
 	{
+	}
+	
+	private void OnDestroy()
+	{
+		// unregister the callback for the debugLog
+		Application.RegisterLogCallback(null);
 	}
 	
 	private struct MessageInfo
