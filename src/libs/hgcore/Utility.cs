@@ -48,7 +48,7 @@ namespace galrerel {
 
             float rtn = 0.0f;
             try {
-                rtn = System.Convert.ToSingle(d);
+                rtn = System.Convert.ToSingle(d, System.Globalization.CultureInfo.InvariantCulture);
             } 
             catch (Exception) {
                 rtn = defaultValue;
