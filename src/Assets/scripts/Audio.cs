@@ -95,6 +95,11 @@ public static class Audio
         for (int i = 0; i < autoDestroyAudios.Length; ++i)
             autoDestroyAudios[i].DelayedDestroy();
 
+        foreach (var kvp in categories)
+            foreach (var audioInfo in kvp.Value.Values)
+                if (audioInfo.audioSource != null && audioInfo.audioSource.loop)
+                    GameObject.Destroy(audioInfo.audioSource.gameObject);
+
         categories.Clear();
     }
 
