@@ -89,10 +89,15 @@ namespace miberen
                 currentRetryCount_ = 0;
                 if (!string.IsNullOrEmpty(currentPlatform))
                 {
-                    while (!result && currentRetryCount_ < maxRetryCount_)
+                    while (!result && currentRetryCount_ < maxRetryCount_ && !string.IsNullOrEmpty(currentPlatform))
                     {
                         result = galrerel.DialogManager.Instance.RequestDialog(requestType, currentPlatform);
                         currentRetryCount_++;
+                        if (!result)
+                        {
+                            failedItems.Add(currentPlatform);
+                            selectNextPlatform();
+                        }
                     } 
                     return result;
                 }
@@ -127,9 +132,9 @@ namespace miberen
             { //Start from the beginning
                 currentBackendIndex_ = 0; 
             }
-            for (int i = currentBackendIndex_; i < count; i++)
+            for (int i = currentBackendIndex_; i < currentBackendIndex_ + count; i++)
             {
-                string platform = backendList[i];
+                string platform = backendList[i % count];
                 if (failedItems.Contains(platform))
                 {
                     continue;
