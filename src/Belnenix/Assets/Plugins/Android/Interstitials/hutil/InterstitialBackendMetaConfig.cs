@@ -177,8 +177,8 @@ namespace miberen
 			if (currentBackendIndex_ >= count) {
 				currentBackendIndex_ = 0;
 			}
-			for (int p = currentBackendIndex_; p < count; p++) {
-				string nextPlatform = backendList[p];
+			for (int p = currentBackendIndex_; p < currentBackendIndex_ + count; p++) {
+				string nextPlatform = backendList[p % count];
 				if (failedItems.Contains(nextPlatform)) { 
 					continue; 
 				}
