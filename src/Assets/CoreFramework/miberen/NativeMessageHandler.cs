@@ -99,6 +99,7 @@ namespace miberen
 				{
 					AndroidJavaObject onearray = messageData.Call<AndroidJavaObject>("get", 0);
 					dataArray = AndroidJNIHelper.ConvertFromJNIArray<byte[]>(onearray.GetRawObject());
+					onearray.Dispose();
 				}
 			}
 
