@@ -39,6 +39,11 @@ public class AudioEventManager : MonoBehaviour {
 		PlayerController.OnDeath += PlayBooSoundOnPlayerDeath;
 	}
 	
+	void OnDestroy(){
+		Enemy.OnDeath -= PlayCheerSoundOnEnemyDeath;
+		PlayerController.OnDeath -= PlayBooSoundOnPlayerDeath;
+	}
+	
 	private void PlayCheerSoundOnEnemyDeath(GameObject gameObject){
 		if (genericDeathAllowed) {
 			Audio.PlaySound(SoccerUtilities.GetRandomClipFromArray(cheers), volume);
