@@ -101,7 +101,7 @@ public class HighscoreController : MonoBehaviour
                 }
 
                 // Save game after sync done
-                if ((i >= scoreList.Count - 1) && (int.Parse(leaderboardIdentifier) == maxChapter) )
+                if (int.Parse(leaderboardIdentifier) == maxChapter)
                 {
 					DebugTORDALOR.Log("Save Game !");
                     GameController.instance.WriteSaveGame();
