@@ -61,6 +61,7 @@ public class SaveDataControllerDefault : SaveDataController {
 
             } catch (Exception e) {
                 Debug.LogException(e);
+                OnFailure();
             }
         }
     }
