@@ -14,6 +14,7 @@ public class SnapView : MonoBehaviour
         }
         else
         {
+            gameObject.SetActive(false);
             Destroy(gameObject);
         }
     }
