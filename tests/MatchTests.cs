@@ -94,6 +94,31 @@ public class MatchTests
         Assert.NotNull(GameObject.Find("LevelLostPanel/ButtonRestart"));
     }
 
+    // The clock runs out while the pass flies: the extra time takes the level's 50 coins and the rest from the player's,
+    // and the pass flies on. The next offer runs out while the ball lies at the knocked-down opponent: the lost level
+    // gives it back to the second player.
+    [Fact]
+    public void ExtraTimeTakesTheLevelsCoinsFirstAndAnOfferRunOutWithTheBallMovingGivesTheBallBack()
+    {
+        Program.Start(data);
+        GameController.instance.PlayerCoins = 150;
+        Play(0, shot + 1);
+        LevelController.instance.SetCoinsCurrentLevel(50);
+        LevelInformation.instance.SetGameTime(0.1f);
+        Program.Step(0.5f);
+        Program.Execute("tap ExtraTimePanel/Popup/ButtonGetIt");
+        Assert.Equal(0, LevelController.instance.GetCoinsCurrentLevel());
+        Assert.Equal(100, GameController.instance.PlayerCoins);
+
+        Play(shot + 1, Array.FindIndex(PlayTxt, l => l.StartsWith("drag 1108 144 1168 168")));
+        Assert.Equal(LevelState.BALLMOVING, LevelController.CurrentState);
+        LevelInformation.instance.SetGameTime(0.1f);
+        Program.Step(ExtraTimeController.TIME_TO_BUY_EXTRATIME + 1.5f);
+        Assert.Equal(IngameMenuController.IngameMenuState.LOST, IngameMenuController.currentIngameMenuState);
+        Assert.Equal(LevelState.GAMEOVER, LevelController.CurrentState);
+        Assert.InRange(LevelController.instance.ball.transform.position.x - GameObject.Find("Player2").transform.position.x, -1f, 1f);
+    }
+
     // Where the left (0) or right (1) edge of the view meets the pitch.
     private static float Edge(float viewport)
     {

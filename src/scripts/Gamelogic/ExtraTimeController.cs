@@ -79,12 +79,12 @@ public class ExtraTimeController : MonoBehaviour {
 	}
 
 	void CloseActionNotBought(){
+		if (levelStateAfterExtraTime == LevelState.BALLMOVING) {
+			LevelController.instance.ResetBall();
+		}
 		levelStateAfterExtraTime = LevelState.GAMEOVER;
 		CloseAction();
 	 	userHasNotBoughtExtratime = true;
-		if (LevelController.CurrentState == LevelState.BALLMOVING) {
-			LevelController.instance.ResetBall();
-		}
 		SoccerUtilities.ResumeTime(); 
 		IngameMenuController.instance.SetLevelLostTriggers();
 		IngameMenuController.SetMenuState(IngameMenuController.IngameMenuState.LOST);
@@ -109,7 +109,7 @@ public class ExtraTimeController : MonoBehaviour {
 	}
 	
 	void SubstractCoins(){
-		if (LevelController.instance.GetCoinsCurrentLevel() >= 5f){
+		if (LevelController.instance.GetCoinsCurrentLevel() >= COST_EXTRATIME){
 			LevelController.instance.SetCoinsCurrentLevel(LevelController.instance.GetCoinsCurrentLevel() - COST_EXTRATIME);
 		}else {
 			int differenceCoinsToPayCurrentlevelPlayerCoins = LevelController.instance.GetCoinsCurrentLevel() - COST_EXTRATIME;
