@@ -147,14 +147,17 @@ public class MenuTests
     }
 
     // Item 11: the highscore popup, opened from the finish panel and, after a restart, from the main menu, shows
-    // level 1's record (time and score) and, scrolled down, the chapter's score.
+    // level 1's record (time and score) and, scrolled down, the chapter's score, which counts the chapter's last level,
+    // won before, too.
     [Fact]
     public void TheHighscorePopupShowsTheLevelsRecordAndTheChapterScoreAlsoAfterARestart()
     {
         Program.Start(data);
+        GameController.instance.SaveLevel(1, 10, 1, 12.5f);
         Play("");
         float time = GameController.instance.GetTime(1, 1);
         string score = Mathf.RoundToInt(time * 100f).ToString();
+        string chapterScore = (Mathf.RoundToInt(time * 100f) + 1250).ToString();
         Shows("LevelFinishPanel/ButtonLocalHighscore");
         NewProcess.Again();
         Program.Start(data);
@@ -167,7 +170,7 @@ public class MenuTests
             Assert.Equal(((int)time).ToString("00"), Shown("HighscoreScrollHolderItem1/TimeHolder/SecondsText"));
             Assert.Equal(score, Shown("HighscoreScrollHolderItem1/Score"));
             Run("drag 640 200 640 300 0.5", "wait 1");
-            Assert.Equal(score, Shown("HighscoreScrollHolderItem11/ChapterScore"));
+            Assert.Equal(chapterScore, Shown("HighscoreScrollHolderItem11/ChapterScore"));
         }
     }
 }

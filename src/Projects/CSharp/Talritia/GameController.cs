@@ -624,7 +624,7 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
     public int ChapterAllScore(int _chapter)
     {
         int allTime = 0;
-        for(int m = 1; m < instance.maxLevels; m++)
+        for(int m = 1; m <= instance.maxLevels; m++)
         {
             int score = Mathf.RoundToInt(instance.GetTime(_chapter, m)*100);
             allTime = allTime + score;
