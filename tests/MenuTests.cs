@@ -125,12 +125,17 @@ public class MenuTests
     }
 
     // Item 10: with 98 opponents knocked out before, the one of the README's second shot unlocks "99 problems": the
-    // HUD's banner shows it once. The won level adds to the progress of others; the save game keeps them.
+    // HUD's banner shows it once. The won level adds to the progress of others, its three cups take the 208 won before
+    // past the world champion's 210; the save game keeps them.
     [Fact]
     public void AnAchievementUnlockedInPlayIsShownOnceAndTheProgressIsKept()
     {
         Program.Start(data);
         GameController.instance.UpdateAchievement("99problems", 98f, 99f);
+        for (int level = 0; level < 70; level++)
+        {
+            GameController.instance.SaveLevel(2 + level / 10, 1 + level % 10, level < 69 ? 3 : 1, 30f);
+        }
         Play("", "drag 1108 144 1168 168");
         HUDAchievementDisplay banner = HUDAchievementDisplay.instance;
         Assert.True(banner.isShowing);
@@ -144,6 +149,7 @@ public class MenuTests
         Assert.Equal(99f, GameController.instance.GetAchievementProgress("99problems"));
         Assert.Equal(1f, GameController.instance.GetAchievementProgress("topscorer"));
         Assert.Equal(3f, GameController.instance.GetAchievementProgress("neat"));
+        Assert.Equal(210f, GameController.instance.GetAchievementProgress("worldchampion"));
     }
 
     // Item 11: the highscore popup, opened from the finish panel and, after a restart, from the main menu, shows

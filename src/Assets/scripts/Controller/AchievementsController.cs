@@ -153,12 +153,12 @@ public class AchievementsController : MonoBehaviour
 
 	public void UpdateWorldAndUniverseChampion(int _cups)
 	{
-		if(_cups <= 210)
+		if(GetAchievement ("worldchampion").Progress < 210)
 		{
 			UpdateLocalAchievementProgressDirect ("worldchampion", _cups);
 		}
 
-		if(_cups <= 300)
+		if(GetAchievement ("universechampion").Progress < 300)
 		{
 			UpdateLocalAchievementProgressDirect ("universechampion", _cups);
 		}
