@@ -27,6 +27,7 @@ public class EnemyAnimation : Enemy
 			else
 			{
 				fallTimer = 0f;
+				useTimer = false;
 
 				FallingAnimationFinished();
 			}
@@ -35,7 +36,7 @@ public class EnemyAnimation : Enemy
 		{
 			if (animator.GetCurrentAnimatorStateInfo(0).nameHash == moveState) 
 			{
-				useTimer = false;
+				useTimer = true;
 				animator.SetBool("landing", false);
 				fallTimer = 1f;
 			}
