@@ -124,7 +124,7 @@ public class PlayerAnimation : MonoBehaviour {
         animator.SetFloat("xDistanceToBall", xDistanceToBall);
         animator.SetFloat("xDistanceToBallAbs", xDistanceToBallAbs);
         animator.SetFloat("yDistanceToFloor", yDistanceToFloor);
-        animator.SetBool("isFacingTheBall", ball.position.x > parentTransform.position.x && parentTransform.localScale.x == 1);
+        animator.SetBool("isFacingTheBall", (ball.position.x > parentTransform.position.x) == (parentTransform.localScale.x > 0));
 
         if (currentBaseState.nameHash == runState || currentBaseState.nameHash == walkState) {
             Run();
@@ -175,7 +175,7 @@ public class PlayerAnimation : MonoBehaviour {
         if (jumpTeleportTimer == -1f) return;
 
         Vector3 tmpTouchPos = InputController.instance.TouchPrevPosition(0);
-        Vector3 touchPosShot = Camera.main.ScreenToWorldPoint(new Vector3(tmpTouchPos.x - Camera.main.transform.position.x, tmpTouchPos.y, -Camera.main.transform.position.z));
+        Vector3 touchPosShot = Camera.main.ScreenToWorldPoint(new Vector3(tmpTouchPos.x, tmpTouchPos.y, -Camera.main.transform.position.z));
 
         parentTransform.position += Vector3.up * Mathf.Clamp(SoccerUtilities.DT() * 10, 0, 0.2f);
 

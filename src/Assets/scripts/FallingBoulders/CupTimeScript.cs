@@ -28,6 +28,7 @@ public class CupTimeScript : MonoBehaviour
 
 	void Awake()
 	{
+		LevelTimesList.Clear();
 		//Add times into list
         CupTimes levelinstantiate0 = new CupTimes();
         levelinstantiate0.chapter = 1;

@@ -34,7 +34,7 @@ public class LevelController : MonoBehaviour {
     private LevelState lastState;
     //Gets its value from the GameController and steers the behaviours of different prefabs
     public static LevelState CurrentState { get { return instance.currentState; } private set { instance.currentState = value; } }
-    public LevelState LastState { get { return lastState; } private set { instance.currentState = value; } }
+    public LevelState LastState { get { return lastState; } private set { lastState = value; } }
 
     public Vector3 LastMousePos { get; private set; }
 
@@ -630,6 +630,7 @@ public class LevelController : MonoBehaviour {
 
 				if (currentPlayer.CheckFalling()) {
 					SetState(LevelState.IDLE);	 //Set the game state correctly	
+					break;
 				}
 
 				//holds the state until the animation is completed

@@ -176,7 +176,7 @@ public class EnemyAttack : MonoBehaviour
 				}
 			case EnemyAttack.AttackState.WALKBACK:
 				{
-					if (Vector3.Distance(this.transform.position, movement.targetPosition) < 0.5f || Mathf.Abs(Mathf.Abs(this.transform.position.x) - Mathf.Abs(movement.targetPosition.x)) < 0.5)
+					if (Vector3.Distance(this.transform.position, movement.targetPosition) < 0.5f || Mathf.Abs(this.transform.position.x - movement.targetPosition.x) < 0.5)
 					{
 						isAttacking = false;
 						movement.SetMoveState(movement.GetPreviousMoveState());
