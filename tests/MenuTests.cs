@@ -125,12 +125,17 @@ public class MenuTests
     }
 
     // Item 10: with 98 opponents knocked out before, the one of the README's second shot unlocks "99 problems": the
-    // HUD's banner shows it once. The won level adds to the progress of others; the save game keeps them.
+    // HUD's banner shows it once. The won level adds to the progress of others, its three cups take the 208 won before
+    // past the world champion's 210; the save game keeps them.
     [Fact]
     public void AnAchievementUnlockedInPlayIsShownOnceAndTheProgressIsKept()
     {
         Program.Start(data);
         GameController.instance.UpdateAchievement("99problems", 98f, 99f);
+        for (int level = 0; level < 70; level++)
+        {
+            GameController.instance.SaveLevel(2 + level / 10, 1 + level % 10, level < 69 ? 3 : 1, 30f);
+        }
         Play("", "drag 1108 144 1168 168");
         HUDAchievementDisplay banner = HUDAchievementDisplay.instance;
         Assert.True(banner.isShowing);
@@ -144,17 +149,21 @@ public class MenuTests
         Assert.Equal(99f, GameController.instance.GetAchievementProgress("99problems"));
         Assert.Equal(1f, GameController.instance.GetAchievementProgress("topscorer"));
         Assert.Equal(3f, GameController.instance.GetAchievementProgress("neat"));
+        Assert.Equal(210f, GameController.instance.GetAchievementProgress("worldchampion"));
     }
 
     // Item 11: the highscore popup, opened from the finish panel and, after a restart, from the main menu, shows
-    // level 1's record (time and score) and, scrolled down, the chapter's score.
+    // level 1's record (time and score) and, scrolled down, the chapter's score, which counts the chapter's last level,
+    // won before, too.
     [Fact]
     public void TheHighscorePopupShowsTheLevelsRecordAndTheChapterScoreAlsoAfterARestart()
     {
         Program.Start(data);
+        GameController.instance.SaveLevel(1, 10, 1, 12.5f);
         Play("");
         float time = GameController.instance.GetTime(1, 1);
         string score = Mathf.RoundToInt(time * 100f).ToString();
+        string chapterScore = (Mathf.RoundToInt(time * 100f) + 1250).ToString();
         Shows("LevelFinishPanel/ButtonLocalHighscore");
         NewProcess.Again();
         Program.Start(data);
@@ -167,7 +176,7 @@ public class MenuTests
             Assert.Equal(((int)time).ToString("00"), Shown("HighscoreScrollHolderItem1/TimeHolder/SecondsText"));
             Assert.Equal(score, Shown("HighscoreScrollHolderItem1/Score"));
             Run("drag 640 200 640 300 0.5", "wait 1");
-            Assert.Equal(score, Shown("HighscoreScrollHolderItem11/ChapterScore"));
+            Assert.Equal(chapterScore, Shown("HighscoreScrollHolderItem11/ChapterScore"));
         }
     }
 }
