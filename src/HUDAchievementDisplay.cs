@@ -46,6 +46,7 @@ public class HUDAchievementDisplay : MonoBehaviour
             }
             else
             {
+                currentShowingAchievement = achievementsToShow[0];
                 Reset();
             }
 

@@ -28,7 +28,7 @@ public class HUDPowerUpDisplay : MonoBehaviour
 	{
 		positionTween.ResetToBeginning();
 		positionTween.enabled = false;
-		transform.position = positionTween.to;
+		transform.localPosition = positionTween.from;
 		isShowing = false;
 	}
 

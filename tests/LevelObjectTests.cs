@@ -181,6 +181,29 @@ public class LevelObjectTests
         Assert.Equal(coins + 1, GameController.instance.PlayerCoins);
     }
 
+    // An achievement unlocked while the HUD names a power-up takes its place: the name leaves the screen at once.
+    [Fact]
+    public void AnAchievementShownWhileAPowerUpIsNamedHidesTheNameAtOnce()
+    {
+        StartLevel();
+        GameController.instance.UpdateAchievement("99problems", 98f, 99f);
+        GameObject powerUp = Trigger("PowerUp", 8f, 0.7f);
+        powerUp.AddComponent<Animator>();
+        GameObject fx = Obj("TransformationFX", powerUp.transform);
+        fx.SetActive(false);
+        Add<PowerUp>(powerUp, "powerUpType", PowerUp.PowerUpType.T_POWERUP_DESTRUCTION, "particleFx", Obj("ParticleFX", powerUp.transform),
+            "ballTransformationFx", Host.Prefab(() => Obj("BallTransformationFX")));
+
+        // The destructive ball knocks Enemy1 down, the 99th opponent.
+        Drag("160", 1f);
+        Drag("156", 1f);
+        Assert.Null(GameObject.Find("Enemy1"));
+        Assert.True(HUDAchievementDisplay.instance.isShowing);
+        HUDPowerUpDisplay display = HUDPowerUpDisplay.instance;
+        Assert.False(display.isShowing);
+        Assert.Equal(display.GetComponent<TweenPosition>().from, display.transform.localPosition);
+    }
+
     private static GameObject Destroyable(float x, float y, float burstThreshold)
     {
         GameObject platform = Platform("DestroyablePlatform", null, x, y);

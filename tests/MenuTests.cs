@@ -146,6 +146,27 @@ public class MenuTests
         Assert.Equal(3f, GameController.instance.GetAchievementProgress("neat"));
     }
 
+    // Signed in to the social gaming service, which shows its own banner, the HUD shows none, neither at the unlock
+    // nor after a sign-out later in the level.
+    [Fact]
+    public void AnAchievementUnlockedWhileSignedInIsNotShownAfterASignOut()
+    {
+        Program.Start(data);
+        GameController.instance.UpdateAchievement("99problems", 98f, 99f);
+        SocialGamingController.loggedIntoSocialGaming = true;
+        try
+        {
+            Play("", "drag 1108 144 1168 168");
+        }
+        finally
+        {
+            SocialGamingController.loggedIntoSocialGaming = false;
+        }
+        Run("wait 1");
+        Assert.False(HUDAchievementDisplay.instance.isShowing);
+        Assert.Equal(99f, GameController.instance.GetAchievementProgress("99problems"));
+    }
+
     // Item 11: the highscore popup, opened from the finish panel and, after a restart, from the main menu, shows
     // level 1's record (time and score) and, scrolled down, the chapter's score.
     [Fact]
