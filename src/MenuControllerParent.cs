@@ -232,12 +232,14 @@ public abstract class MenuControllerParent : MonoBehaviour
 	public void DisableTutorialPopup ()
 	{
 		GameController.instance.AdRemoveButtonBlocked = false;
-		SoccerUtilities.SetIngameHUDVisibility (true);
-		if (LevelController.instance != null) {
-			LevelController.SetLastState ();
-			LevelController.instance.HUDAnalogPadInst.ResetPad ();
+		if (GameController.currentGameState == GameState.INGAME && IngameMenuController.currentIngameMenuState != IngameMenuController.IngameMenuState.PAUSE) {
+			SoccerUtilities.SetIngameHUDVisibility (true);
+			if (LevelController.instance != null) {
+				LevelController.SetLastState ();
+				LevelController.instance.HUDAnalogPadInst.ResetPad ();
+			}
+			SoccerUtilities.ResumeTime ();
 		}
-		SoccerUtilities.ResumeTime ();
 		popupInstance [8].SetActive (false);
 	}
 

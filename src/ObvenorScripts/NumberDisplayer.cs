@@ -34,6 +34,8 @@ public class NumberDisplayer : MonoBehaviour {
             else if (value >= 10)
             {
                 spriteRenderer.enabled = false;
+                childrenSpriteRenderer[0].enabled = true;
+                childrenSpriteRenderer[1].enabled = true;
                 childrenSpriteRenderer[0].sprite = numberSprites[(int)(value / 10f)];
                 childrenTransforms[0].localPosition = new Vector3(-xOffset, yOffset, 0);
                 childrenTransforms[0].localScale = Vector3.one * scaleFactor;

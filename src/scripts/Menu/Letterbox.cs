@@ -49,7 +49,7 @@ public class LetterBox : MonoBehaviour
 		}
 		
 		
-		float currentHeight = smooth(startHeight, targetHeight, Mathf.Min(timer/2,1));
+		float currentHeight = smooth(startHeight, targetHeight, Mathf.Min(moveIn? timer/2 : 1 - timer/2,1));
 
 		Rect rect = new Rect(0,0,0,currentHeight);
 
