@@ -119,12 +119,12 @@ public class HighscoreDisplay : MonoBehaviour {
 
 			if (tmpTime != 0.0f){
 				if (tmpTime < 600.0f){
-					minutes = "0" + (Mathf.RoundToInt(tmpTime) / 60).ToString();
+					minutes = "0" + ((int)tmpTime / 60).ToString();
 				} else{
-					minutes = (Mathf.RoundToInt(tmpTime) / 60).ToString();
+					minutes = ((int)tmpTime / 60).ToString();
 				}
 
-				if (Mathf.RoundToInt(tmpTime) % 60 < 10.0f){
+				if ((int)tmpTime % 60 < 10.0f){
 					seconds = "0" + ((int)(tmpTime % 60.0f)).ToString();
 				}else{
 					seconds = ((int)(tmpTime % 60.0f)).ToString();

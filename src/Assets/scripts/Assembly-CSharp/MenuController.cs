@@ -289,6 +289,7 @@ public class MenuController : MenuControllerParent
         {
             if (lastSelectedObject[0] == null)
             {
+                selectedObject = null;
                 if (GameController.instance.GetLastUnlockedLevel(GameController.instance.currentChapter) > 0)
                 {
                     selectedObject = LevelSelectionPanel.transform.FindChild("LevelButtons").transform.FindChild("ButtonLevel_" + GameController.instance.GetLastUnlockedLevel(GameController.instance.currentChapter)).gameObject;

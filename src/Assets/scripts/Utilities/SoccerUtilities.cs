@@ -271,7 +271,11 @@ public class SoccerUtilities {
 		HUDElement[] go = UnityEngine.Object.FindObjectOfType<CoinDisplay>().gameObject.GetComponentsInChildren<HUDElement>();
 		
 		for(byte i = 0; i < go.Length; i++) {
-			go[i].MoveIn();
+			if(visible) {
+				go[i].MoveIn();
+			} else {
+				go[i].MoveOut();
+			}
 			
 		}
 		

@@ -117,6 +117,7 @@ public class HUDAnalogPad : UIDragObject
         {
             cameraScript.BlockScrolling(true);
             centerScreenPos = UICamera.mainCamera.WorldToScreenPoint(transform.parent.transform.position);
+            centerScreenPos.z = 0;
             if (debugPos.x == -1)
             {
                 

@@ -246,7 +246,7 @@ public class ScrollSelectionHorizontal : ScrollSelection
 		}
 		else if (lerpProgress != lerpProgressTarget)
 		{
-			selectionItems[0].transform.Translate(new Vector2(lerpProgress - lerpProgressTarget, 0));
+			selectionItems[0].transform.Translate(new Vector2(lerpProgressTarget - lerpProgress, 0));
 			
 			for (byte i = 0; i < selectionItems.Count; i++)
 			{

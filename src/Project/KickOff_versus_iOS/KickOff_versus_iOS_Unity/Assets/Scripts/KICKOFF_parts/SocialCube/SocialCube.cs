@@ -45,11 +45,11 @@ public class SocialCube : ButtonBase {
 
             cubeTransform.rotation = Quaternion.Euler(new Vector3(0, currentRotation, 0));
 
-            if ((int)currentRotation != lastAngle && ((int)currentRotation % 90 == 0))
+            if ((int)currentRotation / 90 != lastAngle / 90)
             {
-                lastAngle = (int)currentRotation;
+                lastAngle = (int)currentRotation / 90 * 90;
 
-                if ((int)currentRotation != 360)
+                if (lastAngle != 360)
                 {
                     IncrementItemIndex();
                     UpdateIconRenderer();
