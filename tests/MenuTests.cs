@@ -146,8 +146,8 @@ public class MenuTests
         Assert.Equal(3f, GameController.instance.GetAchievementProgress("neat"));
     }
 
-    // Signed in to the social gaming service, which shows its own banner, the HUD shows none, neither at the unlock
-    // nor after a sign-out later in the level.
+    // Signed in to the social gaming service, which shows its own banner, the HUD keeps no banner back for the
+    // achievement unlocked then: a sign-out later in the level shows none.
     [Fact]
     public void AnAchievementUnlockedWhileSignedInIsNotShownAfterASignOut()
     {
