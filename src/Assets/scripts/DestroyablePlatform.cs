@@ -163,7 +163,7 @@ public class DestroyablePlatform : MonoBehaviour
         if (collider.transform.CompareTag("Ball"))
         {
 
-            if (collider.gameObject.rigidbody2D.velocity.magnitude > burstThreshold)
+            if (!isDestroyed && collider.gameObject.rigidbody2D.velocity.magnitude > burstThreshold)
             {
                 int movingDirection = collider.gameObject.GetComponent<BallBase>().yDirectionBallMeth();
                 Vector3 playerPosition = collider.transform.position;

@@ -134,7 +134,7 @@ namespace TORDALOR
             if (collider.transform.CompareTag("Stone") && !isRotating)
             {
                 blockBecauseOfStone(collider.transform.gameObject);
-                oldRockposition = collider.transform.position.x;
+                oldRockposition = collider.transform.position.y;
                 rockObject = collider.transform.gameObject;
                 rockOnPlatform = true;
             }
@@ -254,7 +254,7 @@ namespace TORDALOR
                 {
                     topRightBlock = true;
                 }
-                else if (cLeftBounds > middlePos.x && middlePos.x < cRighttBounds)
+                else if (cLeftBounds < middlePos.x && middlePos.x < cRighttBounds)
                 {
                     topRightBlock = true;
                     topLeftBlock = true;
@@ -270,7 +270,7 @@ namespace TORDALOR
                 {
                     downRightBlock = true;
                 }
-                else if (cLeftBounds > middlePos.x && middlePos.x < cRighttBounds)
+                else if (cLeftBounds < middlePos.x && middlePos.x < cRighttBounds)
                 {
                     downRightBlock = true;
                     downLeftBlock = true;

@@ -113,7 +113,7 @@ public class SkyObjectGenerator : MonoBehaviour {
 			for(int time = 0; time < cloudSpawnTimes.Length; time++){
 				if (Mathf.Floor(Time.timeSinceLevelLoad) == Mathf.Round(cloudSpawnTimes[time])){
 					createCloud();
-					cloudSpawnTimes[time] = 0;
+					cloudSpawnTimes[time] = -1;
 				}
 			}
 		}
@@ -121,7 +121,7 @@ public class SkyObjectGenerator : MonoBehaviour {
 			for(int time = 0; time < balloonSpawnTimes.Length; time++){
 				if (Mathf.Floor(Time.timeSinceLevelLoad) == Mathf.Round(balloonSpawnTimes[time])){
 		        	createBalloon();
-					balloonSpawnTimes[time] = 0;
+					balloonSpawnTimes[time] = -1;
 				}
 		    }
 		}
@@ -129,7 +129,7 @@ public class SkyObjectGenerator : MonoBehaviour {
 			for(int time = 0; time < birdSpawnTimes.Length; time++){
 				if (Mathf.Floor(Time.timeSinceLevelLoad) == Mathf.Round(birdSpawnTimes[time])){
 		        	createBird();
-					birdSpawnTimes[time] = 0;
+					birdSpawnTimes[time] = -1;
 				}
 		    }
 		}
@@ -137,7 +137,7 @@ public class SkyObjectGenerator : MonoBehaviour {
 			for(int time = 0; time < planeSpawnTimes.Length; time++){
 				if (Mathf.Floor(Time.timeSinceLevelLoad) == Mathf.Round(planeSpawnTimes[time])){
 		        	createPlane();
-					planeSpawnTimes[time] = 0;
+					planeSpawnTimes[time] = -1;
 				}
 		    }
 		}
@@ -247,9 +247,9 @@ public class SkyObjectGenerator : MonoBehaviour {
 			skyInstance0 = Instantiate(getRandomPrefab(birdPrefabs), new Vector3(spawnXMax*1.5f, spawnCoordinateY, 12), Quaternion.Euler(0,0,Random.Range(0f,-20f))) as GameObject;		
 			skyInstance1 = Instantiate(getRandomPrefab(birdPrefabs), new Vector3(spawnXMax*1.5f-0.5f, spawnCoordinateY+0.5f, 12), Quaternion.Euler(0,0,Random.Range(0f,-20f))) as GameObject;		
 			skyInstance2 = Instantiate(getRandomPrefab(birdPrefabs), new Vector3(spawnXMax*1.5f-0.5f, spawnCoordinateY-0.5f, 12), Quaternion.Euler(0,0,Random.Range(0f,-20f))) as GameObject;		
-			skyInstance0.transform.localScale *= -1;		//flip prefab along X-axis to look towards left side
-			skyInstance1.transform.localScale *= -1;		//flip prefab along X-axis to look towards left side
-			skyInstance2.transform.localScale *= -1;		//flip prefab along X-axis to look towards left side
+			skyInstance0.transform.localScale = Vector3.Scale(skyInstance0.transform.localScale, new Vector3(-1, 1, 1));		//flip prefab along X-axis to look towards left side
+			skyInstance1.transform.localScale = Vector3.Scale(skyInstance1.transform.localScale, new Vector3(-1, 1, 1));		//flip prefab along X-axis to look towards left side
+			skyInstance2.transform.localScale = Vector3.Scale(skyInstance2.transform.localScale, new Vector3(-1, 1, 1));		//flip prefab along X-axis to look towards left side
 			skyInstanceMovement0 = skyInstance0.GetComponent<SkyObjectMovement>();
 			skyInstanceMovement1 = skyInstance1.GetComponent<SkyObjectMovement>();
 			skyInstanceMovement2 = skyInstance2.GetComponent<SkyObjectMovement>();

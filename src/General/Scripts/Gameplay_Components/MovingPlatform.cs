@@ -91,6 +91,12 @@ public class MovingPlatform : MonoBehaviour
 		MovingPlattform();
 	}
 
+	void OnDestroy()
+	{
+		Enemy.OnDeath -= UnregisterGameObjectOnPlatform;
+		Enemy.OnFall -= UnregisterGameObjectOnPlatform;
+	}
+
 	void OnCollisionEnter2D(Collision2D col){
 		if (col.gameObject.CompareTag ("PlayerHolder")) {
 			RegisterGameObjectOnPlatform(col.gameObject);
@@ -127,7 +133,7 @@ public class MovingPlatform : MonoBehaviour
 			if(shouldBeUnregisteredList[i].transform.position.x + shouldBeUnregisteredList[i].renderer.bounds.size.x/2.0f < transform.position.x - collider2D.bounds.size.x/2.0f ||
 			   shouldBeUnregisteredList[i].transform.position.x-	shouldBeUnregisteredList[i].renderer.bounds.size.x/2.0f > transform.position.x + collider2D.bounds.size.x/2.0f){
 				UnregisterGameObjectOnPlatform(shouldBeUnregisteredList[i]);
-				shouldBeUnregisteredList.RemoveAt(i);
+				shouldBeUnregisteredList.RemoveAt(i--);
 			}
 		}
 	}
@@ -164,7 +170,7 @@ public class MovingPlatform : MonoBehaviour
 				case 1:
 					if (transform.position.x < targetPosition)
 					{
-						transform.Translate (new Vector2(moveSpeed * Time.deltaTime, 0));
+						transform.Translate (new Vector2(moveSpeed * Time.deltaTime, 0), Space.World);
 					}else{
 						transform.position = new Vector2(targetPosition, transform.position.y);
 						targetPosition = transform.position.x - moveDistance;
@@ -175,7 +181,7 @@ public class MovingPlatform : MonoBehaviour
 				case 2:
 					if (transform.position.x > targetPosition)
 					{
-						transform.Translate (new Vector2(-moveSpeed * Time.deltaTime, 0));
+						transform.Translate (new Vector2(-moveSpeed * Time.deltaTime, 0), Space.World);
 					}else{
 						transform.position = new Vector2(targetPosition, transform.position.y);
 						targetPosition = transform.position.x + moveDistance;

@@ -52,7 +52,7 @@ public class SpikeCollision : MonoBehaviour
         {
             if (collider.transform.GetComponentInChildren<PlayerController>() != null)
             {
-                collider.transform.GetComponent<PlayerController>().Die(Vector3.up * 0.5f, (Vector2)new Vector3(transform.position.x, transform.position.y + 1f));
+                collider.transform.GetComponentInChildren<PlayerController>().Die(Vector3.up * 0.5f, (Vector2)new Vector3(transform.position.x, transform.position.y + 1f));
             }
         }
     }

@@ -35,7 +35,7 @@ public class BalancingCollider : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D col){
 		colliderTransform = col.transform;
 		
-		if(!col.gameObject.CompareTag("PlayerHolder") && !col.gameObject.CompareTag("Ball") && !col.gameObject.CompareTag("Enemy") && col.name != "Coin" && !col.gameObject.CompareTag("Spike") && !col.gameObject.CompareTag("BalancePlatform")){
+		if(!col.gameObject.CompareTag("PlayerHolder") && !(col.gameObject.CompareTag("Stone") && myParentTransform.position.y < colliderTransform.position.y) && !col.gameObject.CompareTag("Ball") && !col.gameObject.CompareTag("Enemy") && col.name != "Coin" && !col.gameObject.CompareTag("Spike") && !col.gameObject.CompareTag("BalancePlatform")){
 			if(myParentsParent.ContainsblockingObject(col)){
 				myParentsParent.RemoveBlockingObject(col);
 				if (myParentTransform.position.y < colliderTransform.position.y) {

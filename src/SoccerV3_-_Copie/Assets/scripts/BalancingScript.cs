@@ -112,7 +112,7 @@ public class BalancingScript : MonoBehaviour {
 			moveTimer += Time.deltaTime  * moveSpeed;
 			
 			
-			if(oldPosition.y > targetPosition.y){
+			if(oldPosition.y >= targetPosition.y){
 				if(-moveTimer <= moveGrenze){
 					myTransform.position = targetPosition;
 					oldPosition = myTransform.position;
@@ -142,7 +142,7 @@ public class BalancingScript : MonoBehaviour {
 		for (int i = 0; i < shouldBeUnregisteredList.Count; i++) {
 			if((shouldBeUnregisteredList[i].transform.position.x + shouldBeUnregisteredList[i].renderer.bounds.size.x/2 < myTransform.position.x - 1.725f ) || shouldBeUnregisteredList[i].transform.position.x - shouldBeUnregisteredList[i].renderer.bounds.size.x/2 >  myTransform.position.x + 1.725f){
 				UnregisterGameObjectOnBalancePlatform(shouldBeUnregisteredList[i]);
-				shouldBeUnregisteredList.RemoveAt(i);
+				shouldBeUnregisteredList.RemoveAt(i--);
 			}	
 		}
 	}
@@ -219,20 +219,22 @@ public class BalancingScript : MonoBehaviour {
 		
 		if(myTransform.position.y < _blockingGameObject.transform.position.y && _blockingGameObject.transform.position.y - _blockingGameObject.collider2D.bounds.size.y/2 < positions[2].y + 0.3f){
 			targetPosition = new Vector3(myTransform.position.x,gameObject.transform.position.y+distance);
+			oldPosition = myTransform.position;
 			moveTimer = 0;
 			
 			siblingPlatform.SetTargetPositionByDistance(-distance);
-			moveGrenze = myTransform.position.y - targetPosition.y;
-			siblingPlatform.moveGrenze = siblingPlatform.myTransform.position.y + siblingPlatform.GetTargetPosition().y;
+			moveGrenze = targetPosition.y - myTransform.position.y;
+			siblingPlatform.moveGrenze = siblingPlatform.GetTargetPosition().y - siblingPlatform.myTransform.position.y;
 			
 		}else if (myTransform.position.y > _blockingGameObject.transform.position.y && _blockingGameObject.transform.position.y + _blockingGameObject.collider2D.bounds.size.y/2 > positions[0].y - 0.3f) {
 			targetPosition = new Vector3(myTransform.position.x,gameObject.transform.position.y-distance);
 			
+			oldPosition = myTransform.position;
 			moveTimer = 0;
 			
 			siblingPlatform.SetTargetPositionByDistance(distance);
-			moveGrenze = myTransform.position.y + targetPosition.y;
-			siblingPlatform.moveGrenze = siblingPlatform.myTransform.position.y - siblingPlatform.GetTargetPosition().y;
+			moveGrenze = targetPosition.y - myTransform.position.y;
+			siblingPlatform.moveGrenze = siblingPlatform.GetTargetPosition().y - siblingPlatform.myTransform.position.y;
 			
 		}
 		
@@ -241,6 +243,7 @@ public class BalancingScript : MonoBehaviour {
 	public void SetTargetPositionByDistance(float _distance){
 		isMoving = true;
 		targetPosition = new Vector3(myTransform.position.x,gameObject.transform.position.y + _distance);
+		oldPosition = myTransform.position;
 		moveTimer = 0;
 	}
 	
