@@ -102,6 +102,32 @@ public class LevelObjectTests
         return platform;
     }
 
+    private static GameObject[] SkyObject(string name)
+    {
+        return new[] { Host.Prefab(() =>
+        {
+            GameObject sky = Img(name, null, 0f, 0f);
+            sky.AddComponent<SkyObjectMovement>();
+            sky.AddComponent<Animator>();
+            return sky;
+        }) };
+    }
+
+    // The sky of a level: a cloud due in the first second (its time rounds to 0) comes once; the birds, due in the
+    // next one, are enough for flocks from the right, which face left, mirrored, not turned upside down.
+    [Fact]
+    public void TheSkyMakesADueCloudOnceAndMirrorsTheBirdsFromTheRight()
+    {
+        StartLevel(() => Add<SkyObjectGenerator>(Obj("Sky"), "cloudPrefabs", SkyObject("SkyCloud"), "balloonPrefabs", SkyObject("Balloon"),
+            "cloudSpawnTimes", new[] { 0.3f }, "birdPrefabs", SkyObject("Bird"), "birdSpawnTimes", Enumerable.Repeat(1f, 50).ToArray()));
+
+        SkyObjectMovement[] sky = UnityEngine.Object.FindObjectsOfType<SkyObjectMovement>();
+        Assert.Equal(10 + 1, sky.Count(o => o.name.StartsWith("SkyCloud")));
+        Transform[] fromRight = sky.Where(o => o.name.StartsWith("Bird") && o.xSpeed < 0f).Select(o => o.transform).ToArray();
+        Assert.NotEmpty(fromRight);
+        Assert.All(fromRight, bird => Assert.Equal(new Vector3(-1f, 1f, 1f), bird.localScale));
+    }
+
     [Fact]
     public void KnockedDownEnemiesAddTheirTimeAndOpenTheGoalTheHeavyLosesHisHelmetFirstTheMascotCostsTime()
     {
