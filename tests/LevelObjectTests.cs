@@ -260,6 +260,38 @@ public class LevelObjectTests
         Assert.Equal(0f, held.transform.eulerAngles.z, 1f);
     }
 
+    // A balance platform's side across x, its trigger reaching from y by height: the body that, in Box2D as in the
+    // stand-in, a contact with the knockable platform's static collider needs is the trigger's own, without gravity.
+    private static void Across(float x, float y, float height)
+    {
+        GameObject side = Platform("BalancePlatform", null, x, y);
+        side.tag = "BalancePlatform";
+        GameObject trigger = Obj("BalancingCollider", side.transform, 0f, height / 2f);
+        trigger.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        BoxCollider2D box = trigger.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1f, Math.Abs(height));
+        box.isTrigger = true;
+    }
+
+    // A balance platform across the middle of a knockable one, below or above, blocks both its ends on that side:
+    // hit from below left, it stays level.
+    [Fact]
+    public void AKnockablePlatformWithABalancePlatformAcrossItsMiddleDoesNotTurn()
+    {
+        StartLevel();
+        GameObject.Find("Enemy1").transform.position = new Vector3(1.5f, 0f, 0f);
+        GameObject below = Knockable(12.5f, 1.25f);
+        GameObject above = Knockable(15.5f, 3.2f);
+        Across(12.5f, 0.2f, 1.1f);
+        Across(15.5f, 4.2f, -1.1f);
+        Drag("160", 1f);
+
+        Drag("156", 2f);
+        Assert.Equal(0f, below.transform.eulerAngles.z, 1f);
+        Drag("168", 2f);
+        Assert.Equal(0f, above.transform.eulerAngles.z, 1f);
+    }
+
     private static BalancingScript Side(Transform balance, string name, float x, BalancingScript.PlatformPosition position)
     {
         GameObject side = Platform(name, balance, x, 4f);
