@@ -303,20 +303,29 @@ public class LevelObjectTests
         return Add<BalancingScript>(side, "myPosition", position);
     }
 
+    // A platform moving left and right by 3 at 1 a second, turned by angle.
+    private static GameObject Moving(float x, float y, float angle)
+    {
+        GameObject moving = Platform("MovingPlatform", null, x, y);
+        moving.tag = "MovingPlatform";
+        moving.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
+        Transform parts = moving.transform;
+        Type pattern = typeof(MovingPlatform).GetNestedType("movePattern", BindingFlags.NonPublic);
+        Add<MovingPlatform>(moving, "size", 3, "leftEnd", parts.FindChild("Left").gameObject, "middlePart", parts.FindChild("Middle").gameObject,
+            "rightEnd", parts.FindChild("Right").gameObject, "currentMovePattern", Enum.Parse(pattern, "LeftRight"), "moveDistance", 15f, "moveSpeed", 1f);
+        return moving;
+    }
+
     [Fact]
     public void AMovingPlatformCarriesTheEnemyOnItAndBalancePlatformsTipToTheHeavierSide()
     {
-        GameObject moving = null;
+        GameObject moving = null, upsideDown = null;
         BalancingScript left = null, right = null;
         StartLevel(() =>
         {
-            moving = Platform("MovingPlatform", null, 14f, 1f);
-            moving.tag = "MovingPlatform";
-            Transform parts = moving.transform;
-            Type pattern = typeof(MovingPlatform).GetNestedType("movePattern", BindingFlags.NonPublic);
-            Add<MovingPlatform>(moving, "size", 3, "leftEnd", parts.FindChild("Left").gameObject, "middlePart", parts.FindChild("Middle").gameObject,
-                "rightEnd", parts.FindChild("Right").gameObject, "currentMovePattern", Enum.Parse(pattern, "LeftRight"), "moveDistance", 15f, "moveSpeed", 1f);
+            moving = Moving(14f, 1f, 0f);
             Enemy<Enemy>("Rider", 14f, 2f, false);
+            upsideDown = Moving(6f, 6f, 180f);
 
             Transform balance = Obj("BalancePlatforms", null, 20f, 0f).transform;
             left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
@@ -333,6 +342,8 @@ public class LevelObjectTests
         Assert.True(Math.Abs(moving.transform.position.x - start) > 0.5f, "the platform stays at " + start);
         Assert.Equal(offset, rider.position.x - moving.transform.position.x, 2);
         Assert.InRange(rider.position.y, 0.9f, 1.1f);
+        // One turned upside down keeps between its ends, 3 to the right of where it was placed.
+        Assert.InRange(upsideDown.transform.position.x, 6f, 9f);
 
         // The enemy's side has gone down by 3, the other one up.
         Assert.Equal(left.transform, GameObject.Find("Weight").transform.parent);
