@@ -298,9 +298,26 @@ public class LevelObjectTests
         side.tag = "BalancePlatform";
         side.AddComponent<Rigidbody2D>().isKinematic = true;
         side.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.3f);
+        // What comes within 2 above or below: off the ground layer, which the poles and the enemies look for.
+        GameObject trigger = Obj("BalancingCollider", side.transform);
+        trigger.layer = 0;
+        BoxCollider2D box = trigger.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1.5f, 4f);
+        box.isTrigger = true;
+        trigger.AddComponent<BalancingCollider>();
         Img("PoleMiddle", side.transform, 0f, -1f, 0.2f, 1f);
         Img("PoleBottom", side.transform, 0f, -3.5f, 0.4f, 0.2f);
         return Add<BalancingScript>(side, "myPosition", position);
+    }
+
+    // Two sides at 4, 3 apart about x; the heavier one goes down by 3, the other up.
+    private static BalancingScript[] Balance(float x)
+    {
+        Transform balance = Obj("BalancePlatforms", null, x, 0f).transform;
+        BalancingScript left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
+        BalancingScript right = Side(balance, "RightBalancePlatform", 1.5f, BalancingScript.PlatformPosition.Right);
+        Add<BalancePlatforms>(balance.gameObject, "tileLayer", (LayerMask)(1 << Level.GroundLayer));
+        return new[] { left, right };
     }
 
     // A platform moving left and right by 3 at 1 a second, turned by angle.
@@ -327,10 +344,9 @@ public class LevelObjectTests
             Enemy<Enemy>("Rider", 14f, 2f, false);
             upsideDown = Moving(6f, 6f, 180f);
 
-            Transform balance = Obj("BalancePlatforms", null, 20f, 0f).transform;
-            left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
-            right = Side(balance, "RightBalancePlatform", 1.5f, BalancingScript.PlatformPosition.Right);
-            Add<BalancePlatforms>(balance.gameObject, "tileLayer", (LayerMask)(1 << Level.GroundLayer));
+            BalancingScript[] balance = Balance(20f);
+            left = balance[0];
+            right = balance[1];
             Enemy<Enemy>("Weight", 18.5f, 5f, false);
         });
         // The enemy dropped on the moving platform stands on it and goes where it goes.
@@ -349,6 +365,46 @@ public class LevelObjectTests
         Assert.Equal(left.transform, GameObject.Find("Weight").transform.parent);
         Assert.Equal(1f, left.transform.position.y, 2);
         Assert.Equal(7f, right.transform.position.y, 2);
+    }
+
+    // A floating box of a platform's height in a balance platform's way: it has a body, as the contact with the
+    // platform's kinematic trigger needs, without gravity.
+    private static void Block(float x, float y)
+    {
+        GameObject block = Img("Block", null, x, y, 1f, 0.3f);
+        block.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        block.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.3f);
+    }
+
+    // A stone tips each pair of balance platforms to the left; one pair meets a block below its falling side, the
+    // other above its rising one, 2.15 beyond the sides' trigger. Both sides of each go on from where they are, frame
+    // by frame, and stop 1.2 heights of the block short of it.
+    [Fact]
+    public void BalancePlatformsBlockedOnTheirWayGoOnStepByStepToTheBlock()
+    {
+        StartLevel();
+        BalancingScript[] sides = Balance(20f).Concat(Balance(14f)).ToArray();
+        Block(18.5f, 1.2f);
+        Block(15.5f, 6.8f);
+        Stone(18.5f, 5f);
+        Stone(12.5f, 5f);
+        float[][] heights = sides.Select(side => new float[45]).ToArray();
+        for (int frame = 0; frame < 45; frame++)
+        {
+            Program.Step(1f / 30f);
+            for (int i = 0; i < sides.Length; i++)
+            {
+                heights[i][frame] = sides[i].transform.position.y;
+            }
+        }
+
+        for (int i = 0; i < sides.Length; i++)
+        {
+            float sign = i % 2 == 0 ? -1f : 1f;
+            Assert.All(heights[i].Skip(1).Zip(heights[i], (now, before) => sign * (now - before)), step => Assert.InRange(step, 0f, 0.3f));
+            Assert.Contains(heights[i], y => Math.Abs(y - 4f) > 0.9f && Math.Abs(y - 4f) < 2.2f);
+            Assert.Equal(4f + sign * 2.44f, heights[i].Last(), 2);
+        }
     }
 
     [Fact]
