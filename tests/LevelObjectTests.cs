@@ -407,6 +407,29 @@ public class LevelObjectTests
         }
     }
 
+    // A stone that falls on the outer end of a balance platform raised by an enemy on the other side tips it down,
+    // then falls on by a wall next to it: out of the platform's trigger, it weighs on it no more.
+    [Fact]
+    public void AStoneThatFallsOffABalancePlatformWeighsOnItNoMore()
+    {
+        BalancingScript[] sides = null;
+        StartLevel(() =>
+        {
+            sides = Balance(20f);
+            Enemy<Enemy>("Weight", 21.5f, 5f, false);
+        });
+        Img("Wall", null, 16.8f, 4f, 0.4f, 8f).AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 8f);
+        Stone(17.6f, 9f);
+        float lowest = 7f;
+        for (int frame = 0; frame < 120; frame++)
+        {
+            Program.Step(1f / 30f);
+            lowest = Math.Min(lowest, sides[0].transform.position.y);
+        }
+        Assert.True(lowest < 6f, "the stone did not tip the platform");
+        Assert.Equal(7f, sides[0].transform.position.y, 2);
+    }
+
     [Fact]
     public void AFallingStoneKnocksAnEnemyDownAndSpikesKillAPlayerAndAnEnemy()
     {
