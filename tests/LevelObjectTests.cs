@@ -102,6 +102,7 @@ public class LevelObjectTests
         return platform;
     }
 
+    // A sky object's prefab, as SkyObjectGenerator takes it: one moving, animated sprite.
     private static GameObject[] SkyObject(string name)
     {
         return new[] { Host.Prefab(() =>
@@ -260,8 +261,9 @@ public class LevelObjectTests
         Assert.Equal(0f, held.transform.eulerAngles.z, 1f);
     }
 
-    // A balance platform's side across x, its trigger reaching from y by height: the body that, in Box2D as in the
-    // stand-in, a contact with the knockable platform's static collider needs is the trigger's own, without gravity.
+    // A balance platform's side about x, its trigger reaching from y up by height (down when it is negative): the body
+    // that, in Box2D as in the stand-in, a contact with the knockable platform's static collider needs is the
+    // trigger's own, without gravity.
     private static void Across(float x, float y, float height)
     {
         GameObject side = Platform("BalancePlatform", null, x, y);
@@ -376,9 +378,9 @@ public class LevelObjectTests
         block.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.3f);
     }
 
-    // A stone tips each pair of balance platforms to the left; one pair meets a block below its falling side, the
-    // other above its rising one, 2.15 beyond the sides' trigger. Both sides of each go on from where they are, frame
-    // by frame, and stop 1.2 heights of the block short of it.
+    // A stone tips each pair of balance platforms to the left; one pair meets a block 2.8 below its falling side, the
+    // other one 2.8 above its rising side. Both sides of each go on from where they are, frame by frame, and stop
+    // when the blocked side is 1.2 block heights from the block.
     [Fact]
     public void BalancePlatformsBlockedOnTheirWayGoOnStepByStepToTheBlock()
     {
@@ -408,7 +410,8 @@ public class LevelObjectTests
     }
 
     // A stone that falls on the outer end of a balance platform raised by an enemy on the other side tips it down,
-    // then falls on by a wall next to it: out of the platform's trigger, it weighs on it no more.
+    // but slides off and comes to rest by a wall next to it: out of the platform's trigger, it weighs on it no more,
+    // and the enemy raises it again.
     [Fact]
     public void AStoneThatFallsOffABalancePlatformWeighsOnItNoMore()
     {
