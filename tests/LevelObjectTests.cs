@@ -102,6 +102,33 @@ public class LevelObjectTests
         return platform;
     }
 
+    // A sky object's prefab, as SkyObjectGenerator takes it: one moving, animated sprite.
+    private static GameObject[] SkyObject(string name)
+    {
+        return new[] { Host.Prefab(() =>
+        {
+            GameObject sky = Img(name, null, 0f, 0f);
+            sky.AddComponent<SkyObjectMovement>();
+            sky.AddComponent<Animator>();
+            return sky;
+        }) };
+    }
+
+    // The sky of a level: a cloud due in the first second (its time rounds to 0) comes once; the birds, due in the
+    // next one, are enough for flocks from the right, which face left, mirrored, not turned upside down.
+    [Fact]
+    public void TheSkyMakesADueCloudOnceAndMirrorsTheBirdsFromTheRight()
+    {
+        StartLevel(() => Add<SkyObjectGenerator>(Obj("Sky"), "cloudPrefabs", SkyObject("SkyCloud"), "balloonPrefabs", SkyObject("Balloon"),
+            "cloudSpawnTimes", new[] { 0.3f }, "birdPrefabs", SkyObject("Bird"), "birdSpawnTimes", Enumerable.Repeat(1f, 50).ToArray()));
+
+        SkyObjectMovement[] sky = UnityEngine.Object.FindObjectsOfType<SkyObjectMovement>();
+        Assert.Equal(10 + 1, sky.Count(o => o.name.StartsWith("SkyCloud")));
+        Transform[] fromRight = sky.Where(o => o.name.StartsWith("Bird") && o.xSpeed < 0f).Select(o => o.transform).ToArray();
+        Assert.NotEmpty(fromRight);
+        Assert.All(fromRight, bird => Assert.Equal(new Vector3(-1f, 1f, 1f), bird.localScale));
+    }
+
     [Fact]
     public void KnockedDownEnemiesAddTheirTimeAndOpenTheGoalTheHeavyLosesHisHelmetFirstTheMascotCostsTime()
     {
@@ -283,36 +310,94 @@ public class LevelObjectTests
         Assert.Equal(0f, held.transform.eulerAngles.z, 1f);
     }
 
+    // A balance platform's side about x, its trigger reaching from y up by height (down when it is negative): the body
+    // that, in Box2D as in the stand-in, a contact with the knockable platform's static collider needs is the
+    // trigger's own, without gravity.
+    private static void Across(float x, float y, float height)
+    {
+        GameObject side = Platform("BalancePlatform", null, x, y);
+        side.tag = "BalancePlatform";
+        GameObject trigger = Obj("BalancingCollider", side.transform, 0f, height / 2f);
+        trigger.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        BoxCollider2D box = trigger.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1f, Math.Abs(height));
+        box.isTrigger = true;
+    }
+
+    // A balance platform across the middle of a knockable one, below or above, blocks both its ends on that side:
+    // hit from below left, it stays level.
+    [Fact]
+    public void AKnockablePlatformWithABalancePlatformAcrossItsMiddleDoesNotTurn()
+    {
+        StartLevel();
+        GameObject.Find("Enemy1").transform.position = new Vector3(1.5f, 0f, 0f);
+        GameObject below = Knockable(12.5f, 1.25f);
+        GameObject above = Knockable(15.5f, 3.2f);
+        Across(12.5f, 0.2f, 1.1f);
+        Across(15.5f, 4.2f, -1.1f);
+        Drag("160", 1f);
+
+        Drag("156", 2f);
+        Assert.Equal(0f, below.transform.eulerAngles.z, 1f);
+        Drag("168", 2f);
+        Assert.Equal(0f, above.transform.eulerAngles.z, 1f);
+    }
+
     private static BalancingScript Side(Transform balance, string name, float x, BalancingScript.PlatformPosition position)
     {
         GameObject side = Platform(name, balance, x, 4f);
         side.tag = "BalancePlatform";
         side.AddComponent<Rigidbody2D>().isKinematic = true;
         side.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.3f);
+        // What comes within 2 above or below: off the ground layer, which the poles and the enemies look for.
+        GameObject trigger = Obj("BalancingCollider", side.transform);
+        trigger.layer = 0;
+        BoxCollider2D box = trigger.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1.5f, 4f);
+        box.isTrigger = true;
+        trigger.AddComponent<BalancingCollider>();
         Img("PoleMiddle", side.transform, 0f, -1f, 0.2f, 1f);
         Img("PoleBottom", side.transform, 0f, -3.5f, 0.4f, 0.2f);
         return Add<BalancingScript>(side, "myPosition", position);
     }
 
+    // Two sides at 4, 3 apart about x; the heavier one goes down by 3, the other up.
+    private static BalancingScript[] Balance(float x)
+    {
+        Transform balance = Obj("BalancePlatforms", null, x, 0f).transform;
+        BalancingScript left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
+        BalancingScript right = Side(balance, "RightBalancePlatform", 1.5f, BalancingScript.PlatformPosition.Right);
+        Add<BalancePlatforms>(balance.gameObject, "tileLayer", (LayerMask)(1 << Level.GroundLayer));
+        return new[] { left, right };
+    }
+
+    // A platform moving left and right by 3 at 1 a second, turned by angle.
+    private static GameObject Moving(float x, float y, float angle)
+    {
+        GameObject moving = Platform("MovingPlatform", null, x, y);
+        moving.tag = "MovingPlatform";
+        moving.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
+        Transform parts = moving.transform;
+        Type pattern = typeof(MovingPlatform).GetNestedType("movePattern", BindingFlags.NonPublic);
+        Add<MovingPlatform>(moving, "size", 3, "leftEnd", parts.FindChild("Left").gameObject, "middlePart", parts.FindChild("Middle").gameObject,
+            "rightEnd", parts.FindChild("Right").gameObject, "currentMovePattern", Enum.Parse(pattern, "LeftRight"), "moveDistance", 15f, "moveSpeed", 1f);
+        return moving;
+    }
+
     [Fact]
     public void AMovingPlatformCarriesTheEnemyOnItAndBalancePlatformsTipToTheHeavierSide()
     {
-        GameObject moving = null;
+        GameObject moving = null, upsideDown = null;
         BalancingScript left = null, right = null;
         StartLevel(() =>
         {
-            moving = Platform("MovingPlatform", null, 14f, 1f);
-            moving.tag = "MovingPlatform";
-            Transform parts = moving.transform;
-            Type pattern = typeof(MovingPlatform).GetNestedType("movePattern", BindingFlags.NonPublic);
-            Add<MovingPlatform>(moving, "size", 3, "leftEnd", parts.FindChild("Left").gameObject, "middlePart", parts.FindChild("Middle").gameObject,
-                "rightEnd", parts.FindChild("Right").gameObject, "currentMovePattern", Enum.Parse(pattern, "LeftRight"), "moveDistance", 15f, "moveSpeed", 1f);
+            moving = Moving(14f, 1f, 0f);
             Enemy<Enemy>("Rider", 14f, 2f, false);
+            upsideDown = Moving(6f, 6f, 180f);
 
-            Transform balance = Obj("BalancePlatforms", null, 20f, 0f).transform;
-            left = Side(balance, "LeftBalancePlatform", -1.5f, BalancingScript.PlatformPosition.Left);
-            right = Side(balance, "RightBalancePlatform", 1.5f, BalancingScript.PlatformPosition.Right);
-            Add<BalancePlatforms>(balance.gameObject, "tileLayer", (LayerMask)(1 << Level.GroundLayer));
+            BalancingScript[] balance = Balance(20f);
+            left = balance[0];
+            right = balance[1];
             Enemy<Enemy>("Weight", 18.5f, 5f, false);
         });
         // The enemy dropped on the moving platform stands on it and goes where it goes.
@@ -324,11 +409,77 @@ public class LevelObjectTests
         Assert.True(Math.Abs(moving.transform.position.x - start) > 0.5f, "the platform stays at " + start);
         Assert.Equal(offset, rider.position.x - moving.transform.position.x, 2);
         Assert.InRange(rider.position.y, 0.9f, 1.1f);
+        // One turned upside down keeps between its ends, 3 to the right of where it was placed.
+        Assert.InRange(upsideDown.transform.position.x, 6f, 9f);
 
         // The enemy's side has gone down by 3, the other one up.
         Assert.Equal(left.transform, GameObject.Find("Weight").transform.parent);
         Assert.Equal(1f, left.transform.position.y, 2);
         Assert.Equal(7f, right.transform.position.y, 2);
+    }
+
+    // A floating box of a platform's height in a balance platform's way: it has a body, as the contact with the
+    // platform's kinematic trigger needs, without gravity.
+    private static void Block(float x, float y)
+    {
+        GameObject block = Img("Block", null, x, y, 1f, 0.3f);
+        block.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        block.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.3f);
+    }
+
+    // A stone tips each pair of balance platforms to the left; one pair meets a block 2.8 below its falling side, the
+    // other one 2.8 above its rising side. Both sides of each go on from where they are, frame by frame, and stop
+    // when the blocked side is 1.2 block heights from the block.
+    [Fact]
+    public void BalancePlatformsBlockedOnTheirWayGoOnStepByStepToTheBlock()
+    {
+        StartLevel();
+        BalancingScript[] sides = Balance(20f).Concat(Balance(14f)).ToArray();
+        Block(18.5f, 1.2f);
+        Block(15.5f, 6.8f);
+        Stone(18.5f, 5f);
+        Stone(12.5f, 5f);
+        float[][] heights = sides.Select(side => new float[45]).ToArray();
+        for (int frame = 0; frame < 45; frame++)
+        {
+            Program.Step(1f / 30f);
+            for (int i = 0; i < sides.Length; i++)
+            {
+                heights[i][frame] = sides[i].transform.position.y;
+            }
+        }
+
+        for (int i = 0; i < sides.Length; i++)
+        {
+            float sign = i % 2 == 0 ? -1f : 1f;
+            Assert.All(heights[i].Skip(1).Zip(heights[i], (now, before) => sign * (now - before)), step => Assert.InRange(step, 0f, 0.3f));
+            Assert.Contains(heights[i], y => Math.Abs(y - 4f) > 0.9f && Math.Abs(y - 4f) < 2.2f);
+            Assert.Equal(4f + sign * 2.44f, heights[i].Last(), 2);
+        }
+    }
+
+    // A stone that falls on the outer end of a balance platform raised by an enemy on the other side tips it down,
+    // but slides off and comes to rest by a wall next to it: out of the platform's trigger, it weighs on it no more,
+    // and the enemy raises it again.
+    [Fact]
+    public void AStoneThatFallsOffABalancePlatformWeighsOnItNoMore()
+    {
+        BalancingScript[] sides = null;
+        StartLevel(() =>
+        {
+            sides = Balance(20f);
+            Enemy<Enemy>("Weight", 21.5f, 5f, false);
+        });
+        Img("Wall", null, 16.8f, 4f, 0.4f, 8f).AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 8f);
+        Stone(17.6f, 9f);
+        float lowest = 7f;
+        for (int frame = 0; frame < 120; frame++)
+        {
+            Program.Step(1f / 30f);
+            lowest = Math.Min(lowest, sides[0].transform.position.y);
+        }
+        Assert.True(lowest < 6f, "the stone did not tip the platform");
+        Assert.Equal(7f, sides[0].transform.position.y, 2);
     }
 
     [Fact]
