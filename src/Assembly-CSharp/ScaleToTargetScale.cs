@@ -25,16 +25,8 @@ public class ScaleToTargetScale : MonoBehaviour
         {
             float scalingOffset = Time.deltaTime * speed;
 
-            if (currentScale.x < targetScale.x)
-            {
-                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
-                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
-            }
-            else
-            {
-                currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
-                currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
-            }
+            currentScale.x = Mathf.MoveTowards(currentScale.x, targetScale.x, scalingOffset);
+            currentScale.y = Mathf.MoveTowards(currentScale.y, targetScale.y, scalingOffset);
             currentScale.z = targetScale.z;
 
             transform.localScale = currentScale;
