@@ -35,7 +35,7 @@ public class SocialGamingController : MonoBehaviour, galrerel.SocialGamingManage
     /// that are used.
     /// </summary>
     private void InitSocialGaming() {
-        SocialGamingManager.Instance.CreateModule("GooglePlay", "googleplay", -1);
+        SocialGamingManager.Instance.CreateModule("GooglePlay", "googleplay", Platform.ALL);
         SocialGamingManager.Instance.SetBackendData("GooglePlay", "googleplay.map.achievement.ownrules", "GPGS_ACHIEVEMENT_OWNRULES");
         SocialGamingManager.Instance.SetBackendData("GooglePlay", "googleplay.map.achievement.fightbullies", "GPGS_ACHIEVEMENT_FIGHTBULLIES");
         SocialGamingManager.Instance.SetBackendData("GooglePlay", "googleplay.map.achievement.mindthegap", "GPGS_ACHIEVEMENT_MINDTHEGAP");

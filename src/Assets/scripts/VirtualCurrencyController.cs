@@ -41,18 +41,18 @@ public class VirtualCurrencyController : MonoBehaviour, galrerel.VirtualCurrency
     /// and the meta configuration module which is going to call the publisher.
     /// </summary>
     private void InitVirtualCurrencyManager() {
-        galrerel.VirtualCurrencyManager.Instance.CreateModule("Sponsorpay", "sponsorpay", -1);
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData("Sponsorpay", "sponsorpay.application.identifier", "YOUR_SPONSORPAY_APP_ID", 2);
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData("Sponsorpay", "sponsorpay.security.token", "YOUR_SPONSORPAY_SECURITY_TOKEN", 2);
+        galrerel.VirtualCurrencyManager.Instance.CreateModule("Sponsorpay", "sponsorpay", galrerel.Platform.ALL);
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData("Sponsorpay", "sponsorpay.application.identifier", "YOUR_SPONSORPAY_APP_ID", galrerel.Platform.ANDROID);
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData("Sponsorpay", "sponsorpay.security.token", "YOUR_SPONSORPAY_SECURITY_TOKEN", galrerel.Platform.ANDROID);
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("Sponsorpay", "sponsorpay.debug.logs", "false");
 
-        galrerel.VirtualCurrencyManager.Instance.CreateModule("SuperSonic", "supersonic", -1);
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.application.identifier", "YOUR_SUPERSONIC_APP_ID", 2);
+        galrerel.VirtualCurrencyManager.Instance.CreateModule("SuperSonic", "supersonic", galrerel.Platform.ALL);
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.application.identifier", "YOUR_SUPERSONIC_APP_ID", galrerel.Platform.ANDROID);
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.application.name", "YOUR_SUPERSONIC_APP_NAME");
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.debug.logs", "false");
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.debug.testmode", "false");
 
-        galrerel.VirtualCurrencyManager.Instance.CreateModule(moduleIdDefaultInterstitials, "metaconfig", -1);
+        galrerel.VirtualCurrencyManager.Instance.CreateModule(moduleIdDefaultInterstitials, "metaconfig", galrerel.Platform.ALL);
         galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "backend.0", "Sponsorpay");
         galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "backend.1", "SuperSonic");
         galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "Sponsorpay.weight", weightSponsorpay.ToString());

@@ -167,9 +167,9 @@ namespace miberen
             Destroy(gameObject);
         }
 
-        public void CreateModule(String moduleIdentifier, String moduleType, int platform = -1)
+        public void CreateModule(String moduleIdentifier, String moduleType, int platform = galrerel.Platform.ALL)
         {
-            if (platform == -1 || galrerel.Platform.Instance.MatchesPlatform(platform))
+            if (platform == galrerel.Platform.ALL || galrerel.Platform.Instance.MatchesPlatform(platform))
             {
                 mConfiguredModules.Remove(moduleIdentifier);
                 mConfiguredModules.Add(moduleIdentifier, moduleType);
@@ -197,7 +197,7 @@ namespace miberen
 
         public void SetBackendData(String moduleIdentifier, String key, String value, int platform)
         {
-            if (platform == -1 || galrerel.Platform.Instance.MatchesPlatform(platform))
+            if (platform == galrerel.Platform.ALL || galrerel.Platform.Instance.MatchesPlatform(platform))
             {
                 SetBackendData(moduleIdentifier, key, value);
             }

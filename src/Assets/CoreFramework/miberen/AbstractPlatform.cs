@@ -68,7 +68,7 @@ namespace miberen
 		
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 2) == 2;
+			return (platform & galrerel.Platform.ANDROID) == galrerel.Platform.ANDROID;
 		}
 	}
 
@@ -80,7 +80,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 16) == 16;
+			return (platform & galrerel.Platform.BLACKBERRY) == galrerel.Platform.BLACKBERRY;
 		}
 	}
 
@@ -88,7 +88,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 32768) == 32768;
+			return (platform & galrerel.Platform.FLASH) == galrerel.Platform.FLASH;
 		}
 	}
 	
@@ -96,7 +96,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 4) == 4;
+			return (platform & galrerel.Platform.IOS) == galrerel.Platform.IOS;
 		}
 	}
 	
@@ -104,7 +104,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 128) == 128;
+			return (platform & galrerel.Platform.LINUX) == galrerel.Platform.LINUX;
 		}
 	}
 	
@@ -112,7 +112,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 64) == 64;
+			return (platform & galrerel.Platform.WINDOWS_RT) == galrerel.Platform.WINDOWS_RT;
 		}
 		
 		public override String GetLanguage()
@@ -130,7 +130,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 64) == 64;
+			return (platform & galrerel.Platform.WINDOWS_RT) == galrerel.Platform.WINDOWS_RT;
 		}
 		
 		public override String GetLanguage()
@@ -149,7 +149,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 64) == 64;
+			return (platform & galrerel.Platform.WINDOWS_RT) == galrerel.Platform.WINDOWS_RT;
 		}
 		
 		public override String GetLanguage()
@@ -168,7 +168,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 65536) == 65536;
+			return (platform & galrerel.Platform.NACL) == galrerel.Platform.NACL;
 		}
 	}
 
@@ -176,7 +176,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 262144) == 262144;
+			return (platform & galrerel.Platform.OSX_DASHBOARD) == galrerel.Platform.OSX_DASHBOARD;
 		}
 	}
 	
@@ -184,7 +184,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 1) == 1;
+			return (platform & galrerel.Platform.EDITOR) == galrerel.Platform.EDITOR;
 		}
 	}
 	
@@ -192,7 +192,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 512) == 512;
+			return (platform & galrerel.Platform.MACOSX) == galrerel.Platform.MACOSX;
 		}
 	}
 	
@@ -200,7 +200,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 131072) == 131072;
+			return (platform & galrerel.Platform.WEB) == galrerel.Platform.WEB;
 		}
 	}
 
@@ -208,7 +208,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 4096) == 4096;
+			return (platform & galrerel.Platform.PS3) == galrerel.Platform.PS3;
 		}
 	}
 
@@ -216,7 +216,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 8192) == 8192;
+			return (platform & galrerel.Platform.PS4) == galrerel.Platform.PS4;
 		}
 	}
 	
@@ -224,7 +224,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 1048576) == 1048576;
+			return (platform & galrerel.Platform.PSM) == galrerel.Platform.PSM;
 		}
 	}
 	
@@ -232,7 +232,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 524288) == 524288;
+			return (platform & galrerel.Platform.PSP2) == galrerel.Platform.PSP2;
 		}
 	}
 	
@@ -240,7 +240,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 2097152) == 2097152;
+			return (platform & galrerel.Platform.SAMSUNG_TV) == galrerel.Platform.SAMSUNG_TV;
 		}
 	}
 
@@ -248,7 +248,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 32) == 32;
+			return (platform & galrerel.Platform.TIZEN) == galrerel.Platform.TIZEN;
 		}
 	}
 	
@@ -256,7 +256,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 8) == 8;
+			return (platform & galrerel.Platform.WINDOWS_PHONE_8) == galrerel.Platform.WINDOWS_PHONE_8;
 		}
 		
 		public override String GetLanguage()
@@ -274,7 +274,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 16384) == 16384;
+			return (platform & galrerel.Platform.WII) == galrerel.Platform.WII;
 		}
 	}
 
@@ -282,7 +282,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 1) == 1;
+			return (platform & galrerel.Platform.EDITOR) == galrerel.Platform.EDITOR;
 		}
 	}
 
@@ -290,7 +290,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 256) == 256;
+			return (platform & galrerel.Platform.WINDOWS) == galrerel.Platform.WINDOWS;
 		}
 	}
 	
@@ -298,7 +298,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 131072) == 131072;
+			return (platform & galrerel.Platform.WEB) == galrerel.Platform.WEB;
 		}
 	}
 
@@ -306,7 +306,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 1024) == 1024;
+			return (platform & galrerel.Platform.XBOX_360) == galrerel.Platform.XBOX_360;
 		}
 	}
 
@@ -314,7 +314,7 @@ namespace miberen
 	{
 		public override bool MatchesPlatform(int platform)
 		{
-			return (platform & 2048) == 2048;
+			return (platform & galrerel.Platform.XBOX_ONE) == galrerel.Platform.XBOX_ONE;
 		}
 	}
 }
