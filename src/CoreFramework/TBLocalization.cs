@@ -32,7 +32,7 @@ public class TBLocalization : MonoBehaviour
 		}
 	}
 
-	// the Text Box stand-in has no font size: changeFontSize is kept for its callers and changes nothing here
+	// changeFontSize is kept for its callers and changes nothing here
 	public String Get(String key, CCText textBox, bool changeFontSize = false)
 	{
 		return Language.Get(key);
