@@ -8,7 +8,7 @@ public class VirtualCurrencyController : MonoBehaviour, galrerel.VirtualCurrency
 	
 	public static VirtualCurrencyController instance;
     public static bool useVirtualCurrencyOnThisPlatform = false;
-	private const string moduleIdDefaultInterstitials = "DefaultVirtualCurrency";
+	private const string moduleIdDefaultVirtualCurrency = "DefaultVirtualCurrency";
 
     public delegate void VirtualCurrencyEvent();
     public static event VirtualCurrencyEvent OnInterstitialsOver;
@@ -33,7 +33,7 @@ public class VirtualCurrencyController : MonoBehaviour, galrerel.VirtualCurrency
         }
 
         InitVirtualCurrencyManager();
-        galrerel.VirtualCurrencyManager.Instance.RequestCurrencyUpdate(moduleIdDefaultInterstitials);
+        galrerel.VirtualCurrencyManager.Instance.RequestCurrencyUpdate(moduleIdDefaultVirtualCurrency);
     }
 
     /// <summary>
@@ -52,11 +52,11 @@ public class VirtualCurrencyController : MonoBehaviour, galrerel.VirtualCurrency
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.debug.logs", "false");
         galrerel.VirtualCurrencyManager.Instance.SetBackendData("SuperSonic", "supersonic.debug.testmode", "false");
 
-        galrerel.VirtualCurrencyManager.Instance.CreateModule(moduleIdDefaultInterstitials, "metaconfig", galrerel.Platform.ALL);
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "backend.0", "Sponsorpay");
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "backend.1", "SuperSonic");
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "Sponsorpay.weight", weightSponsorpay.ToString());
-        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultInterstitials, "SuperSonic.weight", weightSupersonic.ToString());
+        galrerel.VirtualCurrencyManager.Instance.CreateModule(moduleIdDefaultVirtualCurrency, "metaconfig", galrerel.Platform.ALL);
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultVirtualCurrency, "backend.0", "Sponsorpay");
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultVirtualCurrency, "backend.1", "SuperSonic");
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultVirtualCurrency, "Sponsorpay.weight", weightSponsorpay.ToString());
+        galrerel.VirtualCurrencyManager.Instance.SetBackendData(moduleIdDefaultVirtualCurrency, "SuperSonic.weight", weightSupersonic.ToString());
 
         galrerel.VirtualCurrencyManager.Instance.AddDelegate(this);
         galrerel.VirtualCurrencyManager.Instance.Init();
@@ -69,7 +69,7 @@ public class VirtualCurrencyController : MonoBehaviour, galrerel.VirtualCurrency
         if (instance == null) {
             GameController.InitVirtualCurrencyController();
         }
-        galrerel.VirtualCurrencyManager.Instance.RequestOffers(moduleIdDefaultInterstitials);
+        galrerel.VirtualCurrencyManager.Instance.RequestOffers(moduleIdDefaultVirtualCurrency);
     }
 
     public static void SetDownloadedOfferwallValues(OfferwallInformation inf) {
