@@ -59,7 +59,7 @@ namespace miberen
 
             for (int i = 0, max = mediationPlatforms.Count; i < max; i++)
             {
-                for (int j = percentages[i], jMax = 0; jMax < j; jMax++)
+                for (int weight = percentages[i], j = 0; j < weight; j++)
                 {
                     backendList.Add(mediationPlatforms[i]);
                 }

@@ -99,9 +99,9 @@ namespace galrerel
 		{
 			string[] arr = args.Split('#');
 			string moduleIdentifier = arr[0];
-			Error c = (Error)int.Parse(arr[1]);
+			Error errorCode = (Error)int.Parse(arr[1]);
 			foreach (Delegate d in GetDelegates(moduleIdentifier)) {
-				d.OnFailedToReceiveInterstitial(moduleIdentifier, c);
+				d.OnFailedToReceiveInterstitial(moduleIdentifier, errorCode);
 			}
 		}
 

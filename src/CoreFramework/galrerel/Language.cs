@@ -65,8 +65,8 @@ namespace galrerel
 				}
 
 				String id = line.Substring(idIndexStart, idIndexEnd - idIndexStart);
-				String key = ConvertEscapes(line.Substring(valueIndexStart, valueIndexEnd - valueIndexStart));
-				languageItems[id] = key;
+				String value = ConvertEscapes(line.Substring(valueIndexStart, valueIndexEnd - valueIndexStart));
+				languageItems[id] = value;
 			}
 		}
 

@@ -52,9 +52,9 @@ namespace galrerel {
 
                     try {
                         DebugTORDALOR.Log("Get Type: " + typeString);
-                        Type t_ = Type.GetType (typeString);
+                        Type platformType = Type.GetType (typeString);
                         DebugTORDALOR.Log("Create Instance: " + typeString);
-                        currentPlatform = Activator.CreateInstance(t_) as miberen.AbstractPlatform;
+                        currentPlatform = Activator.CreateInstance(platformType) as miberen.AbstractPlatform;
                     } catch (Exception) {
                         DebugTORDALOR.Log("Could not instantiate class for platform: " + typeString);
                         currentPlatform = new miberen.DummyPlatform();
