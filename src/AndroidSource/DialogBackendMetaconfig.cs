@@ -38,9 +38,8 @@ namespace miberen
             List<string> mediationPlatforms = new List<string>();
             List<int> percentages = new List<int>();
             int count = 0;
-            string nullString = null;
             string platformKey = "backend." + count;
-            string platform = galrerel.Utility.GetStringProperty(platformKey, backendData, nullString);
+            string platform = galrerel.Utility.GetStringProperty(platformKey, backendData, null);
 
             while (!string.IsNullOrEmpty(platform))
             {
@@ -54,7 +53,7 @@ namespace miberen
 
                 count++;
                 platformKey = "backend." + count;
-                platform = galrerel.Utility.GetStringProperty(platformKey, backendData, nullString);
+                platform = galrerel.Utility.GetStringProperty(platformKey, backendData, null);
             }
 
             for (int i = 0, max = mediationPlatforms.Count; i < max; i++)

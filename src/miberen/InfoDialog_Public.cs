@@ -99,8 +99,7 @@ namespace miberen
                 message += "\n\n";
                 
                 string customText;
-                string customTextKey = BACKEND_KEY_CUSOM_TEXT;
-                if (backendData.TryGetValue(customTextKey, out customText))
+                if (backendData.TryGetValue(BACKEND_KEY_CUSOM_TEXT, out customText))
                 {
                     message += customText + "\n\n";
                 }
