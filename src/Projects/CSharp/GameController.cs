@@ -23,17 +23,17 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     public static GameController instance;
 
-    private GameState currentGameStateGetter;
+    private GameState gameState;
 
     public static GameState currentGameState
     {
         get
         {
-            return instance.currentGameStateGetter;
+            return instance.gameState;
         }
         set
         {
-            instance.currentGameStateGetter = value;
+            instance.gameState = value;
         }
     }
 
@@ -678,16 +678,16 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
     {
         levelAfterShopScreen = nextLevel;
         
-        int tmp_loop_counter = -1;
+        int team = -1;
 
         for (int i = 0; i < GetOutfitCount(); i++)
         {
             if (i == 1)
-                tmp_loop_counter = instance.currentTeam;
+                team = instance.currentTeam;
             else
-                tmp_loop_counter = 0;
+                team = 0;
 
-            if (!instance.IsOutfitUnlocked(tmp_loop_counter, i))
+            if (!instance.IsOutfitUnlocked(team, i))
             {
                 DebugTORDALOR.Log("Loading shop screen");
                 SoccerUtilities.LoadLevel("ShopPopupScreen");
@@ -782,11 +782,11 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     static public bool WasBallAlreadyUsed(int ballId)
     {
-        BallUsedForFreeSaveData outfitSaveData = instance.currentSaveDataContainer.ballUsedList.Find(osd => osd.ID == ballId);
+        BallUsedForFreeSaveData ballSaveData = instance.currentSaveDataContainer.ballUsedList.Find(bsd => bsd.ID == ballId);
 
-        if (outfitSaveData != null)
+        if (ballSaveData != null)
         {
-            return outfitSaveData.isUsed;
+            return ballSaveData.isUsed;
         }
 
         return (false);
@@ -794,16 +794,16 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     static public void SetBallUsedForFree(int ballId)
     {
-        BallUsedForFreeSaveData outfitSaveData = instance.currentSaveDataContainer.ballUsedList.Find(osd => osd.ID == ballId);
+        BallUsedForFreeSaveData ballSaveData = instance.currentSaveDataContainer.ballUsedList.Find(bsd => bsd.ID == ballId);
 
-        if (outfitSaveData != null)
+        if (ballSaveData != null)
         {
-            outfitSaveData.isUsed = true;
+            ballSaveData.isUsed = true;
         }
         else
         {
-            BallUsedForFreeSaveData outfitData = new BallUsedForFreeSaveData(ballId, true);
-            instance.currentSaveDataContainer.ballUsedList.Add(outfitData);
+            BallUsedForFreeSaveData ballData = new BallUsedForFreeSaveData(ballId, true);
+            instance.currentSaveDataContainer.ballUsedList.Add(ballData);
             instance.WriteSaveGame();
         }
     }
@@ -980,13 +980,13 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     int GetChapterCups(int chapter)
     {
-        int cups2;
-        cups2 = 0;
+        int cups;
+        cups = 0;
         for (int l = 0; l <= 10; l++)
         {
-            cups2 = cups2 + instance.GetCups(chapter, l);
+            cups = cups + instance.GetCups(chapter, l);
         }
-        return cups2;
+        return cups;
     }
 
     public int GetAllCups()

@@ -7,7 +7,7 @@ public class EnemyAnimation : Enemy
 	public bool animationDone = false;
 	private bool useTimer;
 	
-	private static readonly int moveState = Animator.StringToHash ("Base Layer.Heavy@FallingLanding");
+	private static readonly int fallingLandingState = Animator.StringToHash ("Base Layer.Heavy@FallingLanding");
 	// Use this for initialization
 	void Start () 
 	{
@@ -34,7 +34,7 @@ public class EnemyAnimation : Enemy
 		}
 		else
 		{
-			if (animator.GetCurrentAnimatorStateInfo(0).nameHash == moveState) 
+			if (animator.GetCurrentAnimatorStateInfo(0).nameHash == fallingLandingState) 
 			{
 				useTimer = true;
 				animator.SetBool("landing", false);

@@ -97,10 +97,10 @@ public class CameraController : MonoBehaviour {
 
     public void RequestZoom()
     {
-        NormalCamera cand = FindCameraBehaviour<NormalCamera>(cameraBehaviours);
+        NormalCamera normalCamera = FindCameraBehaviour<NormalCamera>(cameraBehaviours);
 
-        if (cand.enabled)
-            cand.OnZoom();
+        if (normalCamera.enabled)
+            normalCamera.OnZoom();
         else
             DebugTORDALOR.Log("Normal cam is not enabled, no controller zoming allowed");
         

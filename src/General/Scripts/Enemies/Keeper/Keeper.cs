@@ -127,9 +127,9 @@ public class Keeper : Enemy
 		}
     }
 
-    private Vector3 PredictRigidbody2DPosition (Rigidbody2D ridBoy, int framesInAdvance = 1) {
-        Vector3 predictionTarget = ridBoy.transform.position;
-        Vector3 deltaPredictionTarget = ridBoy.velocity;
+    private Vector3 PredictRigidbody2DPosition (Rigidbody2D body, int framesInAdvance = 1) {
+        Vector3 predictionTarget = body.transform.position;
+        Vector3 deltaPredictionTarget = body.velocity;
         deltaPredictionTarget *= Time.deltaTime;
         deltaPredictionTarget *= framesInAdvance;
         predictionTarget += deltaPredictionTarget;

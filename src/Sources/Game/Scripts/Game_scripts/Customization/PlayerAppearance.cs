@@ -10,8 +10,8 @@ public class PlayerAppearance : MonoBehaviour {
     public CustomizationData customizationData { get; set; }
 
 	public void ApplyCostumization() {
-		var custFaces = GetComponentsInChildren<CustomizablePart>(true);
-		foreach (var cpart in custFaces) {
+		var customizableParts = GetComponentsInChildren<CustomizablePart>(true);
+		foreach (var cpart in customizableParts) {
 			CustomizationInfo newInfo;
 			if (customizationData.content.TryGetValue(cpart.type, out newInfo)) {
 				cpart.CustomizationInfo = newInfo;
