@@ -40,7 +40,7 @@ public class Referee : Enemy {
         }
         Physics2D.RaycastNonAlloc(new Vector2(transform.position.x, transform.position.y + 1f), transform.localScale.x * transform.right * 5f, hit, 5f, enemyLayers);
 
-        if (lookAtBallDebugSetter && !refereeAnimator.GetBool("redCard") && !refereeAnimator.GetBool("yellowCard"))
+        if (lookAtBallEnabled && !refereeAnimator.GetBool("redCard") && !refereeAnimator.GetBool("yellowCard"))
         {
             LookAtBall();
         }

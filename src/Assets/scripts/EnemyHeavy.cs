@@ -27,12 +27,12 @@ public class EnemyHeavy : Enemy
     {
         base.Start();
         myCollider = transform.GetComponent<BoxCollider2D>();
-        lookAtBallAtStart = transform.GetComponent<Enemy>().lookAtBallDebugSetter;
+        lookAtBallAtStart = transform.GetComponent<Enemy>().lookAtBallEnabled;
     }
 
     private void Update()
     {
-        if (lookAtBallDebugSetter)
+        if (lookAtBallEnabled)
         {
             LookAtBall();
         }

@@ -150,7 +150,7 @@ public class EnemyMovement : MonoBehaviour
                 if (moveSpeed != 0)
                 {
                     SetMoveSpeedWithoutSaving(0);
-                    attachedEnemy.lookAtBallDebugSetter = true;
+                    attachedEnemy.lookAtBallEnabled = true;
                 }
                 break;
 
@@ -192,9 +192,9 @@ public class EnemyMovement : MonoBehaviour
                 break;
         }
 
-        if (currentMoveState != MoveState.NONE && attachedEnemy.lookAtBallDebugSetter)
+        if (currentMoveState != MoveState.NONE && attachedEnemy.lookAtBallEnabled)
         {
-            attachedEnemy.lookAtBallDebugSetter = false;
+            attachedEnemy.lookAtBallEnabled = false;
         }
     }
 

@@ -15,7 +15,7 @@ public class Enemy : MonoBehaviour
 
 	public static event EnemyStateAction OnCreate;
 
-	public bool lookAtBallDebugSetter
+	public bool lookAtBallEnabled
 	{
 		get
 		{

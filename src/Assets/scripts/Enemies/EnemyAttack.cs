@@ -181,7 +181,7 @@ public class EnemyAttack : MonoBehaviour
 						isAttacking = false;
 						movement.SetMoveState(movement.GetPreviousMoveState());
 						if (movement.GetPreviousMoveState() == EnemyMovement.MoveState.IDLE)
-							attachedEnemy.lookAtBallDebugSetter = true;
+							attachedEnemy.lookAtBallEnabled = true;
 						if (movement.GetPreviousMoveState() == EnemyMovement.MoveState.MOVETOTARGET &&
 						    movement.GetPrePreviousMoveState() == EnemyMovement.MoveState.IDLE)
 							movement.SetMoveState(EnemyMovement.MoveState.PATROL);

@@ -13,12 +13,12 @@ public class Mascot : Enemy {
     {
         base.Start();
 
-        lookAtBallAtStart = transform.GetComponent<Enemy>().lookAtBallDebugSetter;
+        lookAtBallAtStart = transform.GetComponent<Enemy>().lookAtBallEnabled;
 
     }
 
     void Update () {
-        if (lookAtBallDebugSetter)
+        if (lookAtBallEnabled)
         {
             LookAtBall();
         }
