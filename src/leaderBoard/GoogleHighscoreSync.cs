@@ -241,8 +241,7 @@ public class HighscoreController : MonoBehaviour
 
     private string getLbID(int _chapter, int _level)
     {
-        string lbID = "tordalor_lvl_" + _chapter + "_" + _level;
-        return lbID;
+        return "tordalor_lvl_" + _chapter + "_" + _level;
     }
     #endregion
 }

@@ -617,8 +617,7 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
 
     public ChapterScoreData GetChapterSet(int _chapter)
     {
-        ChapterScoreData chap = currentSaveDataContainer.chapterScoreData.Find(chapter => chapter.chapter == _chapter);
-        return (chap);
+        return currentSaveDataContainer.chapterScoreData.Find(chapter => chapter.chapter == _chapter);
     }
 
     public int ChapterAllScore(int _chapter)

@@ -75,7 +75,7 @@ namespace TORDALOR
 				    }
 				}
 			}
-			BoxCollider2D col = gameObject.AddComponent<BoxCollider2D>() as BoxCollider2D;
+			BoxCollider2D col = gameObject.AddComponent<BoxCollider2D>();
 			col.size = new Vector2(MiddlePartsWidth + (leftEnd.renderer.bounds.size.x + rightEnd.renderer.bounds.size.x) * 0.83f, middlePart.renderer.bounds.size.y * 0.67f);
 			col.center = new Vector2(col.center.x, col.center.y-0.11f);
 

@@ -75,7 +75,7 @@ public class MovingPlatform : MonoBehaviour
 				go.transform.parent = middlePart.transform.parent;
 			}
 		}
-		BoxCollider2D col = gameObject.AddComponent<BoxCollider2D>() as BoxCollider2D;
+		BoxCollider2D col = gameObject.AddComponent<BoxCollider2D>();
 		col.size = new Vector2(MiddlePartsWidth + (leftEnd.renderer.bounds.size.x + rightEnd.renderer.bounds.size.x) * 0.8f, middlePart.renderer.bounds.size.y * 0.63f);
 		col.center = new Vector2(col.center.x, col.center.y-0.15f);
 

@@ -153,9 +153,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 
 	public static bool readyToShowVideoInterstitial {
 		get {
-			bool defaultInterstitialsReady = AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.IsInterstitialReady(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL);
-			
-			return defaultInterstitialsReady;
+			return AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.IsInterstitialReady(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL);
 		}
 	}
 

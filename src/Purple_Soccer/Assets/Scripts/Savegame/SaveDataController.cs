@@ -71,9 +71,7 @@ public class SaveDataControllerDefault : SaveDataController {
             try {
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveDataContainer));
                 using (FileStream fileStream = File.OpenRead(path)) {
-                    SaveDataContainer result = serializer.Deserialize(fileStream) as SaveDataContainer;
-
-                    return result;
+                    return serializer.Deserialize(fileStream) as SaveDataContainer;
                 }
             } catch (Exception e) {
                 Debug.LogException(e);
