@@ -545,7 +545,7 @@ public class IngameMenuController : MenuControllerParent
     public void SetLevelLostTriggers()
     {
         // check if the next level is unlocked to decide wether the resume button should be shown or not
-        if (GameController.instance.currentLevel != 10)
+        if (GameController.instance.currentLevel != GameController.instance.maxLevels)
             MenuAnimator.SetBool("nextLevelUnlocked", GameController.instance.CheckLevelUnlockStatus(GameController.instance.currentChapter, GameController.instance.currentLevel + 1));
 
         MenuAnimator.SetTrigger("LevelLost");
@@ -697,7 +697,7 @@ public class IngameMenuController : MenuControllerParent
         SoccerUtilities.ResetPhysic2DLayers();
 
         // land directly in the main menu if the shop screen should not be shown
-        if (GameController.instance.shopScreenCounter >= 5
+        if (GameController.instance.shopScreenCounter >= GameController.showShopAfterLevelCount
             && GameController.instance.levelPlayedSinceLastShopScreen > 2)
         {
             GameController.instance.shopScreenCounter = 0;

@@ -981,7 +981,7 @@ public class GameController : MonoBehaviour, AdManager.Delegate, BillingManager.
     {
         int cups;
         cups = 0;
-        for (int l = 0; l <= 10; l++)
+        for (int l = 0; l <= maxLevels; l++)
         {
             cups = cups + instance.GetCups(chapter, l);
         }
