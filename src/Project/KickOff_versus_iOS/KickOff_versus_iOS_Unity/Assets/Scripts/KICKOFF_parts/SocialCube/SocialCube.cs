@@ -51,7 +51,7 @@ public class SocialCube : ButtonBase {
 
                 if (lastAngle != 360)
                 {
-                    IncrementItemIndex();
+                    IncrementRendererIndex();
                     UpdateIconRenderer();
                 }
             }
@@ -68,7 +68,7 @@ public class SocialCube : ButtonBase {
         MenuControllerParent.currentMenuController.ShowPopup(MenuControllerParent.MenuPopup.SOCIAL, true);
     }
 
-    private void IncrementItemIndex()
+    private void IncrementRendererIndex()
     {
         nextRendererIndex++;
         if (nextRendererIndex > iconRenderers.Length - 1)
