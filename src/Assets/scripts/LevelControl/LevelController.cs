@@ -498,10 +498,10 @@ public class LevelController : MonoBehaviour {
             instance.lastState = instance.currentState;
         }
         instance.currentState = state;
-        instance.eNABLE(state);
+        instance.ActivateState(state);
     }
 
-    void eNABLE(LevelState state) {
+    void ActivateState(LevelState state) {
         switch (state) {
             case LevelState.GAMEOVER:
                 for (int i = 0; i < playersAlive.Count; i++) {
