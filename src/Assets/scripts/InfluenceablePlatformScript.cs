@@ -40,7 +40,7 @@ namespace TORDALOR
         private GameObject middlePart;
 
         private float startRotationZ;
-        private float tempVar;
+        private float targetRotationZ;
 
         [SerializeField]
         private float burstThreshold;
@@ -75,7 +75,7 @@ namespace TORDALOR
         {
             moveTimerCancelFactor = 1f;
             middlePart = transform.FindChild("Middle").gameObject;
-            tempVar = transform.rotation.eulerAngles.z;
+            targetRotationZ = transform.rotation.eulerAngles.z;
             oldRotation = transform.rotation;
         }
 
@@ -91,13 +91,13 @@ namespace TORDALOR
                 }
             }
             // reset movement
-            Quaternion tempVarQuat = Quaternion.Euler(new Vector3(0f, 0f, tempVar));
+            Quaternion targetRotation = Quaternion.Euler(new Vector3(0f, 0f, targetRotationZ));
             if (moveTimer != MOVE_TIMER_RESET_VALUE)
             {
                 moveTimer += Time.deltaTime;
                 if (moveTimer * moveTimerCancelFactor >= 2f / rotationSpeed)
                 {
-                    transform.rotation = tempVarQuat;
+                    transform.rotation = targetRotation;
                     oldRotation = transform.rotation;
                     moveTimer = MOVE_TIMER_RESET_VALUE;
                     moveTimerCancelFactor = 1f;
@@ -105,7 +105,7 @@ namespace TORDALOR
                 }
                 else
                 {
-                    transform.rotation = Quaternion.Slerp(oldRotation, tempVarQuat, (moveTimer * moveTimerCancelFactor) / (2f / rotationSpeed));
+                    transform.rotation = Quaternion.Slerp(oldRotation, targetRotation, (moveTimer * moveTimerCancelFactor) / (2f / rotationSpeed));
                 }
             }
 
@@ -148,7 +148,7 @@ namespace TORDALOR
             }
             if (!collider.transform.CompareTag("Ball") && collider.transform.name != "Coin" && isRotating && !collider.transform.CompareTag("Player"))
             {
-                tempVar = positionAlphaZ;
+                targetRotationZ = positionAlphaZ;
                 oldRotation = transform.rotation;
                 moveTimerCancelFactor = 2f / rotationSpeed / moveTimer;
                 moveTimer = 0;
@@ -197,7 +197,7 @@ namespace TORDALOR
                 {
                     if (!topRightBlock && !downLeftBlock)//If block there, nearly no rotation
                     {
-                        tempVar = startRotationZ + 90f;
+                        targetRotationZ = startRotationZ + 90f;
                     }
                 }
                 else if ((colliderPos.x < middlePos.x && colliderPos.y < middlePos.y) ||
@@ -205,7 +205,7 @@ namespace TORDALOR
                 {
                     if (!topLeftBlock && !downRightBlock)
                     {
-                        tempVar = startRotationZ - 90f;
+                        targetRotationZ = startRotationZ - 90f;
                     }
                 }
 
@@ -220,12 +220,12 @@ namespace TORDALOR
                 if ((colliderPos.x < middlePos.x && colliderPos.y > middlePos.y) || 
                     (colliderPos.x > middlePos.x && colliderPos.y < middlePos.y))
                 {
-                    tempVar = startRotationZ - 90f;
+                    targetRotationZ = startRotationZ - 90f;
                 }
                 else if ((colliderPos.x < middlePos.x && colliderPos.y < middlePos.y) || 
                     (colliderPos.x > middlePos.x && colliderPos.y > middlePos.y))
                 {
-                    tempVar = startRotationZ + 90f;
+                    targetRotationZ = startRotationZ + 90f;
                 }
                 positionAlphaZ = startRotationZ;
                 moveTimer = 0f;
