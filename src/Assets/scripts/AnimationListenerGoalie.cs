@@ -8,7 +8,7 @@ public class AnimationListenerGoalie : MonoBehaviour
     private AudioClip[] block;
 
 
-    public enum RefereeSound
+    public enum GoalieSound
     {
         JUMPBLOCK,
         BLOCK,
@@ -17,16 +17,16 @@ public class AnimationListenerGoalie : MonoBehaviour
     [SerializeField, Range(0.0f, 1.0f)]
     private float volume = 1f;
 
-    public void PlaySound(RefereeSound enemySound)
+    public void PlaySound(GoalieSound goalieSound)
     {
         AudioClip sound = null;
-        switch (enemySound)
+        switch (goalieSound)
         {
-            case RefereeSound.JUMPBLOCK:
+            case GoalieSound.JUMPBLOCK:
                 sound = SoccerUtilities.GetRandomClipFromArray(jumpBlock);
                 break;
 
-            case RefereeSound.BLOCK:
+            case GoalieSound.BLOCK:
                 sound = SoccerUtilities.GetRandomClipFromArray(block);
                 break;
         }
