@@ -408,7 +408,7 @@ public class NormalCamera : ICameraBehaviour
 
 			if(LevelController.instance.enemies.Count == 1)
 			{			
-				GameObject temp = null;
+				GameObject offscreenEnemy = null;
 				for(int i = 0; i < LevelController.instance.enemies.Count; i++)
 				{
 					if(LevelController.instance.enemies[i] != null)
@@ -418,15 +418,15 @@ public class NormalCamera : ICameraBehaviour
 						   LevelController.instance.enemies[i].transform.position.y > transform.position.y + screenHeight/2 ||
 						   LevelController.instance.enemies[i].transform.position.y+1.8f < transform.position.y - screenHeight/2)
 						{
-							temp = LevelController.instance.enemies[i].gameObject;
+							offscreenEnemy = LevelController.instance.enemies[i].gameObject;
 							break;
 						}
 					}
 				}
 
-				if(temp != null)
+				if(offscreenEnemy != null)
 				{
-					enemyOutIndicatorScript.Enable(temp.transform.position);
+					enemyOutIndicatorScript.Enable(offscreenEnemy.transform.position);
 				}
 				else
 				{

@@ -268,13 +268,13 @@ public class SoccerUtilities {
 
 	public static void SetCoinDisplayVisiblity(bool visible) {
 		
-		HUDElement[] go = UnityEngine.Object.FindObjectOfType<CoinDisplay>().gameObject.GetComponentsInChildren<HUDElement>();
+		HUDElement[] hudElements = UnityEngine.Object.FindObjectOfType<CoinDisplay>().gameObject.GetComponentsInChildren<HUDElement>();
 		
-		for(byte i = 0; i < go.Length; i++) {
+		for(byte i = 0; i < hudElements.Length; i++) {
 			if(visible) {
-				go[i].MoveIn();
+				hudElements[i].MoveIn();
 			} else {
-				go[i].MoveOut();
+				hudElements[i].MoveOut();
 			}
 			
 		}
