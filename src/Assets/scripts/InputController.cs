@@ -154,7 +154,7 @@ public class InputController : MonoBehaviour
     {
         currentControlState = ControlState.PAD_ONSCREEN;
         CheckDisablePads();
-        Screen.sleepTimeout = ((useGamepad == true) ? (int)SleepTimeout.NeverSleep : (int)SleepTimeout.SystemSetting);
+        Screen.sleepTimeout = ((useGamepad == true) ? SleepTimeout.NeverSleep : SleepTimeout.SystemSetting);
 
         if (GameController.currentGameState == GameState.INGAME)
         {
@@ -229,7 +229,7 @@ public class InputController : MonoBehaviour
     {
         if (prevUseGamePad != useGamepad)
         {
-            Screen.sleepTimeout = ((useGamepad == true) ? (int)SleepTimeout.NeverSleep : (int)SleepTimeout.SystemSetting);
+            Screen.sleepTimeout = ((useGamepad == true) ? SleepTimeout.NeverSleep : SleepTimeout.SystemSetting);
         }
         prevUseGamePad = useGamepad;
     }

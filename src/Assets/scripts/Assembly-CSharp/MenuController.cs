@@ -143,7 +143,7 @@ public class MenuController : MenuControllerParent
         
         playerHolderOrigPosition = playerHolder.transform.position;
 
-        playerMenu[0] = Instantiate((Object)playerMenuPrefab, new Vector3(-5.683f, -4.1393f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 6f))) as GameObject;
+        playerMenu[0] = Instantiate(playerMenuPrefab, new Vector3(-5.683f, -4.1393f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 6f))) as GameObject;
         playerMenu[0].transform.localScale = new Vector3(-2.4f, 2.4f, 1f);
         playerMenu[0].GetComponent<PositioningPlayerInMenu>().SetPositionFactors(0.18f, 0.25f);
 
@@ -152,7 +152,7 @@ public class MenuController : MenuControllerParent
             sr.sortingOrder += 400;
         }
 
-        playerMenu[1] = Instantiate((Object)playerMenuPrefab, new Vector3(5.3069f, -2.5787f, 0f), Quaternion.Euler(new Vector3(0f, 0f, -2f))) as GameObject;
+        playerMenu[1] = Instantiate(playerMenuPrefab, new Vector3(5.3069f, -2.5787f, 0f), Quaternion.Euler(new Vector3(0f, 0f, -2f))) as GameObject;
         playerMenu[1].transform.localScale = new Vector3(-1.95f, 1.95f, 1f);
         playerMenu[1].GetComponent<PositioningPlayerInMenu>().SetPositionFactors(0.86f, 0.334f);
 
@@ -161,7 +161,7 @@ public class MenuController : MenuControllerParent
             sr.sortingOrder += 200;
         }
 
-        playerMenu[2] = Instantiate((Object)playerMenuPrefab, new Vector3(-3.5143f, -2.0385f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 7f))) as GameObject;
+        playerMenu[2] = Instantiate(playerMenuPrefab, new Vector3(-3.5143f, -2.0385f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 7f))) as GameObject;
         playerMenu[2].transform.localScale = new Vector3(-1.85f, 1.85f, 1f);
         playerMenu[2].GetComponent<PositioningPlayerInMenu>().SetPositionFactors(0.34f, 0.37f);
 
@@ -170,7 +170,7 @@ public class MenuController : MenuControllerParent
             sr.sortingOrder += 100;
         }
 
-        playerMenu[3] = Instantiate((Object)playerMenuPrefab, new Vector3(-0.45512f, -5.4297f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+        playerMenu[3] = Instantiate(playerMenuPrefab, new Vector3(-0.45512f, -5.4297f, 0f), Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
         playerMenu[3].transform.localScale = new Vector3(2.75f, 2.75f, 1f);
         playerMenu[3].GetComponent<PositioningPlayerInMenu>().SetPositionFactors(0.5f, 0.22f);
 
@@ -179,7 +179,7 @@ public class MenuController : MenuControllerParent
             sr.sortingOrder += 500;
         }
 
-        playerMenu[4] = Instantiate((Object)playerMenuPrefab, new Vector3(2.3658f, -3.8092f, 0f), Quaternion.Euler(new Vector3(0f, 0f, -5f))) as GameObject;
+        playerMenu[4] = Instantiate(playerMenuPrefab, new Vector3(2.3658f, -3.8092f, 0f), Quaternion.Euler(new Vector3(0f, 0f, -5f))) as GameObject;
         playerMenu[4].transform.localScale = new Vector3(2.25f, 2.25f, 1f);
         playerMenu[4].GetComponent<PositioningPlayerInMenu>().SetPositionFactors(0.7f, 0.285f);
 

@@ -190,7 +190,7 @@ public class AchievementsController : MonoBehaviour
 		for (int i = 0; i < instance.achievementsInSaveGame.Count; i++) 
 		{
 			var achievement = instance.achievementsInSaveGame[i];
-			instance.AddAchievmentProgress(achievement.ID, (float)achievement.Progress, (float)achievement.Goal);
+			instance.AddAchievmentProgress(achievement.ID, achievement.Progress, achievement.Goal);
 		}
 	}
 

@@ -78,8 +78,7 @@ public class SoccerUtilities {
 		}
 
 		public static Color ConvertColorFrom255(int r, int g, int b) {
-			Color color = new Color((float)(r/255f), (float)(g/255f), (float)(b/255f));
-			return color;
+			return new Color(r/255f, g/255f, b/255f);
 		}
 		#endregion
 
