@@ -78,8 +78,7 @@ public class SoccerUtilities {
 		}
 
 		public static Color ConvertColorFrom255(int r, int g, int b) {
-			Color color = new Color((float)(r/255f), (float)(g/255f), (float)(b/255f));
-			return color;
+			return new Color(r/255f, g/255f, b/255f);
 		}
 		#endregion
 
@@ -268,13 +267,13 @@ public class SoccerUtilities {
 
 	public static void SetCoinDisplayVisiblity(bool visible) {
 		
-		HUDElement[] go = UnityEngine.Object.FindObjectOfType<CoinDisplay>().gameObject.GetComponentsInChildren<HUDElement>();
+		HUDElement[] hudElements = UnityEngine.Object.FindObjectOfType<CoinDisplay>().gameObject.GetComponentsInChildren<HUDElement>();
 		
-		for(byte i = 0; i < go.Length; i++) {
+		for(byte i = 0; i < hudElements.Length; i++) {
 			if(visible) {
-				go[i].MoveIn();
+				hudElements[i].MoveIn();
 			} else {
-				go[i].MoveOut();
+				hudElements[i].MoveOut();
 			}
 			
 		}
