@@ -129,8 +129,7 @@ public class BallBase : MonoBehaviour
 	{
 		get
 		{
-			PowerUp.PowerUpType powerupType = this.powerupType;
-			switch (powerupType)
+			switch (this.powerupType)
 			{
 				case PowerUp.PowerUpType.T_POWERUP_INVINCIBILITY:
                 {
@@ -141,20 +140,20 @@ public class BallBase : MonoBehaviour
                     return this.ballSprites[2];
 				}
 			}
-			int num = 0;
-			if (this.ballType == 0)
+			int spriteIndex = 0;
+			if (this.ballType == BallType.NORMAL)
 			{
-				num = 0;
+				spriteIndex = 0;
 			}
 			else if (this.ballType == BallType.TIME)
 			{
-				num = 3;
+				spriteIndex = 3;
 			}
 			else if (this.ballType == BallType.DECEPTION)
 			{
-				num = 4;
+				spriteIndex = 4;
 			}
-			return this.ballSprites[num];
+			return this.ballSprites[spriteIndex];
 		}
 	}
 
@@ -199,8 +198,7 @@ public class BallBase : MonoBehaviour
 	
 	protected void baseShoot(Vector3 ShootTargetPosition)
 	{
-		PowerUp.PowerUpType powerupType = this.powerupType;
-		switch (powerupType)
+		switch (this.powerupType)
 		{
 			case PowerUp.PowerUpType.T_POWERUP_INVINCIBILITY:
             {
@@ -222,12 +220,11 @@ public class BallBase : MonoBehaviour
 		{
 			Audio.PlaySound(this.ballFireSwoosh, 1f, true, 0, false);
 		}
-        Vector3 a = ShootTargetPosition;
-		Vector2 b = a;
-		Vector2 c = base.transform.position;
+		Vector2 target = ShootTargetPosition;
+		Vector2 position = base.transform.position;
 		SoccerUtilities.PlayVibration(93);
-        float d = this.shootIndicator.GetIndicatorStrength();
-		base.rigidbody2D.velocity = (b - c).normalized * (this.shootPowerCurve.Evaluate(d) * (this.shootPower * this.shootPowerMultiplier));
+        float strength = this.shootIndicator.GetIndicatorStrength();
+		base.rigidbody2D.velocity = (target - position).normalized * (this.shootPowerCurve.Evaluate(strength) * (this.shootPower * this.shootPowerMultiplier));
 		this.yDirectionBall = (int)Mathf.Sign(base.rigidbody2D.velocity.y);
 	}
 
@@ -387,8 +384,8 @@ public class BallBase : MonoBehaviour
 		{
 			return;
 		}
-		float num  = 180f - Vector2.Angle(base.rigidbody2D.velocity, -collision.contacts[0].normal);
-		if (num < 45f)
+		float angle  = 180f - Vector2.Angle(base.rigidbody2D.velocity, -collision.contacts[0].normal);
+		if (angle < 45f)
 		{
 			if (collision.relativeVelocity.magnitude > 10f)
 			{
@@ -423,24 +420,24 @@ public class BallBase : MonoBehaviour
 		{
 			case PowerUp.PowerUpType.T_POWERUP_NONE:
                 {
-                    int b = 0;
+                    int spriteIndex = 0;
                     if (this.ballType == BallType.NORMAL)
                     {
-                        b = 0;
+                        spriteIndex = 0;
                     }
                     else if (this.ballType == BallType.TIME)
                     {
-                        b = 3;
+                        spriteIndex = 3;
                     }
                     else if (this.ballType == BallType.DECEPTION)
                     {
-                        b = 4;
+                        spriteIndex = 4;
                     }
-                    this.ballSpriteRenderer.sprite = this.ballSprites[b];
-                    this.ballAnimator.SetInteger("ballType", b);
+                    this.ballSpriteRenderer.sprite = this.ballSprites[spriteIndex];
+                    this.ballAnimator.SetInteger("ballType", spriteIndex);
 				    if (LevelController.instance.HUDAnalogPadInst.gameObject.activeInHierarchy)
 				    {
-                        LevelController.instance.HUDAnalogPadInst.SetButtonSprite(b);
+                        LevelController.instance.HUDAnalogPadInst.SetButtonSprite(spriteIndex);
 				    }
 					this.ballSpriteRenderer.color = new Color(this.ballSpriteRenderer.color.r, this.ballSpriteRenderer.color.g, this.ballSpriteRenderer.color.b, 1f);
 				    break;
@@ -526,7 +523,7 @@ public class BallBase : MonoBehaviour
 
 	public void BallFX()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.puffFX, base.transform.position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(this.puffFX, base.transform.position, base.transform.rotation);
 	}
 	
 	public delegate void NotifyCollidersDelegate(bool _state);
