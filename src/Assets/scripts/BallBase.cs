@@ -241,7 +241,7 @@ public class BallBase : MonoBehaviour
 		this.keepBallInPosition = activated;
 	}
 
-	public int yDirectionBallMeth()
+	public int GetYDirection()
 	{
 		return this.yDirectionBall;
 	}

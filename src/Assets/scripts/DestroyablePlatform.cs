@@ -165,7 +165,7 @@ public class DestroyablePlatform : MonoBehaviour
 
             if (!isDestroyed && collider.gameObject.rigidbody2D.velocity.magnitude > burstThreshold)
             {
-                int movingDirection = collider.gameObject.GetComponent<BallBase>().yDirectionBallMeth();
+                int movingDirection = collider.gameObject.GetComponent<BallBase>().GetYDirection();
                 Vector3 playerPosition = collider.transform.position;
 
                 float middlePartsYPosition = The_Middle.transform.position.y;

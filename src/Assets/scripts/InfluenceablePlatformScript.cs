@@ -111,7 +111,7 @@ namespace TORDALOR
 
             if (ball != null)
             {
-                ballDirection = ball.yDirectionBallMeth();
+                ballDirection = ball.GetYDirection();
             }
         }
 
@@ -120,7 +120,7 @@ namespace TORDALOR
             if (ball == null && collider.transform.CompareTag("Ball"))
             {
                 ball = collider.gameObject.GetComponent<BallBase>();
-                ballDirection = ball.yDirectionBallMeth();
+                ballDirection = ball.GetYDirection();
             }
 
             if (collider.transform.CompareTag("Ball"))
