@@ -13,19 +13,19 @@ public class TabScript : MonoBehaviour
 		GameObject[] array = this.tabsToActivate;
 		for (int i = 0; i < array.Length; i++)
 		{
-			GameObject gameObject = array[i];
-			if (!gameObject.activeSelf)
+			GameObject tab = array[i];
+			if (!tab.activeSelf)
 			{
-				gameObject.SetActive(true);
+				tab.SetActive(true);
 			}
 		}
 		GameObject[] array2 = this.tabsToDeactivate;
 		for (int j = 0; j < array2.Length; j++)
 		{
-			GameObject gameObject2 = array2[j];
-			if (gameObject2.activeSelf)
+			GameObject tab = array2[j];
+			if (tab.activeSelf)
 			{
-				gameObject2.SetActive(false);
+				tab.SetActive(false);
 			}
 		}
 	}

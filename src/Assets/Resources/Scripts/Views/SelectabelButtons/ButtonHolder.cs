@@ -98,19 +98,19 @@ public class ButtonHolder : MonoBehaviour, ISelectableButton
 	{
 		if (this.buttonPrefab != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.buttonPrefab, base.transform.position, base.transform.localRotation) as GameObject;
-			this.holdingButton = gameObject.GetComponent<ButtonBase>();
-			gameObject.transform.parent = base.transform;
-			StringBuilder stringBuilder = new StringBuilder(gameObject.name);
-			stringBuilder.Remove(gameObject.name.Length - 7, 7);
-			gameObject.name = stringBuilder.ToString();
+			GameObject buttonObject = UnityEngine.Object.Instantiate(this.buttonPrefab, base.transform.position, base.transform.localRotation) as GameObject;
+			this.holdingButton = buttonObject.GetComponent<ButtonBase>();
+			buttonObject.transform.parent = base.transform;
+			StringBuilder stringBuilder = new StringBuilder(buttonObject.name);
+			stringBuilder.Remove(buttonObject.name.Length - 7, 7);
+			buttonObject.name = stringBuilder.ToString();
 			if (this.changeButtonLayersToMyLayer)
 			{
-				this.ChangeLayersRecursively(gameObject.transform, base.gameObject.layer);
+				this.ChangeLayersRecursively(buttonObject.transform, base.gameObject.layer);
 			}
 			if (this.changeButtonSortingLayers)
 			{
-				this.ChangeSortingLayersRecursively(gameObject.transform, this.targetLayerName, this.baseValueSortingOrder);
+				this.ChangeSortingLayersRecursively(buttonObject.transform, this.targetLayerName, this.baseValueSortingOrder);
 			}
 		}
 		else
@@ -122,9 +122,9 @@ public class ButtonHolder : MonoBehaviour, ISelectableButton
 	private void ChangeLayersRecursively(Transform trans, LayerMask layerMask)
 	{
 		trans.gameObject.layer = layerMask;
-		foreach (Transform trans2 in trans)
+		foreach (Transform child in trans)
 		{
-			this.ChangeLayersRecursively(trans2.transform, layerMask);
+			this.ChangeLayersRecursively(child.transform, layerMask);
 		}
 	}
 
@@ -138,9 +138,9 @@ public class ButtonHolder : MonoBehaviour, ISelectableButton
 			}
 			trans.renderer.sortingOrder += this.baseValueSortingOrder;
 		}
-		foreach (Transform trans2 in trans)
+		foreach (Transform child in trans)
 		{
-			this.ChangeSortingLayersRecursively(trans2.transform, sortingLayerName, baseValueSortingLayer);
+			this.ChangeSortingLayersRecursively(child.transform, sortingLayerName, baseValueSortingLayer);
 		}
 	}
 
