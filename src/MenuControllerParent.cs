@@ -91,56 +91,56 @@ public abstract class MenuControllerParent : MonoBehaviour
 		popupInstance = new GameObject[popupCount];
 		popupScript = new PopupBase2[popupCount];
 		if (popupCoinShopPanelPrefab != null) {
-			popupInstance [0] = Instantiate (popupCoinShopPanelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			popupInstance [(int)MenuPopup.COINSHOP] = Instantiate (popupCoinShopPanelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		}
 		if (popupHighscorePanelPrefab != null) {
-			popupInstance [1] = Instantiate (popupHighscorePanelPrefab) as GameObject;
-			popupInstance [1].transform.parent = transform;
+			popupInstance [(int)MenuPopup.HIGHSCORE] = Instantiate (popupHighscorePanelPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.HIGHSCORE].transform.parent = transform;
 		}
 		if (popupOptionsGamepadPrefab != null) {
 			if (isVibrationSupportedOnThisDevice) {
-				popupInstance [2] = Instantiate (popupOptionsGamepadPrefab) as GameObject;
+				popupInstance [(int)MenuPopup.OPTIONSGAMEPAD] = Instantiate (popupOptionsGamepadPrefab) as GameObject;
 			} else {
-				popupInstance [2] = Instantiate (popupOptionsGamepadPrefabNoVib) as GameObject;
+				popupInstance [(int)MenuPopup.OPTIONSGAMEPAD] = Instantiate (popupOptionsGamepadPrefabNoVib) as GameObject;
 			}
-			popupInstance [2].transform.parent = transform;
+			popupInstance [(int)MenuPopup.OPTIONSGAMEPAD].transform.parent = transform;
 		}
 		if (popupOptionsTouchPrefab != null) {
 			if (isVibrationSupportedOnThisDevice) {
-				popupInstance [3] = Instantiate (popupOptionsTouchPrefab) as GameObject;
+				popupInstance [(int)MenuPopup.OPTIONSTOUCH] = Instantiate (popupOptionsTouchPrefab) as GameObject;
 			} else {
-				popupInstance [3] = Instantiate (popupOptionsTouchPrefabNoVib) as GameObject;
+				popupInstance [(int)MenuPopup.OPTIONSTOUCH] = Instantiate (popupOptionsTouchPrefabNoVib) as GameObject;
 			}
-			popupInstance [3].transform.parent = transform;
+			popupInstance [(int)MenuPopup.OPTIONSTOUCH].transform.parent = transform;
 		}
 		if (popupGamepadSensitivityPrefab != null) {
-			popupInstance [10] = Instantiate (popupGamepadSensitivityPrefab) as GameObject;
-			popupInstance [10].transform.parent = transform;
-			DebugTORDALOR.Log ("Created Gamepad sensitivity, instance is: " + popupInstance [10]);
+			popupInstance [(int)MenuPopup.GamepadSensitivity] = Instantiate (popupGamepadSensitivityPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.GamepadSensitivity].transform.parent = transform;
+			DebugTORDALOR.Log ("Created Gamepad sensitivity, instance is: " + popupInstance [(int)MenuPopup.GamepadSensitivity]);
 		}
 		if (popupKeyboardInfoPrefab != null) {
-			popupInstance [5] = Instantiate (popupKeyboardInfoPrefab) as GameObject;
-			popupInstance [5].transform.parent = transform;
+			popupInstance [(int)MenuPopup.KEYBOARDINFO] = Instantiate (popupKeyboardInfoPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.KEYBOARDINFO].transform.parent = transform;
 		}
 		if (popupGamepadInfoPrefab != null) {
-			popupInstance [4] = Instantiate (popupGamepadInfoPrefab) as GameObject;
-			popupInstance [4].transform.parent = transform;
+			popupInstance [(int)MenuPopup.GAMEPADINFO] = Instantiate (popupGamepadInfoPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.GAMEPADINFO].transform.parent = transform;
 		}
 		if (popupAnalyticsPrefab != null) {
-			popupInstance [6] = Instantiate (popupAnalyticsPrefab) as GameObject;
-			popupInstance [6].transform.parent = transform;
+			popupInstance [(int)MenuPopup.ANALYTICS] = Instantiate (popupAnalyticsPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.ANALYTICS].transform.parent = transform;
 		}
 		if (popupNotEnoughMoneyPrefab != null) {
-			popupInstance [7] = Instantiate (popupNotEnoughMoneyPrefab) as GameObject;
-			popupInstance [7].transform.parent = transform;
+			popupInstance [(int)MenuPopup.NOTENOUGHMONEY] = Instantiate (popupNotEnoughMoneyPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.NOTENOUGHMONEY].transform.parent = transform;
 		}
 		if (popupTutorialPrefab != null) {
-			popupInstance [8] = Instantiate (popupTutorialPrefab) as GameObject;
-			popupInstance [8].transform.parent = transform;
+			popupInstance [(int)MenuPopup.TUTORIAL] = Instantiate (popupTutorialPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.TUTORIAL].transform.parent = transform;
 		}
 		if (popupSocialPrefab != null) {
-			popupInstance [9] = Instantiate (popupSocialPrefab) as GameObject;
-			popupInstance [9].transform.parent = transform;
+			popupInstance [(int)MenuPopup.SOCIAL] = Instantiate (popupSocialPrefab) as GameObject;
+			popupInstance [(int)MenuPopup.SOCIAL].transform.parent = transform;
 		}
 		for (int i = 0; i < popupInstance.Length; i++) {
 			if (popupInstance [i] != null) {
@@ -183,13 +183,13 @@ public abstract class MenuControllerParent : MonoBehaviour
 
 	public void DisableHighscorePanel ()
 	{
-		popupInstance [1].SetActive (false);
+		popupInstance [(int)MenuPopup.HIGHSCORE].SetActive (false);
 	}
 
 	public void DisableCoinShopPanel ()
 	{
 		currentMenuController.coinShopButton.SetButtonBuyingActive (true);
-		popupInstance [0].SetActive (false);
+		popupInstance [(int)MenuPopup.COINSHOP].SetActive (false);
 		if (GameController.currentGameState == GameState.INGAME) {
 			if (IngameMenuController.currentIngameMenuState == IngameMenuController.IngameMenuState.NONE) {
 				coinShopButton.SetButtonBuyingActive (true);
@@ -200,33 +200,33 @@ public abstract class MenuControllerParent : MonoBehaviour
 
 	public void DisableOptionsPanel ()
 	{
-		popupInstance [2].SetActive (false);
-		popupInstance [3].SetActive (false);
+		popupInstance [(int)MenuPopup.OPTIONSGAMEPAD].SetActive (false);
+		popupInstance [(int)MenuPopup.OPTIONSTOUCH].SetActive (false);
 	}
 
 	public void DisableKeyboardInfoPopup ()
 	{
-		popupInstance [5].SetActive (false);
+		popupInstance [(int)MenuPopup.KEYBOARDINFO].SetActive (false);
 	}
 
 	public void DisableGamepadInfoPopup ()
 	{
-		popupInstance [4].SetActive (false);
+		popupInstance [(int)MenuPopup.GAMEPADINFO].SetActive (false);
 	}
 
 	public void DisableGamepadSensitivityPopup ()
 	{
-		popupInstance [10].SetActive (false);
+		popupInstance [(int)MenuPopup.GamepadSensitivity].SetActive (false);
 	}
 
 	public void DisableAnalyticsPopup ()
 	{
-		popupInstance [6].SetActive (false);
+		popupInstance [(int)MenuPopup.ANALYTICS].SetActive (false);
 	}
 
 	public void DisableSocialPopup ()
 	{
-		popupInstance [9].SetActive (false);
+		popupInstance [(int)MenuPopup.SOCIAL].SetActive (false);
 	}
 
 	public void DisableTutorialPopup ()
@@ -240,12 +240,12 @@ public abstract class MenuControllerParent : MonoBehaviour
 			}
 			SoccerUtilities.ResumeTime ();
 		}
-		popupInstance [8].SetActive (false);
+		popupInstance [(int)MenuPopup.TUTORIAL].SetActive (false);
 	}
 
 	public void DisableNotEnoughMoney ()
 	{
-		popupInstance [7].SetActive (false);
+		popupInstance [(int)MenuPopup.NOTENOUGHMONEY].SetActive (false);
 		if (GameController.currentGameState == GameState.INGAME) {
 			BuyingPopupEndAction ();
 		}
@@ -516,15 +516,15 @@ public abstract class MenuControllerParent : MonoBehaviour
 		switch (currentPopupOpened) {
 		case MenuPopup.HIGHSCORE:
 			if (InputController.MenuHighscoreButton) {
-				if (popupInstance [1].transform.FindChild ("HighscorePanel").gameObject.activeInHierarchy) {
+				if (popupInstance [(int)MenuPopup.HIGHSCORE].transform.FindChild ("HighscorePanel").gameObject.activeInHierarchy) {
 					if (buttonSocialHighscore == null) {
-						buttonSocialHighscore = popupInstance [1].transform.FindChild ("HighscorePanel/ButtonHighscore/ButtonHighscoreHSPopup").GetComponent<ButtonBase> ();
+						buttonSocialHighscore = popupInstance [(int)MenuPopup.HIGHSCORE].transform.FindChild ("HighscorePanel/ButtonHighscore/ButtonHighscoreHSPopup").GetComponent<ButtonBase> ();
 					}
 					buttonSocialHighscore.OnEnterDown ();
 					buttonSocialHighscore.OnEnterUp ();
-				} else if (popupInstance [1].transform.FindChild ("AchievementPanel").gameObject.activeInHierarchy) {
+				} else if (popupInstance [(int)MenuPopup.HIGHSCORE].transform.FindChild ("AchievementPanel").gameObject.activeInHierarchy) {
 					if (buttonSocialAchievements == null) {
-						buttonSocialAchievements = popupInstance [1].transform.FindChild ("AchievementPanel/ButtonAchievementHolder/ButtonAchievementHSPopup").GetComponent<ButtonBase> ();
+						buttonSocialAchievements = popupInstance [(int)MenuPopup.HIGHSCORE].transform.FindChild ("AchievementPanel/ButtonAchievementHolder/ButtonAchievementHSPopup").GetComponent<ButtonBase> ();
 					}
 					buttonSocialAchievements.OnEnterDown ();
 					buttonSocialAchievements.OnEnterUp ();
@@ -533,15 +533,15 @@ public abstract class MenuControllerParent : MonoBehaviour
 			break;
 		case MenuPopup.OPTIONSGAMEPAD:
 		case MenuPopup.OPTIONSTOUCH:
-			if (gamePadConnected && popupInstance [3].activeInHierarchy) {
+			if (gamePadConnected && popupInstance [(int)MenuPopup.OPTIONSTOUCH].activeInHierarchy) {
 				CloseLastPopup (true);
-			} else if (!gamePadConnected && popupInstance [2].activeInHierarchy) {
+			} else if (!gamePadConnected && popupInstance [(int)MenuPopup.OPTIONSGAMEPAD].activeInHierarchy) {
 				CloseLastPopup (true);
 			}
 			break;
 		case MenuPopup.TUTORIAL:
 			if (InputController.ControlBack || InputController.ControlEnterDown) {
-				if (popupInstance [8].GetComponent<TutorialPopup> ().canBeClosed) {
+				if (popupInstance [(int)MenuPopup.TUTORIAL].GetComponent<TutorialPopup> ().canBeClosed) {
 					CloseLastPopup (true);
 				}
 			}
@@ -554,9 +554,9 @@ public abstract class MenuControllerParent : MonoBehaviour
 		switch (currentPopupOpened) {
 		case MenuPopup.OPTIONSGAMEPAD:
 		case MenuPopup.OPTIONSTOUCH:
-			if (popupScript [2].gameObject.activeInHierarchy) {
+			if (popupScript [(int)MenuPopup.OPTIONSGAMEPAD].gameObject.activeInHierarchy) {
 				StartPopupEndAnimation (currentPopupOpened);
-			} else if (popupScript [3].gameObject.activeInHierarchy) {
+			} else if (popupScript [(int)MenuPopup.OPTIONSTOUCH].gameObject.activeInHierarchy) {
 				StartPopupEndAnimation (currentPopupOpened);
 			}
 			break;
@@ -618,31 +618,31 @@ public abstract class MenuControllerParent : MonoBehaviour
 			case MenuPopup.OPTIONSGAMEPAD:
 			case MenuPopup.OPTIONSTOUCH:
 				if (gamePadConnected) {
-					selectedObject = popupInstance [2].transform.FindChild ("Popup/ButtonToggleMusic").gameObject;
+					selectedObject = popupInstance [(int)MenuPopup.OPTIONSGAMEPAD].transform.FindChild ("Popup/ButtonToggleMusic").gameObject;
 					SelectGameObject (selectedObject);
 				} else if (usingKeyboard) {
-					selectedObject = popupInstance [3].transform.FindChild ("Popup/ButtonToggleSound").gameObject;
+					selectedObject = popupInstance [(int)MenuPopup.OPTIONSTOUCH].transform.FindChild ("Popup/ButtonToggleSound").gameObject;
 					SelectGameObject (selectedObject);
 				}
 				break;
 			case MenuPopup.ANALYTICS:
-				selectedObject = popupInstance [6].transform.FindChild ("ButtonYes").gameObject;
+				selectedObject = popupInstance [(int)MenuPopup.ANALYTICS].transform.FindChild ("ButtonYes").gameObject;
 				SelectGameObject (selectedObject);
 				break;
 			case MenuPopup.NOTENOUGHMONEY:
 				if (!GameController.instance.GetLikedUsStatus) {
-					selectedObject = popupInstance [7].transform.FindChild ("ButtonHolder/ButtonLeft").gameObject;
+					selectedObject = popupInstance [(int)MenuPopup.NOTENOUGHMONEY].transform.FindChild ("ButtonHolder/ButtonLeft").gameObject;
 				} else {
-					selectedObject = popupInstance [7].transform.FindChild ("ButtonHolder/ButtonRight").gameObject;
+					selectedObject = popupInstance [(int)MenuPopup.NOTENOUGHMONEY].transform.FindChild ("ButtonHolder/ButtonRight").gameObject;
 				}
 				SelectGameObject (selectedObject);
 				break;
 			case MenuPopup.SOCIAL:
-				selectedObject = popupInstance [9].transform.FindChild ("Popup/Button_0").gameObject;
+				selectedObject = popupInstance [(int)MenuPopup.SOCIAL].transform.FindChild ("Popup/Button_0").gameObject;
 				SelectGameObject (selectedObject);
 				break;
 			case MenuPopup.GamepadSensitivity:
-				selectedObject = popupInstance [10].transform.FindChild ("Popup/Slider").gameObject;
+				selectedObject = popupInstance [(int)MenuPopup.GamepadSensitivity].transform.FindChild ("Popup/Slider").gameObject;
 				SelectGameObject (selectedObject);
 				break;
 			}
