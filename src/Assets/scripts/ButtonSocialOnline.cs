@@ -47,29 +47,29 @@ public abstract class ButtonSocialOnline : ButtonBase
 		{
 			this.gpgsDelegatesRegistered = true;
 			SocialGamingController.OnLoggedIntoSocialGaming += new SocialGamingController.OnLoggedIntoGPGSEvent(this.OpenRequestedWindowAfterLogin);
-			SocialGamingController.OnFailedToLogIntoSocialGaming += new SocialGamingController.OnLoggedIntoGPGSEvent(this.RemoveAchievementDelegates);
+			SocialGamingController.OnFailedToLogIntoSocialGaming += new SocialGamingController.OnLoggedIntoGPGSEvent(this.RemoveLoginDelegates);
 		}
 	}
 
 	private void OpenRequestedWindowAfterLogin()
 	{
 		this.OpenWindowAction();
-		this.RemoveAchievementDelegates();
+		this.RemoveLoginDelegates();
 	}
 
-	private void RemoveAchievementDelegates()
+	private void RemoveLoginDelegates()
 	{
 		if (this.gpgsDelegatesRegistered)
 		{
 			this.gpgsDelegatesRegistered = false;
 			SocialGamingController.OnLoggedIntoSocialGaming -= new SocialGamingController.OnLoggedIntoGPGSEvent(this.OpenRequestedWindowAfterLogin);
-			SocialGamingController.OnFailedToLogIntoSocialGaming -= new SocialGamingController.OnLoggedIntoGPGSEvent(this.RemoveAchievementDelegates);
+			SocialGamingController.OnFailedToLogIntoSocialGaming -= new SocialGamingController.OnLoggedIntoGPGSEvent(this.RemoveLoginDelegates);
 		}
 	}
 
 	private void OnDestroy()
 	{
-		this.RemoveAchievementDelegates();
+		this.RemoveLoginDelegates();
 	}
 
 	public void OnDismissGameCenterView()
