@@ -117,7 +117,7 @@ public class ScrollSelectionHorizontal : ScrollSelection
 		{
 			SnapToAnchor(-scrollByMouseWheelValue);
 		}
-		else if (Input.GetAxis("Mouse ScrollWheel") < -0.025f)
+		else if (Input.GetAxis("Mouse ScrollWheel") < -SCROLLWHEEL_THRESHOLD)
 		{
 			SnapToAnchor(scrollByMouseWheelValue);
 		}

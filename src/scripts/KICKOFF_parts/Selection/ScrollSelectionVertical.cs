@@ -128,7 +128,7 @@ public class ScrollSelectionVertical : ScrollSelection
 		{
 			SnapToAnchor(-scrollByMouseWheelValue);
 		}
-		else if (Input.GetAxis("Mouse ScrollWheel") < -0.025f)
+		else if (Input.GetAxis("Mouse ScrollWheel") < -SCROLLWHEEL_THRESHOLD)
 		{
 			SnapToAnchor(scrollByMouseWheelValue);
 		}
