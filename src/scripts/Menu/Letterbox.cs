@@ -61,7 +61,7 @@ public class LetterBox : MonoBehaviour
 	
 	private float smooth(float from, float to, float t)
 	{
-		return Mathf.Lerp(from, to, 1.0f - (Mathf.Cos(t*3.1415927f) + 1.0f) * 0.5f);
+		return Mathf.Lerp(from, to, 1.0f - (Mathf.Cos(t*Mathf.PI) + 1.0f) * 0.5f);
 	}
 	
 	public void MoveIn()
