@@ -24,8 +24,8 @@ public class LetterBox : MonoBehaviour
 	
 	private void Start()
 	{
-		topLetterbox = transform.FindChild("BottomLetterbox").guiTexture;
-		bottomLetterbox = transform.FindChild("TopLetterbox").guiTexture;
+		bottomLetterbox = transform.FindChild("BottomLetterbox").guiTexture;
+		topLetterbox = transform.FindChild("TopLetterbox").guiTexture;
 		targetHeight = Screen.height/9f;
 	}
 	
@@ -42,8 +42,8 @@ public class LetterBox : MonoBehaviour
 			
 			if(!moveIn)
 			{
-				topLetterbox.gameObject.SetActive(false);
 				bottomLetterbox.gameObject.SetActive(false);
+				topLetterbox.gameObject.SetActive(false);
 			}
 			return;
 		}
@@ -53,9 +53,9 @@ public class LetterBox : MonoBehaviour
 
 		Rect rect = new Rect(0,0,0,currentHeight);
 
-		topLetterbox.pixelInset = rect;
-		rect.height*=-1;
 		bottomLetterbox.pixelInset = rect;
+		rect.height*=-1;
+		topLetterbox.pixelInset = rect;
 		
 	}
 	
@@ -71,8 +71,8 @@ public class LetterBox : MonoBehaviour
 		
 		moving = true;
 		moveIn = true;
-		topLetterbox.gameObject.SetActive(true);
 		bottomLetterbox.gameObject.SetActive(true);
+		topLetterbox.gameObject.SetActive(true);
 	}
 	
 	public void MoveOut()
