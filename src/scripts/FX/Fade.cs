@@ -48,12 +48,12 @@ public class Fade : MonoBehaviour
 		ButtonBase.buttonsAllowed = false;
 	}
 	
-	public static void FadeIn(float speed = 0.5f)
+	public static void FadeIn(float duration = 0.5f)
 	{
 		if(instance == null)
 			return;
 		
-		instance.overlayTween.duration = speed;
+		instance.overlayTween.duration = duration;
 		instance.overlay.SetActive(true);
 		instance.overlayTween.AddOnFinished(instance.OnFadeInTweenFinished);
 		instance.overlayTween.PlayReverse();
