@@ -220,8 +220,7 @@ public class LevelInformation : MonoBehaviour
 	{
 		string level = GameController.instance.currentLevel.ToString();
 		string chapter = GameController.instance.currentChapter.ToString();
-		string nextLevelBoardString = "tordalor_lvl_"+ chapter + "_" + level;
-		return nextLevelBoardString;
+		return "tordalor_lvl_"+ chapter + "_" + level;
 	}
 
 	/// <summary>
