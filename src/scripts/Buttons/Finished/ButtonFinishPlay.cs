@@ -3,7 +3,7 @@ using UnityEngine;
 public class ButtonFinishPlay : ButtonBase {
 
 	protected override void OnButtonUp(){
-		if ((GameController.instance.shopScreenCounter >= 5) && (GameController.instance.levelPlayedSinceLastShopScreen > 2)) {
+		if ((GameController.instance.shopScreenCounter >= GameController.showShopAfterLevelCount) && (GameController.instance.levelPlayedSinceLastShopScreen > 2)) {
 			GameController.instance.shopScreenCounter = 0;
 			if (GameController.instance.currentLevel < 10) {
 				GameController.instance.currentLevel = GameController.instance.currentLevel + 1;

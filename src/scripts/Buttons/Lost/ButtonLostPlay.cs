@@ -13,7 +13,7 @@ public class ButtonLostPlay : ButtonBase {
 	}
 		
 	protected override void OnButtonUp(){
-		if ((GameController.instance.shopScreenCounter >= 5) && (GameController.instance.levelPlayedSinceLastShopScreen > 2)) {
+		if ((GameController.instance.shopScreenCounter >= GameController.showShopAfterLevelCount) && (GameController.instance.levelPlayedSinceLastShopScreen > 2)) {
 			GameController.instance.shopScreenCounter = 0;
 			if (GameController.instance.currentLevel < 10) {
 				GameController.instance.currentLevel = GameController.instance.currentLevel + 1;

@@ -14,7 +14,7 @@ public class ButtonPauseMainMenu : ButtonBase {
 			}
 			SoccerUtilities.ResetPhysic2DLayers();
 
-		if (GameController.instance.shopScreenCounter >= 5 && GameController.instance.levelPlayedSinceLastShopScreen > 2){
+		if (GameController.instance.shopScreenCounter >= GameController.showShopAfterLevelCount && GameController.instance.levelPlayedSinceLastShopScreen > 2){
 			GameController.instance.shopScreenCounter = 0;
 			FadeOutAndCallMethod(GotoMainMenuWithShopScreen);	
 		}else{

@@ -7,7 +7,7 @@ public class ButtonPauseRestart : ButtonBase {
 			Audio.Mute(!GameController.instance.soundEnabled,0);
 			GameController.instance.restartedLevel = true;
 			SoccerUtilities.ResumeTime();
-		if (GameController.instance.shopScreenCounter >= 5 && GameController.instance.levelPlayedSinceLastShopScreen > 2){
+		if (GameController.instance.shopScreenCounter >= GameController.showShopAfterLevelCount && GameController.instance.levelPlayedSinceLastShopScreen > 2){
 			GameController.instance.shopScreenCounter = 0;
 			GameController.instance.ShowShopTeaser(Application.loadedLevelName);
 		}else{
