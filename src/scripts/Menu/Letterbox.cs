@@ -24,8 +24,8 @@ public class LetterBox : MonoBehaviour
 	
 	private void Start()
 	{
-		topLetterbox = transform.FindChild("BottomLetterbox").guiTexture;
-		bottomLetterbox = transform.FindChild("TopLetterbox").guiTexture;
+		bottomLetterbox = transform.FindChild("BottomLetterbox").guiTexture;
+		topLetterbox = transform.FindChild("TopLetterbox").guiTexture;
 		targetHeight = Screen.height/9f;
 	}
 	
@@ -42,8 +42,8 @@ public class LetterBox : MonoBehaviour
 			
 			if(!moveIn)
 			{
-				topLetterbox.gameObject.SetActive(false);
 				bottomLetterbox.gameObject.SetActive(false);
+				topLetterbox.gameObject.SetActive(false);
 			}
 			return;
 		}
@@ -53,15 +53,15 @@ public class LetterBox : MonoBehaviour
 
 		Rect rect = new Rect(0,0,0,currentHeight);
 
-		topLetterbox.pixelInset = rect;
-		rect.height*=-1;
 		bottomLetterbox.pixelInset = rect;
+		rect.height*=-1;
+		topLetterbox.pixelInset = rect;
 		
 	}
 	
 	private float smooth(float from, float to, float t)
 	{
-		return Mathf.Lerp(from, to, 1.0f - (Mathf.Cos(t*3.1415927f) + 1.0f) * 0.5f);
+		return Mathf.Lerp(from, to, 1.0f - (Mathf.Cos(t*Mathf.PI) + 1.0f) * 0.5f);
 	}
 	
 	public void MoveIn()
@@ -71,8 +71,8 @@ public class LetterBox : MonoBehaviour
 		
 		moving = true;
 		moveIn = true;
-		topLetterbox.gameObject.SetActive(true);
 		bottomLetterbox.gameObject.SetActive(true);
+		topLetterbox.gameObject.SetActive(true);
 	}
 	
 	public void MoveOut()
