@@ -61,20 +61,20 @@ public class HUDScore : MonoBehaviour
         if (boxID > 0 && boxID <= teamFlag.Length)
         {
             team1Name.Text = GetTeamName(boxID, team1Name);
-            team1Flag.sprite2D = (Sprite)teamFlag[boxID - 1];
+            team1Flag.sprite2D = teamFlag[boxID - 1];
         }
 
         boxID = team2ID;
         if (boxID > 0 && boxID <= teamFlag.Length)
         {
             team2Name.Text = GetTeamName(boxID, team2Name);
-            team2Flag.sprite2D = (Sprite)teamFlag[boxID - 1];
+            team2Flag.sprite2D = teamFlag[boxID - 1];
         }
     }
 
     public Sprite GetFlag(int teamID)
     {
-        return (Sprite)teamFlag[teamID - 1];
+        return teamFlag[teamID - 1];
     }
 
     public string GetTeamName(int teamID, CCText textBox)

@@ -169,6 +169,6 @@ public class ShootIndicator : MonoBehaviour
 
     public float GetIndicatorStrength()
     {
-        return (float)activeArrowCount / (float)10;
+        return (float)activeArrowCount / 10;
     }
 }

@@ -38,6 +38,6 @@ public class HUD : MonoBehaviour
     private void Update()
     {
        
-        pauseButton.transform.position = (Vector2)(new Vector2(transform.position.x + pauseButtonLeftOffset, transform.position.y));
+        pauseButton.transform.position = new Vector2(transform.position.x + pauseButtonLeftOffset, transform.position.y);
     }
 }

@@ -21,6 +21,6 @@ public class TextWithIcon : MonoBehaviour
         DebugTORDALOR.Log("Text Size: " + renderer.bounds.size.x);
         DebugTORDALOR.Log("Icon Size: " + iconNextToText.renderer.bounds.size.x);
         transform.localPosition = new Vector2(-totalWidth / 2f, transform.localPosition.y);
-        iconNextToText.transform.position = (Vector2)new Vector2(transform.position.x + renderer.bounds.size.x + iconNextToText.renderer.bounds.size.x / 2f - margin, iconNextToText.transform.position.y);
+        iconNextToText.transform.position = new Vector2(transform.position.x + renderer.bounds.size.x + iconNextToText.renderer.bounds.size.x / 2f - margin, iconNextToText.transform.position.y);
     }
 }
