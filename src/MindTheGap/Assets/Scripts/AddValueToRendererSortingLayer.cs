@@ -9,8 +9,7 @@ public class AddValueToRendererSortingLayer : MonoBehaviour
         SpriteRenderer[] renderers = GetComponentsInChildren<SpriteRenderer>();
         for (int i = 0; i < renderers.Length; i++)
         {
-            SpriteRenderer renderer = renderers[i];
-            renderer.sortingOrder += value;
+            renderers[i].sortingOrder += value;
         }   
     }
 }
