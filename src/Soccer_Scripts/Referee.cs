@@ -34,7 +34,7 @@ public class Referee : Enemy {
 
         // hit are all objects hit in the range
         // note that the field hit is used - the methods return values are not used
-        for (int i = 0; i < 5; ++i )
+        for (int i = 0; i < hit.Length; ++i )
         {
             hit[i] = default(RaycastHit2D); // clear out all previously hit objects
         }
