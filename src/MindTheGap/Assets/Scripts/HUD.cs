@@ -28,9 +28,9 @@ public class HUD : MonoBehaviour
     /// <summary>
     /// Returns the world point of a viewport position as a Vector3(x, y, 0)
     /// </summary>
-    public Vector3 ViewportToWorldPoint2D(Vector2 screenPosition)
+    public Vector3 ViewportToWorldPoint2D(Vector2 viewportPosition)
     {
-        Vector3 position = Camera.main.ViewportToWorldPoint(screenPosition);
+        Vector3 position = Camera.main.ViewportToWorldPoint(viewportPosition);
         position.z = 0f;
         return position;
     }
