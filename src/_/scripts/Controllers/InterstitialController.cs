@@ -59,11 +59,11 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 
 	public static void SetBackendDataInterstitialNormal () {
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.CreateModule("Admob", "admob");
-		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("Admob", "admob.application.identifier", "YOUR_ADMOB_APP_ID", 2);
+		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("Admob", "admob.application.identifier", "YOUR_ADMOB_APP_ID", Platform.ANDROID);
 		
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.CreateModule("ChartBoost", "chartboost");
-		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("ChartBoost", "chartboost.application.identifier", "YOUR_CHARTBOOST_APP_ID", 2);
-		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("ChartBoost", "chartboost.application.signature", "YOUR_CHARTBOOST_APP_SIGNATURE", 2);
+		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("ChartBoost", "chartboost.application.identifier", "YOUR_CHARTBOOST_APP_ID", Platform.ANDROID);
+		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("ChartBoost", "chartboost.application.signature", "YOUR_CHARTBOOST_APP_SIGNATURE", Platform.ANDROID);
 
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("Admob", "admob.debug.logs", "false");
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData("ChartBoost", "chartboost.debug.logs", "false");
@@ -78,7 +78,7 @@ public class InterstitialController : MonoBehaviour, galrerel.InterstitialManage
 
 	public static void SetBackendDataInterstitialVideo () {
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.CreateModule(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic");
-		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic.application.identifier", "YOUR_SUPERSONIC_APP_KEY", 2);
+		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic.application.identifier", "YOUR_SUPERSONIC_APP_KEY", Platform.ANDROID);
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic.application.name", "spsfootball");
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic.debug.testmode", "false");
 		AbstractManager<InterstitialManager, InterstitialConnector, InterstitialManager.Delegate>.Instance.SetBackendData(MODULEID_SUPERSONIC_VIDEO_INTERSTITIAL, "supersonic.debug.logs", "true");
